@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class MeleeWeaponManager : MonoBehaviour {
+	
+    //Enum for enumerating the type of weapon
+    public enum E_WEAPONSTATE
+    {
+        e_BAT = 0,
+        e_SWORD,
+        
+    }
+
+    public E_WEAPONSTATE    state;
+    private GameObject      _weaponFXObj;
+
+    [System.NonSerialized]
+    public bool        IsOnAttackMove = false;
+
+
+    // Use this for initialization
+	void Start () {
+
+        // With a bat equipped, only sword-state objects use their Sword_fx child trail. Otherwise
+        // only bat-state objects use their own trail, and other combinations leave _weaponFXObj
+        // unset.
+        if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_BAT)
+        {
+            if (state == E_WEAPONSTATE.e_SWORD)
+            {
+                _weaponFXObj = transform.FindChild("Sword_fx").gameObject;
+                _weaponFXObj.transform.GetComponent<TrailRenderer>().enabled = false;
+            }
+        }
+
+        else if (state == E_WEAPONSTATE.e_BAT)
+        {
+            _weaponFXObj = transform.gameObject;
+            _weaponFXObj.transform.GetComponent<TrailRenderer>().enabled = false;
+        }
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+        if (IsOnAttackMove)
+        {
+            _weaponFXObj.transform.GetComponent<TrailRenderer>().enabled = true;
+        }
+        else
+        {
+            _weaponFXObj.transform.GetComponent<TrailRenderer>().enabled = false;
+        }
+    
+	}
+}

@@ -1,0 +1,99 @@
+public class UserDetails
+{
+	public string userAvtar;
+	public bool isLoggedIn;
+
+
+	int points;
+	float minutesSpent;
+	float dollarSpent;
+
+	string firstName = string.Empty;
+	string lastName = string.Empty;
+	public string userMailId = string.Empty;
+	public string gcToken = string.Empty;
+	public string gcPoints = string.Empty;
+	public int score = 1000;
+
+	public UserDetails ()
+	{
+	}
+	
+	private static UserDetails instance = null;
+	
+	/// <summary>
+	/// Creates the shared record on first call and returns that same object afterwards, so values
+	/// set anywhere persist for the run.
+	/// </summary>
+	public static UserDetails GetInstance ()
+	{
+		if (instance == null) {
+			instance = new UserDetails ();
+		}
+		
+		return instance;
+	}
+	
+	void Update ()
+	{
+		
+	}
+	
+	public void SetFirstName (string firstname)
+	{
+		firstName = firstname;
+	}
+	
+	public string GetFirstName ()
+	{
+		return firstName;
+	}
+
+	public void SetLastName (string lastname)
+	{
+		lastName = lastname;
+	}
+	
+	public string GetLastName ()
+	{
+		return lastName;
+	}
+	
+	public void SetEmail (string email)
+	{
+		userMailId = email;
+	}
+
+	public string GetPoints ()
+	{
+		return points.ToString ();
+	}
+	
+	public void SetPoints (int pt)
+	{
+		points = pt;
+	}
+
+	/// <summary>
+	/// Float text follows the device's current culture, so 2.5 may come back as "2,5".
+	/// </summary>
+	public string GetMinutes ()
+	{
+		return minutesSpent.ToString ();
+	}
+	
+	public void SetPoints (float mts)
+	{
+		minutesSpent = mts;
+	}
+
+	public string GetDollars ()
+	{
+		return dollarSpent.ToString ();
+	}
+	
+	public void SetDollars (float dlrs)
+	{
+		dollarSpent = dlrs;
+	}
+}
