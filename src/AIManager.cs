@@ -63,7 +63,7 @@ public class AIManager : MonoBehaviour
 		_aiController = GetComponent<CharacterController>();
 		_AIAnimation = GetComponent<Animation>();
         // Starting health comes from the ranged-AI stats table, not the inspector value.
-        _aiHealth = StatsManager._instance._rangedAI_Stats_D[E_RANGEDAI_DATA.E_AI_HP];
+        _aiHealth = StatsManager._instance._rangedAI_Stats_D[0];
         if (IsAIFixed == false)
         {
             _AIAnimation.Play("AiWalk_01");
@@ -97,7 +97,7 @@ public class AIManager : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        _aiHealth = StatsManager._instance._rangedAI_Stats_D[E_RANGEDAI_DATA.E_AI_HP];
+        _aiHealth = StatsManager._instance._rangedAI_Stats_D[0];
         IsAlive = true;
         _AIAnimation.Play("AiWalk_01");
         prevState = E_AISTATE.e_WALK;
@@ -261,7 +261,7 @@ public class AIManager : MonoBehaviour
 		if(_ai.IsRangeAttacked == true)
 		{
             //gun types
-            if( (int)StatsManager._instance._playerRangedWeapon  == (int)StatsManager.E_RANGEDWEAPONSTATE.e_HANDGUN )
+            if( (int)StatsManager._instance._playerRangedWeapon  == (int)StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL )
             {
                 if (_aiHealth > 0)
                 {
@@ -360,7 +360,7 @@ public class AIManager : MonoBehaviour
                     _AIAnimation.Blend("AiBulletGetHit_01");
                     prevState = E_AISTATE.e_REACTONRANGEATTACK;
                     //gun types
-                    if ((int)StatsManager._instance._playerRangedWeapon == (int)StatsManager.E_RANGEDWEAPONSTATE.e_HANDGUN)
+                    if ((int)StatsManager._instance._playerRangedWeapon == (int)StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
                     {
                         if (_aiHealth > 0)
                         {
@@ -733,7 +733,7 @@ public class AIManager : MonoBehaviour
 		GlobalVariables._instance.SetSoulSpawnLocation(soulSpawnPos);
         // Reseeds Unity's global random generator, which affects every other user of Random.
         Random.seed = (int)System.DateTime.Now.Ticks;
-        int _count = StatsManager._instance._rangedAI_Stats_D[E_RANGEDAI_DATA.E_SOUL_MAX];
+        int _count = StatsManager._instance._rangedAI_Stats_D[2];
         float _totAngle = 0;
         for (int i = 0; i < _count; i++)
         {

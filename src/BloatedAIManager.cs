@@ -298,13 +298,13 @@ public class BloatedAIManager : MonoBehaviour
 				{
 					if (_aiHealth > 0)
 					{
-						_aiHealth -= StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_PUNCH];
+						_aiHealth -= StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_SWORD];
 					}
 					if (_playerMgrScript.IsPlayerLifeStealActive)
 					{
 						_soundHandlerInst.Play("healthsucker_1");
 						GlobalVariables._instance._playerHealth +=
-							StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_PUNCH] / 2;
+							StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_SWORD] / 2;
 					}
 					else
 					{
@@ -450,13 +450,13 @@ public class BloatedAIManager : MonoBehaviour
             {
 				if (_aiHealth > 0)
 				{
-					_aiHealth -= StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_PUNCH];
+					_aiHealth -= StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_SWORD];
 				}
 				if (_playerMgrScript.IsPlayerLifeStealActive)
 				{
 					_soundHandlerInst.Play("healthsucker_1");
 					GlobalVariables._instance._playerHealth +=
-						StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_PUNCH] / 2;
+						StatsManager._instance._meleeWeaponDamage_D[(int)StatsManager.E_MELEEWEAPONSTATE.e_SWORD] / 2;
 				}
 				else
 				{
@@ -475,8 +475,8 @@ public class BloatedAIManager : MonoBehaviour
 				{
 					GlobalVariables._instance._playerHealth = playerMaxHealth;
 				}
-                GameObject _bloodFx = Resources.Load("AIBloodPref") as GameObject;
-				Vector3 aiImpact_location = new Vector3(transform.position.x+0.2f, transform.position.y + 1.8f,
+                _bloodFx = Resources.Load("AIBloodPref") as GameObject;
+				aiImpact_location = new Vector3(transform.position.x+0.2f, transform.position.y + 1.8f,
 				                                        transform.position.z);
                 Instantiate(_bloodFx, aiImpact_location, _bloodFx.transform.rotation);
             }
@@ -518,8 +518,8 @@ public class BloatedAIManager : MonoBehaviour
 				{
 					GlobalVariables._instance._playerHealth = playerMaxHealth;
 				}
-				GameObject _bloodFx = Resources.Load("AIBloodPref") as GameObject;
-				Vector3 aiImpact_location = this.transform.FindChild("FX_Node").transform.position;
+				_bloodFx = Resources.Load("AIBloodPref") as GameObject;
+				aiImpact_location = this.transform.FindChild("FX_Node").transform.position;
 				Instantiate(_bloodFx, aiImpact_location, _bloodFx.transform.rotation);
 			}
 			break;

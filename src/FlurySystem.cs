@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using com;
 
 public class FlurySystem : MonoBehaviour {
 	public enum Scenarios

@@ -98,14 +98,14 @@ public class GCMerchandisePage : ScriptableObject
 	public void Draw(){
 		// Background fills the whole design area of MAX_WIDTH by MAX_HEIGHT before the buttons, so
 		// the buttons draw on top of it.
-		GCGUIExt.DrawTexture(new Rect (0, 0, GCInfo.MAX_WIDTH, GCInfo.MAX_HEIGHT), bgImage); 
+		GUIExt.DrawTexture(new Rect (0, 0, GCInfo.MAX_WIDTH, GCInfo.MAX_HEIGHT), bgImage); 
 
 		// The label is a single space because the style background carries the button artwork.
-		if(GCGUIExt.Button(loginBtnRect , " " ,loginButton)) {
+		if(GUIExt.Button(loginBtnRect , " " ,loginButton)) {
 			GCManager.GoToPage(GCManager.PageName.Login_Page);
 		}
 		
-		if(GCGUIExt.Button(skipBtnRect , " " ,skipButton)) {
+		if(GUIExt.Button(skipBtnRect , " " ,skipButton)) {
 			GCManager.GoToPage(GCManager.PageName.NextScene);
 		}
 	}

@@ -65,25 +65,25 @@ public class GCTestScreen : ScriptableObject {
 		if ( pageNo == Page.page1 ) {
 			if (GCInfo.portraitMode) {
 				
-				GCGUIExt.Label (new Rect (50, 50, 400, 50), "GC Tally Test Page", new GUIStyle ());
-				GCGUIExt.Label (new Rect (450, 50, 300, 50), "GC PTS :"+GCUserDetails.GetInstance().gcPoints, new GUIStyle ());
+				GUIExt.Label (new Rect (50, 50, 400, 50), "GC Tally Test Page", new GUIStyle ());
+				GUIExt.Label (new Rect (450, 50, 300, 50), "GC PTS :"+GCUserDetails.GetInstance().gcPoints, new GUIStyle ());
 				//Login
-				GCGUIExt.Label (new Rect (40, 110, 200, 50), "Login User", textStyle );
-				username = GCGUIExt.TextAreaLabled(new Rect(40, 160, 300,50 ),username,"name"  , fields);
-				password = GCGUIExt.TextAreaLabled(new Rect(40, 220, 300,50 ),password,"password" , fields);
+				GUIExt.Label (new Rect (40, 110, 200, 50), "Login User", textStyle );
+				username = GUIExt.TextAreaLabled(new Rect(40, 160, 300,50 ),username,"name"  , fields);
+				password = GUIExt.TextAreaLabled(new Rect(40, 220, 300,50 ),password,"password" , fields);
 				
-				if(GCGUIExt.Button(new Rect(40, 280, 200,50 ),"Login" , okBtn)){
+				if(GUIExt.Button(new Rect(40, 280, 200,50 ),"Login" , okBtn)){
 					// Credentials go as a two-element array in the order name, password.
 					string[] stringArr = {username, password};
 					GCManager.MakeCall(GCManager.APICall.LoginUser , stringArr);
 				}
 				
 				//Tally:::::::::::::::::
-				GCGUIExt.Label (new Rect (40, 350, 200, 50), "Tally Score", textStyle );
-				tallyScore = GCGUIExt.TextAreaLabled(new Rect(40, 390, 300,50 ),tallyScore,"Tally Score" , fields);
-				minutes = GCGUIExt.TextAreaLabled(new Rect(40, 450, 300,50 ),minutes,"minutes" , fields);
-				dollars = GCGUIExt.TextAreaLabled(new Rect(40, 510, 300,50 ),dollars,"$ spent" , fields);
-				if(GCGUIExt.Button(new Rect(40, 570, 200,50 ),"tally" , okBtn)){
+				GUIExt.Label (new Rect (40, 350, 200, 50), "Tally Score", textStyle );
+				tallyScore = GUIExt.TextAreaLabled(new Rect(40, 390, 300,50 ),tallyScore,"Tally Score" , fields);
+				minutes = GUIExt.TextAreaLabled(new Rect(40, 450, 300,50 ),minutes,"minutes" , fields);
+				dollars = GUIExt.TextAreaLabled(new Rect(40, 510, 300,50 ),dollars,"$ spent" , fields);
+				if(GUIExt.Button(new Rect(40, 570, 200,50 ),"tally" , okBtn)){
 					// Convert.ToInt32 throws on text that is not a whole number; an empty field
 					// gives a FormatException, so every field must hold a valid integer before
 					// tally is pressed.
@@ -91,10 +91,10 @@ public class GCTestScreen : ScriptableObject {
 				}
 				
 				//Currency :::::::::::::::::
-				GCGUIExt.Label (new Rect (40, 650, 300, 50), "Add Currency", textStyle );
-				currency = GCGUIExt.TextAreaLabled(new Rect(40, 690, 300,50 ),currency,"Currency" , fields);
+				GUIExt.Label (new Rect (40, 650, 300, 50), "Add Currency", textStyle );
+				currency = GUIExt.TextAreaLabled(new Rect(40, 690, 300,50 ),currency,"Currency" , fields);
 				
-				if(GCGUIExt.Button(new Rect(40, 750, 200,50 ),"add" , okBtn)){
+				if(GUIExt.Button(new Rect(40, 750, 200,50 ),"add" , okBtn)){
 
 					// Same rule as tally: the field must hold a parsable integer or the press
 					// throws.
@@ -102,27 +102,27 @@ public class GCTestScreen : ScriptableObject {
 				}
 				
 				//Submit Score
-				GCGUIExt.Label (new Rect (460, 110, 300, 50), "Submit Score", textStyle );
-				score = GCGUIExt.TextAreaLabled(new Rect(460,150, 300,50 ),score,"Score"  , fields);
+				GUIExt.Label (new Rect (460, 110, 300, 50), "Submit Score", textStyle );
+				score = GUIExt.TextAreaLabled(new Rect(460,150, 300,50 ),score,"Score"  , fields);
 				
-				if(GCGUIExt.Button(new Rect(460, 210, 200,40 ),"submit" , okBtn)){
+				if(GUIExt.Button(new Rect(460, 210, 200,40 ),"submit" , okBtn)){
 					GCManager.SetGameScore(System.Convert.ToInt32(score) );
 				}
 
 				//Currency Spender
-				GCGUIExt.Label (new Rect (460, 270, 300, 50), "Spend Currency", textStyle );
-				spentcurrency = GCGUIExt.TextAreaLabled(new Rect(460, 310, 300,50 ),spentcurrency,"Spend Currency" , fields);
+				GUIExt.Label (new Rect (460, 270, 300, 50), "Spend Currency", textStyle );
+				spentcurrency = GUIExt.TextAreaLabled(new Rect(460, 310, 300,50 ),spentcurrency,"Spend Currency" , fields);
 				
-				if(GCGUIExt.Button(new Rect(460, 370, 200,40 ),"spend" , okBtn)){
+				if(GUIExt.Button(new Rect(460, 370, 200,40 ),"spend" , okBtn)){
 					// With the default single space this field does not parse as a number, so
 					// something must be typed first.
 					GCManager.CurrencySpender(System.Convert.ToInt32(spentcurrency));
 				}
 
 
-				GCGUIExt.Label (new Rect (460, 440, 300, 50), "Other Calls", textStyle );
+				GUIExt.Label (new Rect (460, 440, 300, 50), "Other Calls", textStyle );
 
-				if(GCGUIExt.Button(new Rect(460, 490, 300,40 ),"Check Connection" , okBtn)){
+				if(GUIExt.Button(new Rect(460, 490, 300,40 ),"Check Connection" , okBtn)){
 					// Clearing the flag asks for a fresh connection check; the OK message is
 					// written only when the last known state was online, otherwise the previous
 					// reply stays on screen.
@@ -132,19 +132,19 @@ public class GCTestScreen : ScriptableObject {
 					}
 				}
 
-				if(GCGUIExt.Button(new Rect(460, 550, 300,40 ),"List Of Games" , okBtn)){
+				if(GUIExt.Button(new Rect(460, 550, 300,40 ),"List Of Games" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.ShowGameList);
 				}
 				
-				if(GCGUIExt.Button(new Rect(460, 610, 300,40 ),"Promotions" , okBtn)){
+				if(GUIExt.Button(new Rect(460, 610, 300,40 ),"Promotions" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.ShowNotification);
 				}
 				
-				if(GCGUIExt.Button(new Rect(460, 670, 300,40 ),"Rewards" , okBtn)){
+				if(GUIExt.Button(new Rect(460, 670, 300,40 ),"Rewards" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.RewardList);
 				}
 
-				if(GCGUIExt.Button(new Rect(460, 730, 300,40 ),"Leaderboard" , okBtn)){
+				if(GUIExt.Button(new Rect(460, 730, 300,40 ),"Leaderboard" , okBtn)){
 					// Portrait asks for the all-time board while landscape asks for the weekly
 					// one.
 					GCManager.MakeCall(GCManager.APICall.LeaderAllTime);
@@ -154,46 +154,46 @@ public class GCTestScreen : ScriptableObject {
 				scrollPosition = GUI.BeginScrollView(GCInfo.Converter( new Rect (30, 850, 750, 430)), scrollPosition, GCInfo.Converter( new Rect (0, 0, 720, panelHeight)) );
 				
 				// The measured height is stored for the next frame's BeginScrollView.
-				panelHeight = GCGUIExt.LabelAutoSize (new Rect (0, 25, 700, 430), "Server Responce : \n" +  GCInfo.testScrMsg, textStyle );
+				panelHeight = GUIExt.LabelAutoSize (new Rect (0, 25, 700, 430), "Server Responce : \n" +  GCInfo.testScrMsg, textStyle );
 				
 				GUI.EndScrollView();
 
 				// Anchored to the right edge of the design width, 200 units in, so it moves with
 				// MAX_WIDTH.
-				if(GCGUIExt.Button(new Rect( GCInfo.MAX_WIDTH-200, 0,150,40 ),"Next" , okBtn)){
+				if(GUIExt.Button(new Rect( GCInfo.MAX_WIDTH-200, 0,150,40 ),"Next" , okBtn)){
 					pageNo = Page.page2;
 				}
 			}
 			else {
 				//Title
-				GCGUIExt.Label (new Rect (50, 50, 400, 50), "GC Tally Test Page", new GUIStyle ());
-				GCGUIExt.Label (new Rect (450, 50, 300, 50), "GC PTS :"+GCUserDetails.GetInstance().gcPoints, new GUIStyle ());
+				GUIExt.Label (new Rect (50, 50, 400, 50), "GC Tally Test Page", new GUIStyle ());
+				GUIExt.Label (new Rect (450, 50, 300, 50), "GC PTS :"+GCUserDetails.GetInstance().gcPoints, new GUIStyle ());
 
 				//Login
-				GCGUIExt.Label (new Rect (30, 140, 200, 50), "Login User", textStyle );
-				username = GCGUIExt.TextAreaLabled(new Rect(30, 190, 300,50 ),username,"name"  , fields);
-				password = GCGUIExt.TextAreaLabled(new Rect(30, 250, 300,50 ),password,"password" , fields);
+				GUIExt.Label (new Rect (30, 140, 200, 50), "Login User", textStyle );
+				username = GUIExt.TextAreaLabled(new Rect(30, 190, 300,50 ),username,"name"  , fields);
+				password = GUIExt.TextAreaLabled(new Rect(30, 250, 300,50 ),password,"password" , fields);
 				
-				if(GCGUIExt.Button(new Rect(30, 310, 200,50 ),"Login" , okBtn)){
+				if(GUIExt.Button(new Rect(30, 310, 200,50 ),"Login" , okBtn)){
 					string[] stringArr = {username, password};
 					GCManager.MakeCall(GCManager.APICall.LoginUser , stringArr);
 				}
 				
 				//Tally:::::::::::::::::
-				GCGUIExt.Label (new Rect (30, 370, 200, 50), "Tally Score", textStyle );
-				tallyScore = GCGUIExt.TextAreaLabled(new Rect(30, 410, 300,50 ),tallyScore,"Tally Score" , fields);
-				minutes = GCGUIExt.TextAreaLabled(new Rect(30, 470, 300,50 ),minutes,"minutes" , fields);
-				dollars = GCGUIExt.TextAreaLabled(new Rect(30, 530, 300,50 ),dollars,"$ spent" , fields);
-				if(GCGUIExt.Button(new Rect(30, 590, 200,50 ),"tally" , okBtn)){
+				GUIExt.Label (new Rect (30, 370, 200, 50), "Tally Score", textStyle );
+				tallyScore = GUIExt.TextAreaLabled(new Rect(30, 410, 300,50 ),tallyScore,"Tally Score" , fields);
+				minutes = GUIExt.TextAreaLabled(new Rect(30, 470, 300,50 ),minutes,"minutes" , fields);
+				dollars = GUIExt.TextAreaLabled(new Rect(30, 530, 300,50 ),dollars,"$ spent" , fields);
+				if(GUIExt.Button(new Rect(30, 590, 200,50 ),"tally" , okBtn)){
 					GCManager.TallyUpGCPoints(System.Convert.ToInt32(tallyScore) , System.Convert.ToInt32(minutes) , System.Convert.ToInt32(dollars));
 				}
 
 				//Power
-				GCGUIExt.Label (new Rect (30, 650, 200, 50), "Add a Power", textStyle );
-				powerKey = GCGUIExt.TextAreaLabled(new Rect(30, 680, 300,50 ),powerKey,"key" , fields);
-				powerVal = GCGUIExt.TextAreaLabled(new Rect(30, 740, 300,50 ),powerVal,"value" , fields);
+				GUIExt.Label (new Rect (30, 650, 200, 50), "Add a Power", textStyle );
+				powerKey = GUIExt.TextAreaLabled(new Rect(30, 680, 300,50 ),powerKey,"key" , fields);
+				powerVal = GUIExt.TextAreaLabled(new Rect(30, 740, 300,50 ),powerVal,"value" , fields);
 
-				if(GCGUIExt.Button(new Rect(400, 680, 200,50 ),"Add power" , okBtn)){
+				if(GUIExt.Button(new Rect(400, 680, 200,50 ),"Add power" , okBtn)){
 					System.Collections.Generic.Dictionary <string , string> userPower = new System.Collections.Generic.Dictionary<string, string>();
 					// The dictionary is new on each press, so Add holds one entry and never meets
 					// a duplicate key.
@@ -201,36 +201,36 @@ public class GCTestScreen : ScriptableObject {
 					GCManager.MakeCall(GCManager.APICall.SubmitDetail , userPower);
 				}
 
-				if(GCGUIExt.Button(new Rect(400, 740, 200,50 ),"show power" , okBtn)){
+				if(GUIExt.Button(new Rect(400, 740, 200,50 ),"show power" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.RetrieveDetails);
 				}
 				
 				//Submit Score
-				GCGUIExt.Label (new Rect (400, 140, 300, 50), "Submit Score", textStyle );
-				score = GCGUIExt.TextAreaLabled(new Rect(400,190, 300,50 ),score,"Score"  , fields);
+				GUIExt.Label (new Rect (400, 140, 300, 50), "Submit Score", textStyle );
+				score = GUIExt.TextAreaLabled(new Rect(400,190, 300,50 ),score,"Score"  , fields);
 				
-				if(GCGUIExt.Button(new Rect(400, 250, 200,40 ),"submit" , okBtn)){
+				if(GUIExt.Button(new Rect(400, 250, 200,40 ),"submit" , okBtn)){
 					GCManager.SetGameScore(System.Convert.ToInt32(score) );
 				}
 				
 				//Currency :::::::::::::::::
-				GCGUIExt.Label (new Rect (400, 310, 300, 50), "Add Currency", textStyle );
-				currency = GCGUIExt.TextAreaLabled(new Rect(400, 350, 300,50 ),currency,"Currency" , fields);
+				GUIExt.Label (new Rect (400, 310, 300, 50), "Add Currency", textStyle );
+				currency = GUIExt.TextAreaLabled(new Rect(400, 350, 300,50 ),currency,"Currency" , fields);
 				
-				if(GCGUIExt.Button(new Rect(400, 410, 200,50 ),"add" , okBtn)){
+				if(GUIExt.Button(new Rect(400, 410, 200,50 ),"add" , okBtn)){
 					GCManager.CurrencyUpdater(System.Convert.ToInt32(currency) );
 				}
 				
 				//Currency Spender
-				GCGUIExt.Label (new Rect (400, 480, 300, 50), "Spend Currency", textStyle );
-				spentcurrency = GCGUIExt.TextAreaLabled(new Rect(400, 530, 300,50 ),spentcurrency,"Spend Currency" , fields);
+				GUIExt.Label (new Rect (400, 480, 300, 50), "Spend Currency", textStyle );
+				spentcurrency = GUIExt.TextAreaLabled(new Rect(400, 530, 300,50 ),spentcurrency,"Spend Currency" , fields);
 				
-				if(GCGUIExt.Button(new Rect(400, 590, 200,50 ),"spend" , okBtn)){
+				if(GUIExt.Button(new Rect(400, 590, 200,50 ),"spend" , okBtn)){
 					GCManager.CurrencySpender(System.Convert.ToInt32(spentcurrency));
 				}
 
 				//Check Connection
-				if(GCGUIExt.Button(new Rect(740, 720, 350,45 ),"Check Connection" , okBtn)){
+				if(GUIExt.Button(new Rect(740, 720, 350,45 ),"Check Connection" , okBtn)){
 					GCManager.internetCheckDone = false;
 					if(GCInfo._internetAvailable){
 						GCInfo.testScrMsg = "{\"status\":\"OK\"}";
@@ -239,28 +239,28 @@ public class GCTestScreen : ScriptableObject {
 
 
 				//other calls
-				GCGUIExt.Label (new Rect (750, 50, 250, 50), "Other Calls", textStyle );
+				GUIExt.Label (new Rect (750, 50, 250, 50), "Other Calls", textStyle );
 
-				if(GCGUIExt.Button(new Rect(750, 110, 250,40 ),"List Of Games" , okBtn)){
+				if(GUIExt.Button(new Rect(750, 110, 250,40 ),"List Of Games" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.ShowGameList);
 				}
 				
-				if(GCGUIExt.Button(new Rect(750, 170, 250,40 ),"Promotions" , okBtn)){
+				if(GUIExt.Button(new Rect(750, 170, 250,40 ),"Promotions" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.ShowNotification);
 				}
 				
-				if(GCGUIExt.Button(new Rect(1020, 110, 250,40 ),"Rewards" , okBtn)){
+				if(GUIExt.Button(new Rect(1020, 110, 250,40 ),"Rewards" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.RewardList);
 				}
 
-				if(GCGUIExt.Button(new Rect(1020, 170, 250,40 ),"Leaderboard" , okBtn)){
+				if(GUIExt.Button(new Rect(1020, 170, 250,40 ),"Leaderboard" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.LeaderWeekly);
 				}		
 				
 				//Results Summary
 				scrollPosition = GUI.BeginScrollView(GCInfo.Converter( new Rect (740, 250, 520, 410)), scrollPosition, GCInfo.Converter( new Rect (740, 0, 490, panelHeight)) );
 				
-				panelHeight = GCGUIExt.LabelAutoSize (new Rect (740, 25, 500, 410), "Server Responce : \n" +  GCInfo.testScrMsg, textStyle );
+				panelHeight = GUIExt.LabelAutoSize (new Rect (740, 25, 500, 410), "Server Responce : \n" +  GCInfo.testScrMsg, textStyle );
 				
 				GUI.EndScrollView();
 			}
@@ -268,31 +268,31 @@ public class GCTestScreen : ScriptableObject {
 		else {
 			// In landscape page2 draws nothing, and there is no Back button there.
 			if(GCInfo.portraitMode){
-				GCGUIExt.Label (new Rect (50, 50, 400, 50), "GC Tally Test Page", new GUIStyle ());
-				GCGUIExt.Label (new Rect (450, 50, 300, 50), "GC PTS :"+GCUserDetails.GetInstance().gcPoints, new GUIStyle ());
+				GUIExt.Label (new Rect (50, 50, 400, 50), "GC Tally Test Page", new GUIStyle ());
+				GUIExt.Label (new Rect (450, 50, 300, 50), "GC PTS :"+GCUserDetails.GetInstance().gcPoints, new GUIStyle ());
 
 				//Power
-				GCGUIExt.Label (new Rect (40, 200, 200, 50), "Add a Power", textStyle );
-				powerKey = GCGUIExt.TextAreaLabled(new Rect(40, 240, 300,50 ),powerKey,"key" , fields);
-				powerVal = GCGUIExt.TextAreaLabled(new Rect(40, 300, 300,50 ),powerVal,"value" , fields);
+				GUIExt.Label (new Rect (40, 200, 200, 50), "Add a Power", textStyle );
+				powerKey = GUIExt.TextAreaLabled(new Rect(40, 240, 300,50 ),powerKey,"key" , fields);
+				powerVal = GUIExt.TextAreaLabled(new Rect(40, 300, 300,50 ),powerVal,"value" , fields);
 				
-				if(GCGUIExt.Button(new Rect(400, 240, 200,50 ),"Add power" , okBtn)){
+				if(GUIExt.Button(new Rect(400, 240, 200,50 ),"Add power" , okBtn)){
 					System.Collections.Generic.Dictionary <string , string> userPower = new System.Collections.Generic.Dictionary<string, string>();
 					userPower.Add(powerKey , powerVal);
 					GCManager.MakeCall(GCManager.APICall.SubmitDetail , userPower);
 				}
-				if(GCGUIExt.Button(new Rect(400, 300, 200,50 ),"show power" , okBtn)){
+				if(GUIExt.Button(new Rect(400, 300, 200,50 ),"show power" , okBtn)){
 					GCManager.MakeCall(GCManager.APICall.RetrieveDetails);
 				}
 
 				//Results Summary
 				scrollPosition = GUI.BeginScrollView(GCInfo.Converter( new Rect (30, 850, 750, 430)), scrollPosition, GCInfo.Converter( new Rect (0, 0, 720, panelHeight)) );
 				
-				panelHeight = GCGUIExt.LabelAutoSize (new Rect (0, 25, 700, 430), "Server Responce : \n" +  GCInfo.testScrMsg, textStyle );
+				panelHeight = GUIExt.LabelAutoSize (new Rect (0, 25, 700, 430), "Server Responce : \n" +  GCInfo.testScrMsg, textStyle );
 				
 				GUI.EndScrollView();
 				
-				if(GCGUIExt.Button(new Rect( GCInfo.MAX_WIDTH-200, 0,150,40 ),"Back" , okBtn)){
+				if(GUIExt.Button(new Rect( GCInfo.MAX_WIDTH-200, 0,150,40 ),"Back" , okBtn)){
 					pageNo = Page.page1;
 				}
 			}

@@ -246,6 +246,36 @@ public class GUIExt :ScriptableObject {
     }
 
 
+	/// <summary>
+	/// A text area that shows its label as a hint while the text is empty.
+	/// </summary>
+	public static string TextAreaLabled(Rect drawRect, string text, string label, GUIStyle style)
+	{
+		string result = TextArea(drawRect, text, style);
+		if(result == string.Empty)
+		{
+			Label(drawRect, label, style);
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Draws the label as tall as its text needs and returns that height, in the design units of
+	/// drawRect: a line of the standard font is 30 high and holds about width/15 characters.
+	/// </summary>
+	public static float LabelAutoSize(Rect drawRect, string text, GUIStyle style)
+	{
+		int charsPerLine = (int)Mathf.Max(1, drawRect.width / 15);
+		int lines = 0;
+		foreach(string line in text.Split('\n'))
+		{
+			lines += style.wordWrap ? 1 + (line.Length - 1) / charsPerLine : 1;
+		}
+		float height = Mathf.Max(drawRect.height, lines * 30);
+		LabelS1(new Rect(drawRect.x, drawRect.y, drawRect.width, height), text, style);
+		return height;
+	}
+
     /// <summary>
     /// Full scaling with no visibility test, for callers that need the screen rect itself.
     /// </summary>

@@ -85,7 +85,7 @@ public class GameManager : MonoBehaviour {
 		int _savedLevel = GlobalVariables._instance.GetSavedLevelPlayed();
 
 		bool achieved = false;
-		if(StatsManager._instance._currentLevelObjective == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_SOULJARS)
+		if(StatsManager._instance._currentLevelObjective == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_JARS)
 		{
 			// Jars must match exactly; the soul and kill goals accept any count at or above the
 			// target.
@@ -399,7 +399,7 @@ public class GameManager : MonoBehaviour {
 			
 			int MinSoulJars = 0;
 			
-			if(StatsManager._instance.GetLevelObjectiveAtLevel() == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_SOULJARS)
+			if(StatsManager._instance.GetLevelObjectiveAtLevel() == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_JARS)
 			{
 				MinSoulJars = StatsManager._instance.GetLevelObjectiveJarsAtLevel();
 			}

@@ -17,7 +17,7 @@ public class LevelObjectiveScreenMgr : MonoBehaviour {
 		// For any other objective the text keeps the content authored in the scene.
 		StatsManager.E_GAME_LEVEL_OBJECTIVE index=StatsManager._instance.GetLevelObjectiveAtLevel();
         //PopULateObjective
-        if (index == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_DESTROY_JARS)
+        if (index == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_JARS)
         {
             string tempString = "Find and break ";
             tempString += StatsManager._instance.GetLevelObjectiveJarsAtLevel().ToString();

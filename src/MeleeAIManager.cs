@@ -276,7 +276,7 @@ public class MeleeAIManager : MonoBehaviour
 
 		if(_ai.IsRangeAttacked)
 		{
-			if(StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_HANDGUN)
+			if(StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
 			{
 				if(_aiHealth > 0)
 				{
@@ -369,7 +369,7 @@ public class MeleeAIManager : MonoBehaviour
 					_AIAnimation["AiBulletGetHit_01"].speed = animSpeed;
 					prevState = E_AISTATE.e_REACTONRANGEATTACK;
 
-					if(StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_HANDGUN)
+					if(StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
 					{
 						if(_aiHealth > 0)
 						{

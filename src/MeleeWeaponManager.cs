@@ -23,7 +23,7 @@ public class MeleeWeaponManager : MonoBehaviour {
         // With a bat equipped, only sword-state objects use their Sword_fx child trail. Otherwise
         // only bat-state objects use their own trail, and other combinations leave _weaponFXObj
         // unset.
-        if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_BAT)
+        if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT)
         {
             if (state == E_WEAPONSTATE.e_SWORD)
             {

@@ -200,7 +200,7 @@ public class PlayerManager : MonoBehaviour
 		ScreenResolutionManager.GetInstance ();
 
 		//update players weapon based on stats manager
-	if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_BASE)
+	if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_SWORD)
 		{
 			for (int i=0; i< _meleeWeapons.Count; i++)
 			{
@@ -989,7 +989,7 @@ public class PlayerManager : MonoBehaviour
                             || (curState == E_PLAYERSTATE.e_RUN_SHOOT)
                             || (curState == E_PLAYERSTATE.e_JUMP_SHOOT)))
                             {
-						      if(StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_BASE)
+						      if(StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
 						      {
 						        Fire();
 
@@ -1176,7 +1176,7 @@ public class PlayerManager : MonoBehaviour
 				{
 				// Shotgun fires here immediately; the pistol fires when its clip ends and the
 				// assault rifle on its 0.25 s cycle.
-				if (StatsManager._instance._playerRangedWeapon != StatsManager.E_RANGEDWEAPONSTATE.e_BASE &&
+				if (StatsManager._instance._playerRangedWeapon != StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL &&
 				    StatsManager._instance._playerRangedWeapon != StatsManager.E_RANGEDWEAPONSTATE.e_ASSAULTRIFILE)
 						{
 							Fire();
@@ -1334,7 +1334,7 @@ public class PlayerManager : MonoBehaviour
 						}
 	                }
 	                //Blaster type
-	                else if (!IsPlayerInMeleeAttackMode && StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_BASE)
+	                else if (!IsPlayerInMeleeAttackMode && StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
 	                {
 	                    _playerAnimation.CrossFade("Shoot_Idle_03", 0.15f, PlayMode.StopAll);
 	                }
@@ -2227,7 +2227,7 @@ public class PlayerManager : MonoBehaviour
 			
 			IsGunFired = true;
 			
-			if (StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_BASE)
+			if (StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
 			{
 				_soundHandlerInst.Play("pistol_shot",false);
 				bulletSpawnPos = transform.FindChild("BulletSpawnPistol").gameObject;
@@ -2420,7 +2420,7 @@ public class PlayerManager : MonoBehaviour
 	{
 		
 		//update players weapon based on stats manager
-		if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_BASE)
+		if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_SWORD)
 		{
 			for (int i=0; i< _meleeWeapons.Count; i++)
 			{

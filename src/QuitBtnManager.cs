@@ -98,7 +98,7 @@ public class QuitBtnManager : MonoBehaviour {
 				MainmenuManager._manager.DeactivateGameQuit();			
 				Application.Quit();
 			}
-			else if(GlobalVariables._instance._gameMode == GlobalVariables.GameMode.GAMEMODESCREEN)
+			else if(GlobalVariables._instance._gameMode == GlobalVariables.GameMode.INGAME)
 			{
 				// Time scale is restored first, since the game may have been paused at zero and
 				// would otherwise stay frozen after the load.
@@ -114,7 +114,7 @@ public class QuitBtnManager : MonoBehaviour {
 			{
 				MainmenuManager._manager.DeactivateGameQuit();
 			}
-			else if(GlobalVariables._instance._gameMode == GlobalVariables.GameMode.GAMEMODESCREEN)
+			else if(GlobalVariables._instance._gameMode == GlobalVariables.GameMode.INGAME)
 			{
 				UIManager._instance.DeactivateQuitMenuScreen();
 			}

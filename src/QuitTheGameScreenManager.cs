@@ -23,7 +23,7 @@ public class QuitTheGameScreenManager : MonoBehaviour {
 				{
 					MainmenuManager._manager.DeactivateGameQuit();
 				}
-				else if(GlobalVariables._instance._gameMode == GlobalVariables.GameMode.GAMEMODESCREEN)
+				else if(GlobalVariables._instance._gameMode == GlobalVariables.GameMode.INGAME)
 				{
 					UIManager._instance.DeactivateQuitMenuScreen();
 				}

@@ -81,7 +81,7 @@ public class StoreScreen : MonoBehaviour
             
              msg = "You may lose purchase details if not logged in ! Login now?";
         }
-        if (GlobalVariables._instance._gameMode == GameMode.E_CAMPAIGN)
+        if (GlobalVariables._instance._gameMode == GlobalVariables.GameMode.INGAME)
         {
             // The store may be opened from a paused campaign. Time must run for Update's load
             // timer and for deltaTime-based scrolling. Closing the store pauses it again.
@@ -493,7 +493,7 @@ public class StoreScreen : MonoBehaviour
 
                 // The campaign is paused again to undo the resume in Start, and the player's
                 // weapon is refreshed with the new selection.
-                if(GlobalVariables._instance._gameMode == GameMode.E_CAMPAIGN)
+                if(GlobalVariables._instance._gameMode == GlobalVariables.GameMode.INGAME)
                 {
                     Time.timeScale = 0.0f;
                     GlobalVariables._instance.GetPlayerReference().transform.GetComponent<PlayerManager>().UpdatingWeapon();
@@ -603,7 +603,7 @@ public class StoreScreen : MonoBehaviour
         {
             case 3:
                 // The content height is derived from the fifth row's y, scaled by 0.9.
-                scrollPosition = GUI.BeginScrollView(scrollRect.Coverter(), scrollPosition, new Rect(225f, 330f, 800, inAppList[4].y * 0.9f).Coverter());
+                scrollPosition = GUI.BeginScrollView(GUIExt.Coverter(scrollRect), scrollPosition, GUIExt.Coverter(new Rect(225f, 330f, 800, inAppList[4].y * 0.9f)));
                 // Only the first four packs are shown, so the i == 4 branches below never run.
                 for (int i = 0; i < 4; i++)
                 {
@@ -829,7 +829,7 @@ public class StoreScreen : MonoBehaviour
             case 2:
                 // The content height is the last weapon row's y, which already includes any
                 // expansion offset.
-                scrollPosition = GUI.BeginScrollView(scrollRect.Coverter(), scrollPosition, new Rect(225f, 330f, 800, (weaponItems[4].rect.y)).Coverter());
+                scrollPosition = GUI.BeginScrollView(GUIExt.Coverter(scrollRect), scrollPosition, GUIExt.Coverter(new Rect(225f, 330f, 800, (weaponItems[4].rect.y))));
                 for (int i = 0; i < 5; i++)
                 {
                     GUIExt.DrawTextureNB(weaponItems[i].lableRect,descriptionBG);

@@ -1,4 +1,4 @@
-public class UserDetails
+public class GCUserDetails
 {
 	public string userAvtar;
 	public bool isLoggedIn;
@@ -13,22 +13,24 @@ public class UserDetails
 	public string userMailId = string.Empty;
 	public string gcToken = string.Empty;
 	public string gcPoints = string.Empty;
+	public string gcNewPoints = string.Empty;
+	public System.Collections.Generic.Dictionary<string, string> inAppDetails = new System.Collections.Generic.Dictionary<string, string> ();
 	public int score = 1000;
 
-	public UserDetails ()
+	public GCUserDetails ()
 	{
 	}
 	
-	private static UserDetails instance = null;
+	private static GCUserDetails instance = null;
 	
 	/// <summary>
 	/// Creates the shared record on first call and returns that same object afterwards, so values
 	/// set anywhere persist for the run.
 	/// </summary>
-	public static UserDetails GetInstance ()
+	public static GCUserDetails GetInstance ()
 	{
 		if (instance == null) {
-			instance = new UserDetails ();
+			instance = new GCUserDetails ();
 		}
 		
 		return instance;
@@ -45,6 +47,14 @@ public class UserDetails
 	}
 	
 	public string GetFirstName ()
+	{
+		return firstName;
+	}
+
+	/// <summary>
+	/// The name the account signed in with.
+	/// </summary>
+	public string GetGCLoginName ()
 	{
 		return firstName;
 	}
