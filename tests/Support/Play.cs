@@ -50,6 +50,15 @@ public sealed class Play
 
 	public void Frames(int n) { Host.Frames(n); }
 
+	/// <summary>Through the story with its arrow to the main menu, and past the menu's camera intro.</summary>
+	public void ToMainMenu()
+	{
+		Frames(1);
+		while (Scene == "Story")
+			Do("tapbutton Story_Arrow", "frames 1");
+		Frames(4 * 30);
+	}
+
 	/// <summary>What the last frame drew, a line a thing, as the host's "screen" command prints it.</summary>
 	public string Screen()
 	{
