@@ -298,11 +298,10 @@ public class GameManager : MonoBehaviour {
 	
 	public void LoadLevel(int level)
 	{
-		// Levels above 15 wrap, e.g. 17 becomes 2 and 20 becomes 5; an exact multiple such as 30
-		// becomes 0, so a "Level_0" resource is loaded.
+		// Levels above 15 wrap into 1 to 15, e.g. 17 becomes 2 and 30 becomes 15.
 		if(level > 15)
 		{
-			int t = level/15;
+			int t = (level-1)/15;
 			int _level = level - (15 * t);
 			level = _level;
 		}

@@ -404,7 +404,6 @@ public class PlayScreen : MonoBehaviour {
                     GlobalVariables.GetInstance()._currentLevel = StatsManager._instance.GetSaveHighestLevelPlayed();
                     GlobalVariables._instance.SaveLevelPlayed();
 						IsNextSceneActive = true;
-						GCManager.CurrencySpender(250);
                     Application.LoadLevel("game");
                 }
                 else {

@@ -1244,7 +1244,7 @@ public class PlayerManager : MonoBehaviour
 			//load N instaniate the character specific sp.skill
 			GameObject spikesObj = Resources.Load ("SpikeWavePref") as GameObject;
 			flurryDict.Add("PowerUsed","SpikeWave");
-			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed);
+			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed, "PowerUsed", flurryDict["PowerUsed"]);
 			Instantiate(spikesObj, transform.position, spikesObj.transform.rotation);
 			IsPlayerSpikesActive = true;
 			break;
@@ -1254,7 +1254,7 @@ public class PlayerManager : MonoBehaviour
 			//load N instaniate the character specific sp.skill
 			GameObject thunderObj = Resources.Load ("FreezePref") as GameObject;
 			flurryDict.Add("PowerUsed","Freeze");
-			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed);
+			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed, "PowerUsed", flurryDict["PowerUsed"]);
 			//instantiate at desired position
 			Vector3 newPos = new Vector3(transform.position.x, transform.position.y+1.75f, transform.position.z-0.1f);
 			Instantiate(thunderObj, newPos, thunderObj.transform.rotation);
@@ -1266,7 +1266,7 @@ public class PlayerManager : MonoBehaviour
 			//load N instaniate the character specific sp.skill
 			GameObject thunderObj = Resources.Load ("MetorShowerPref") as GameObject;
 			flurryDict.Add("PowerUsed","Storm");
-			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed);
+			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed, "PowerUsed", flurryDict["PowerUsed"]);
 			//instantiate at desired position
 			Vector3 newPos = new Vector3(transform.position.x, transform.position.y + 0.95f, transform.position.z);
 			Instantiate(thunderObj, newPos, thunderObj.transform.rotation);
@@ -1278,7 +1278,7 @@ public class PlayerManager : MonoBehaviour
 			//load N instaniate the character specific sp.skill
 			GameObject spObj = Resources.Load ("LifeStealPref") as GameObject;
 			flurryDict.Add("PowerUsed","LifeSteal");
-			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed);
+			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed, "PowerUsed", flurryDict["PowerUsed"]);
 			//instantiate at desired position
 			Vector3 newPos = new Vector3(transform.position.x - 0.5f, transform.position.y + 1.5f, transform.position.z-0.1f);
 			Instantiate(spObj, newPos, spObj.transform.rotation);
@@ -1290,7 +1290,7 @@ public class PlayerManager : MonoBehaviour
 			//load N instaniate the character specific sp.skill
 			GameObject spObj = Resources.Load ("SheildPref") as GameObject;
 			flurryDict.Add("PowerUsed","Sheild");
-			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed);
+			FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUsed, "PowerUsed", flurryDict["PowerUsed"]);
 			//instantiate at desired position
 			Vector3 newPos = new Vector3(transform.position.x, transform.position.y + 2.0f, transform.position.z);
 			Instantiate(spObj, newPos, spObj.transform.rotation);

@@ -711,7 +711,7 @@ public class StoreScreen : MonoBehaviour
                                     StatsManager._instance.SaveData();
                                     flurryDict.Clear();
                                     flurryDict.Add("SkillNo" + i, skillItems[i].upgradeLvl.ToString());
-                                    FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUpgrade);
+                                    FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUpgrade, "SkillNo" + i, flurryDict["SkillNo" + i]);
                                 }
                                 else
                                 {
@@ -803,7 +803,7 @@ public class StoreScreen : MonoBehaviour
                                         StatsManager._instance.SaveData();
                                         flurryDict.Clear();
                                         flurryDict.Add("Health", skillItems[i].upgradeLvl.ToString());
-                                        FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUpgrade);
+                                        FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUpgrade, "Health", flurryDict["Health"]);
                                     }
                                     else
                                     {
@@ -849,7 +849,7 @@ public class StoreScreen : MonoBehaviour
                                         StatsManager._instance.SaveData();
                                         flurryDict.Clear();
                                         flurryDict.Add("Wepon" + i, weaponItems[i].upgradeLvl.ToString());
-                                        FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUpgrade);
+                                        FlurySystem.LogGameEvent(FlurySystem.Scenarios.PowerupUpgrade, "Wepon" + i, flurryDict["Wepon" + i]);
                                     }
                                     else
                                     {

@@ -466,13 +466,13 @@ public class UIManager : MonoBehaviour {
 				
 					Dictionary<String, String> parameters = new Dictionary<String, String>();
 					parameters.Add("LevelReached", GlobalVariables._instance.GetSavedLevelPlayed().ToString());
-					FlurySystem.LogGameEvent(FlurySystem.Scenarios.LevelPlayerFailed);
+					FlurySystem.LogGameEvent(FlurySystem.Scenarios.LevelPlayerFailed, "LevelReached", parameters["LevelReached"]);
 					FlurySystem.EndTimedEvents(FlurySystem.Scenarios.LengthOfSession);
 						
 					parameters.Clear();
 						
 					parameters.Add("Souls", StatsManager._instance._soulsCollectedAtGame.ToString());
-					FlurySystem.LogGameEvent(FlurySystem.Scenarios.InGameCurrencyCollected);
+					FlurySystem.LogGameEvent(FlurySystem.Scenarios.InGameCurrencyCollected, "Souls", parameters["Souls"]);
 						
 					
 					// The game-over screen is created last, and time freezes one second later,
