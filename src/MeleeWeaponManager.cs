@@ -20,10 +20,10 @@ public class MeleeWeaponManager : MonoBehaviour {
     // Use this for initialization
 	void Start () {
 
-        // With a bat equipped, only sword-state objects use their Sword_fx child trail. Otherwise
+        // With a sword equipped, only sword-state objects use their Sword_fx child trail. Otherwise
         // only bat-state objects use their own trail, and other combinations leave _weaponFXObj
         // unset.
-        if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT)
+        if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_SWORD)
         {
             if (state == E_WEAPONSTATE.e_SWORD)
             {

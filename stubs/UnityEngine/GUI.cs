@@ -152,7 +152,7 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text, style.normal.background); }
 
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, null, image); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, null, image ?? style.normal.background); }
 
 		/// <summary>True when a click that went down inside the rect comes up inside it.</summary>
 		static bool Button(Rect position, string text, Texture image)

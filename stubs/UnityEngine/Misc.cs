@@ -204,8 +204,9 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Resources.Load: a name with a layout file under Resources/ in the layout folder gives that prefab; any
-	/// other name is art, a blank Texture2D of that name. One name gives the same object each time.
+	/// Resources.Load: a name with a layout file under Resources/ in the layout folder gives that prefab, one
+	/// with a .ttf file there a blank font; any other name is art, a blank Texture2D of that name. One name
+	/// gives the same object each time.
 	/// </summary>
 	public static class Resources
 	{
@@ -225,6 +226,8 @@ namespace UnityEngine
 				string leaf = path.Substring(path.LastIndexOf('/') + 1);
 				if (clip)
 					o = new AudioClip { name = leaf };
+				else if (File.Exists(Path.Combine(Runtime.LayoutFolder, "Resources", path + ".ttf")))
+					o = new Font { name = leaf };
 				else
 					o = (Object)Layouts.LoadPrefab(path, prefab => loaded[key] = prefab) ?? new Texture2D { name = leaf };
 				loaded[key] = o;

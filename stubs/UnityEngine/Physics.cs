@@ -113,8 +113,8 @@ namespace UnityEngine
 				{
 					Vector3 cmin, cmax;
 					c.Bounds(c.transform.position, out cmin, out cmax);
-					// A box it already stands in does not hold it.
-					if (Physics.Overlap(min0, max0, cmin, cmax) || !Physics.Overlap(min1, max1, cmin, cmax))
+					// A box it already stands in does not hold it; one anywhere along the move does.
+					if (Physics.Overlap(min0, max0, cmin, cmax) || !Physics.Overlap(Vector3.Min(min0, min1), Vector3.Max(max0, max1), cmin, cmax))
 						continue;
 					float stop = motion[axis] > 0 ? cmin[axis] - (max0[axis] - from[axis]) - 0.001f : cmax[axis] + (from[axis] - min0[axis]) + 0.001f;
 					if (motion[axis] > 0 ? stop < to[axis] : stop > to[axis])
@@ -180,7 +180,7 @@ namespace UnityEngine
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance); }
 
-		/// <summary>The nearest collider along the ray within the distance; the layer "Ignore Raycast" is passed through.</summary>
+		/// <summary>The nearest collider along the ray within the distance; the layer "Ignore Raycast" and a collider the ray starts in are passed through.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
@@ -190,6 +190,8 @@ namespace UnityEngine
 			{
 				Vector3 min, max;
 				c.Bounds(c.transform.position, out min, out max);
+				if (Overlap(origin, origin, min, max))
+					continue;
 				float tmin = 0, tmax = best;
 				bool hit = true;
 				for (int a = 0; a < 3 && hit; a++)

@@ -196,6 +196,8 @@ namespace UnityEngine.Hosting
 			RunInvokes();
 			foreach (Animation a in LiveComponents<Animation>())
 				a.Advance(Time.deltaTime);
+			// Objects made during Update start before the physics step sends them anything, as in Unity.
+			RunStarts();
 			Physics.UpdateTriggers();
 			RunStarts();
 			foreach (Event e in Input.GuiEvents())

@@ -1,0 +1,301 @@
+using System;
+using System.IO;
+using System.Linq;
+using com;
+using UnityEngine;
+using UnityEngine.Hosting;
+using Xunit;
+
+/// <summary>Steps the game tests share: a start into the game scene, the player, waits and counts.</summary>
+static class Game
+{
+	/// <summary>A start whose earlier run saved these ints ("Key=Value"), taken from the main menu into the game.</summary>
+	public static Play Start(int character = 0, int level = 1, params string[] ints)
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllLines(file, ints.Select(s => s.Replace("=", "\tint\t")));
+		Play play = new Play(file);
+		play.ToMainMenu();
+		play.Enter(character, level);
+		return play;
+	}
+
+	/// <summary>
+	/// Into the game scene with a character (0 Brooks .. 4 Derek) at a level, by the calls the main menu's
+	/// Play button and character select make (src/ButtonComponent3D.cs "Play", src/PlayScreen.cs).
+	/// </summary>
+	public static void Enter(this Play play, int character, int level)
+	{
+		GlobalVariables._instance.ResetVariables();
+		StatsManager._instance._selectedPlayer = (StatsManager.E_SELECTED_PLAYER)character;
+		GlobalVariables._instance._currentLevel = level;
+		GlobalVariables._instance.SaveLevelPlayed();
+		Application.LoadLevel("game");
+		play.Frames(2);
+	}
+
+	/// <summary>Past the level banner, once play is unfrozen and the player stands on the ground.</summary>
+	public static void Begin(this Play play)
+	{
+		play.Until(() => !GlobalVariables._instance.IsInGameFreeze && Manager.playerController.isGrounded, 200);
+	}
+
+	/// <summary>Runs frames until the condition holds, at most max of them; false if it never did.</summary>
+	public static bool Until(this Play play, Func<bool> condition, int max)
+	{
+		for (int i = 0; i < max && !condition(); i++)
+			play.Frames(1);
+		return condition();
+	}
+
+	/// <summary>Runs left from the spawn point with the bat swinging, through level 1's three soul jars.</summary>
+	public static void BreakJars(this Play play) { play.Do("keydown A", "frames 8", "keydown G", "frames 25", "keyup A", "keyup G"); }
+
+	public static GameObject Player { get { return GlobalVariables._instance.GetPlayerReference(); } }
+
+	public static PlayerManager Manager { get { return Player.GetComponent<PlayerManager>(); } }
+
+	public static int Count(string name) { return Runtime.LiveObjects.Count(g => g.name == name && g.active); }
+
+	/// <summary>Was this sound effect played (an AudioSource of the SoundHandler with that clip)?</summary>
+	public static bool Played(string clip)
+	{
+		return Runtime.ComponentsOf(GameObject.FindGameObjectWithTag("SoundHandler")).OfType<AudioSource>().Any(s => s.clip.name == clip);
+	}
+}
+
+public class GameTests
+{
+	static float X { get { return Game.Player.transform.position.x; } }
+
+	static float Y { get { return Game.Player.transform.position.y; } }
+
+	[Fact]
+	public void Level_start_loads_the_stage_spawns_the_player_shows_the_objective_and_unfreezes_after_three_seconds()
+	{
+		Play play = Game.Start();
+		Assert.Equal("game", play.Scene);
+		Assert.NotNull(GameObject.Find("Level_BG_1(Clone)"));
+		Assert.NotNull(GameObject.Find("Enemy_Level_1(Clone)"));
+		Assert.Equal(3, Game.Count("SoulsJarPref(Clone)"));
+		Assert.Equal(GameObject.Find("Level_1(Clone)/PlayerSpawnPos").transform.position, Game.Player.transform.position);
+		Assert.Contains("TextMesh LevelObjDispt_Text \"Find and break 3 Soul Jars\"", play.Screen());
+		Assert.Contains("TextMesh LevelNo_Text \"Level 1\"", play.Screen());
+		play.Do("hold D 75");
+		Assert.Equal(10f, X);
+		play.Frames(20);
+		Assert.Null(GameObject.Find("LevelChangeScreenPref(Clone)"));
+		play.Do("hold D 10");
+		Assert.True(X > 10.5f);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void Keys_and_the_touch_pad_move_the_player_who_jumps_double_jumps_and_lands_on_the_ground()
+	{
+		Play play = Game.Start();
+		play.Begin();
+		play.Do("hold A 10");
+		Assert.True(X < 9.5f);
+		Assert.False(Game.Manager.IsPlayerRightFaced);
+		float x = X;
+		play.Do("drag 280 690 280 690 10");
+		Assert.True(X > x + 0.5f);
+		Assert.True(Game.Manager.IsPlayerRightFaced);
+		float ground = Y, top = Y;
+		play.Do("press W");
+		for (int i = 0; i < 20; i++) { play.Frames(1); top = Math.Max(top, Y); }
+		// A jump rises 2.2: launch speed 6 against gravity 9.8, the move scaled by 1.2.
+		Assert.InRange(top - ground, 2f, 2.3f);
+		play.Until(() => Game.Manager.playerController.isGrounded, 60);
+		Assert.InRange(Y - ground, -0.01f, 0.01f);
+		play.Do("press W", "frames 10", "press W");
+		for (int i = 0; i < 40; i++) { play.Frames(1); top = Math.Max(top, Y); }
+		Assert.True(top - ground > 3f);
+		Assert.True(play.Until(() => Game.Manager.playerController.isGrounded, 90));
+		Assert.InRange(Y - ground, -0.01f, 0.01f);
+		// Standing, the fall speed keeps growing against the ground, which still holds the player.
+		play.Frames(450);
+		Assert.InRange(Y - ground, -0.01f, 0.01f);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void G_swings_the_bat_and_F_fires_the_pistol_whose_bullets_hurt_an_enemy()
+	{
+		Play play = Game.Start();
+		play.Begin();
+		play.Do("keydown G", "frames 2");
+		Assert.Equal(PlayerManager.E_PLAYERSTATE.e_MEELATTACK, Game.Manager.curState);
+		Assert.True(GameObject.Find("Baseball_bat").GetComponent<TrailRenderer>().enabled);
+		Assert.True(Game.Played("baseballswoosh_1"));
+		play.Do("keyup G", "frames 20");
+		Assert.False(GameObject.Find("Baseball_bat").GetComponent<TrailRenderer>().enabled);
+		// Into the enemies' territory; the ranged enemy stands to shoot, 3 units ahead.
+		play.Do("hold D 60");
+		AIManager ranged = GameObject.Find("Range_1").GetComponent<AIManager>();
+		play.Do("press F");
+		Assert.True(play.Until(() => Game.Count("BulletPref(Clone)") == 1, 20));
+		Assert.True(Game.Played("pistol_shot"));
+		Assert.True(play.Until(() => ranged._aiHealth < 30, 30));
+		Assert.Equal(0, Game.Count("BulletPref(Clone)"));
+		Assert.Empty(play.Errors);
+	}
+
+	[Theory]
+	[InlineData(0, "SpikeWavePref(Clone)", "SpikeWave")]
+	[InlineData(1, "FreezePref(Clone)", "Freeze")]
+	[InlineData(2, "MetorShowerPref(Clone)", "Storm")]
+	[InlineData(3, "LifeStealPref(Clone)", "LifeSteal")]
+	[InlineData(4, "SheildPref(Clone)", "Sheild")]
+	public void R_casts_the_characters_special_skill_which_then_cools_down(int character, string skill, string power)
+	{
+		Play play = Game.Start(character);
+		play.Begin();
+		play.Do("press R", "frames 1");
+		Assert.Equal(1, Game.Count(skill));
+		Assert.False(Game.Manager.IsSplSkillBtnActive);
+		Assert.Contains("Label \"120\" [effects_deactive]", play.Screen());
+		play.Do("frames 60", "press R", "frames 1");
+		Assert.Contains("Label \"118\" [effects_deactive]", play.Screen());
+		Assert.Equal(new[] { "PowerUpCollected {PowerUsed=" + power + "}" }, FlurryAgent.Instance.Events.Where(e => e.StartsWith("PowerUp")));
+		Assert.DoesNotContain("Button [Skill]", play.Screen());
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void Melee_ranged_and_bloated_enemies_spawn_in_their_territory_attack_and_die_for_souls_and_score()
+	{
+		Play play = Game.Start();
+		play.Begin();
+		Assert.Null(GameObject.Find("Melee_0"));
+		play.Do("hold D 60");
+		foreach (string enemy in new[] { "Melee_0", "Range_1", "Bloat_2" })
+			Assert.InRange(GameObject.Find(enemy).transform.position.x, 18f, 30f);
+		Assert.True(play.Until(() => Game.Count("FireBallPref(Clone)") == 1, 60));
+		Assert.True(play.Until(() => GlobalVariables._instance._playerHealth < 70, 30));
+		for (int i = 0; i < 60 && StatsManager._instance._enemiesKilledAtLevel < 2; i++)
+			play.Do("press F", "frames 15");
+		Assert.True(StatsManager._instance._scoreAtGame >= 10);
+		Assert.True(play.Until(() => PlayerPrefs.GetInt("SoulsCollected") > 0, 90));
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void Jars_broken_by_melee_and_the_skulls_of_later_levels_are_picked_up()
+	{
+		Play play = Game.Start();
+		play.Begin();
+		// Each jar broken lets out 25 souls.
+		play.BreakJars();
+		Assert.Equal(3, StatsManager._instance._JarsCollectedAtLevel);
+		Assert.Equal(300, StatsManager._instance._scoreAtGame);
+		Assert.True(play.Until(() => PlayerPrefs.GetInt("SoulsCollected") == 75, 90));
+		Assert.Equal(75, StatsManager._instance._soulsCollectedAtLevel);
+		// From level 7 a skull may take one of the jars' points; it is picked up by walking into it.
+		int picked = 0;
+		for (int loads = 0; picked < 3 && loads < 100; loads++)
+		{
+			play.Enter(0, 15);
+			if (GameObject.Find("SkullPref(Clone)") == null)
+				continue;
+			play.Begin();
+			play.Do("hold A 50");
+			Assert.Equal(++picked, StatsManager._instance._skullsCollected);
+			Assert.NotNull(GameObject.Find("SkullPopUpScreenPref(Clone)"));
+			play.Frames(100);
+		}
+		// The third skull adds 10 to full health once its pop-up closes, and the count starts again.
+		Assert.Equal(3, picked);
+		Assert.Equal(0, StatsManager._instance._skullsCollected);
+		Assert.Equal(10, GlobalVariables._instance._playerAddedHealth);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void A_health_potion_is_drunk_by_itself_below_thirty_percent_health()
+	{
+		Play play = Game.Start(0, 15, "HealthPotion=1");
+		play.Begin();
+		play.Do("hold D 60");
+		// Level 15's fireballs take 42 each: the second leaves the player below 30 % of 70.
+		Assert.True(play.Until(() => PlayerPrefs.GetInt("HealthPotion") == 0, 300));
+		Assert.True(GlobalVariables._instance._playerHealth > 21);
+		Assert.True(UIManager._instance.IsPlayerHealthGlowActive);
+		Assert.False(GlobalVariables._instance.IsGameOver);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void The_met_objective_opens_a_portal_which_tapped_loads_the_next_level()
+	{
+		Play play = Game.Start();
+		play.Begin();
+		play.BreakJars();
+		Assert.True(play.Until(() => GameObject.Find("PortalPref(Clone)") != null, 90));
+		play.Do("tapobject PortalPref(Clone)");
+		Assert.Equal(2, PlayerPrefs.GetInt("LevelPlayed"));
+		Assert.Equal(2, PlayerPrefs.GetInt("HighestLevelPlayed"));
+		Assert.Equal(1300, StatsManager._instance._scoreAtGame);
+		play.Frames(40);
+		Assert.Null(GameObject.Find("Level_1(Clone)"));
+		Assert.NotNull(GameObject.Find("Level_2(Clone)"));
+		Assert.Equal(GameObject.Find("Level_2(Clone)/PlayerSpawnPos").transform.position, Game.Player.transform.position);
+		Assert.Contains("TextMesh LevelNo_Text \"Level 2\"", play.Screen());
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void The_HUD_shows_health_souls_the_objective_left_potions_and_the_pause_button()
+	{
+		Play play = Game.Start(0, 1, "HealthPotion=2");
+		play.Begin();
+		string screen = play.Screen();
+		Assert.Contains("Texture [Health_bar_wthout_glow] (x:486.7, y:53.8, width:333.3,", screen);
+		Assert.Contains("Label \"x 0\" (x:133.3,", screen);
+		Assert.Contains("Texture [Jar]", screen);
+		Assert.Contains("Label \"3\" (x:1066.7,", screen);
+		Assert.Contains("Label \"x 2\" (x:600,", screen);
+		Assert.Contains("Button [Pause]", screen);
+		play.BreakJars();
+		play.Frames(60);
+		screen = play.Screen();
+		Assert.Contains("Label \"0\" (x:1066.7,", screen);
+		Assert.Contains("Label \"x 75\" (x:133.3,", screen);
+		Assert.Empty(play.Errors);
+	}
+
+	[Theory]
+	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_SWORD, "Sword/Sword_fx", "Woosh")]
+	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, "Baseball_bat", "baseballswoosh_1")]
+	public void The_equipped_melee_weapon_shows_its_trail_only_while_it_swings(StatsManager.E_MELEEWEAPONSTATE weapon, string trail, string sound)
+	{
+		Play play = new Play();
+		play.ToMainMenu();
+		// As the store's weapon page selects it.
+		StatsManager._instance.SetPlayerMeleeWeapon(weapon);
+		play.Enter(0, 1);
+		play.Begin();
+		TrailRenderer fx = Game.Player.transform.Find(trail).GetComponent<TrailRenderer>();
+		Assert.False(fx.enabled);
+		play.Do("press G", "frames 1");
+		Assert.True(fx.enabled);
+		Assert.True(Game.Played(sound));
+		play.Frames(20);
+		Assert.False(fx.enabled);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void Brooks_spikes_rise_along_the_ground_inside_an_enemy_territory_and_kill_the_enemy_they_meet()
+	{
+		Play play = Game.Start();
+		play.Begin();
+		play.Do("hold D 60", "press R");
+		Assert.True(play.Until(() => Game.Count("SpecialSkillSpikesPref(Clone)") > 0, 30));
+		Assert.True(play.Until(() => StatsManager._instance._enemiesKilledAtLevel > 0, 60));
+		Assert.True(play.Until(() => GameObject.Find("SpikeWavePref(Clone)") == null, 90));
+		Assert.False(Game.Manager.IsPlayerSpikesActive);
+		Assert.Empty(play.Errors);
+	}
+}
