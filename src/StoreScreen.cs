@@ -96,8 +96,8 @@ public class StoreScreen : MonoBehaviour
         // entries, because index 5 is read at max level before being replaced by "Max".
         skillsCost = new List<string[]>();
         skillsCost.Add(coolDown);
-        skillsCost.Add(healthCost);
         skillsCost.Add(skillPowerCost);
+        skillsCost.Add(healthCost);
         // The order of weaponsCost must match weaponItems and SelectWeapon: 0 bat, 1 sword, 2
         // pistol, 3 assault rifle, 4 shotgun. The declared field order differs, so don't reorder
         // these calls to match it.

@@ -14,8 +14,10 @@ namespace UnityEngine
 	public class Event
 	{
 		public EventType type;
-		internal Vector2 mousePosition;
-		internal Event(EventType type, Vector2 mousePosition) { this.type = type; this.mousePosition = mousePosition; }
+		internal Vector2 screenPosition;
+		internal Event(EventType type, Vector2 mousePosition) { this.type = type; screenPosition = mousePosition; }
+		/// <summary>The mouse in the current GUI space (through GUI.matrix and the scroll views); far away outside a scroll view.</summary>
+		public Vector2 mousePosition { get { return GUI.Local(screenPosition); } }
 		public static Event current { get; internal set; }
 		internal void Use() { type = EventType.Used; }
 	}
@@ -115,20 +117,21 @@ namespace UnityEngine
 			return new Rect(minX, minY, maxX - minX, maxY - minY);
 		}
 
-		/// <summary>Is the event's mouse position inside the rect, and inside every scroll view around it?</summary>
-		static bool MouseIn(Rect r)
+		internal static Vector2 Local(Vector2 screen)
 		{
-			Vector3 m = guiMatrix.inverse.MultiplyPoint(new Vector3(Event.current.mousePosition.x, Event.current.mousePosition.y, 0));
+			Vector3 m = guiMatrix.inverse.MultiplyPoint(new Vector3(screen.x, screen.y, 0));
 			Vector2 local = new Vector2(m.x, m.y);
-			Vector2 o = Vector2.zero;
 			for (int i = 0; i < clips.Count; i++)
 			{
-				if (!clips[i].Contains(local - o))
-					return false;
-				o += offsets[i];
+				if (!clips[i].Contains(local))
+					return new Vector2(-10000, -10000);
+				local -= offsets[i];
 			}
-			return r.Contains(local - o);
+			return local;
 		}
+
+		/// <summary>Is the event's mouse position inside the rect, and inside every scroll view around it?</summary>
+		static bool MouseIn(Rect r) { return r.Contains(Event.current.mousePosition); }
 
 		static void Record(string kind, Rect r, string text, Texture texture)
 		{
@@ -202,9 +205,9 @@ namespace UnityEngine
 		{
 			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Mathf.Max(0, viewRect.width - position.width));
 			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Mathf.Max(0, viewRect.height - position.height));
+			Record("ScrollView", position, null, null);
 			clips.Add(new Rect(position.x, position.y, position.width, position.height));
 			offsets.Add(new Vector2(position.x - scrollPosition.x - viewRect.x, position.y - scrollPosition.y - viewRect.y));
-			Record("ScrollView", position, null, null);
 			return scrollPosition;
 		}
 

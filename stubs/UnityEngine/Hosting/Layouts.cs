@@ -212,10 +212,10 @@ namespace UnityEngine.Hosting
 		{
 			if (t.IsPrimitive || t == typeof(string) || t.IsEnum || typeof(Object).IsAssignableFrom(t))
 				return true;
-			if (IsEngine(t))
-				return t.IsValueType || t == typeof(GUIStyle) || t == typeof(GUIStyleState) || t == typeof(RectOffset);
 			if (t.IsArray)
 				return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && IsSerializable(t.GetElementType());
+			if (IsEngine(t))
+				return t.IsValueType || t == typeof(GUIStyle) || t == typeof(GUIStyleState) || t == typeof(RectOffset);
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 				return IsSerializable(t.GetGenericArguments()[0]);
 			return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !(t.Namespace ?? "").StartsWith("System");
