@@ -151,21 +151,29 @@ public class GCManager : MonoBehaviour
 
 	public static void SetGameScore(int score)
 	{
+		if (!SignedIn("SetGameScore " + score))
+			return;
 		if (!Scores.ContainsKey(User) || Scores[User] < score)
 			Scores[User] = score;
 		Reply("SetGameScore " + score, "{\"status\":\"OK\",\"best\":" + Scores[User] + "}");
+	}
+
+	/// <summary>Scores and points are kept for a signed-in user only; otherwise the reply says so.</summary>
+	static bool SignedIn(string call)
+	{
+		if (GCUserDetails.GetInstance().isLoggedIn)
+			return true;
+		Reply(call, "{\"status\":\"ERROR\",\"message\":\"not signed in\"}");
+		return false;
 	}
 
 	/// <summary>A signed-in user earns the score, the whole minutes and the dollars as points.</summary>
 	public static void TallyUpGCPoints(int score, float minutes, int dollars)
 	{
 		string call = "TallyUpGCPoints " + score + " " + minutes + " " + dollars;
-		GCUserDetails user = GCUserDetails.GetInstance();
-		if (!user.isLoggedIn)
-		{
-			Reply(call, "{\"status\":\"ERROR\",\"message\":\"not signed in\"}");
+		if (!SignedIn(call))
 			return;
-		}
+		GCUserDetails user = GCUserDetails.GetInstance();
 		int earned = score + (int)minutes + dollars;
 		Points[User] = (Points.ContainsKey(User) ? Points[User] : 0) + earned;
 		user.gcNewPoints = earned.ToString();
@@ -212,6 +220,9 @@ public class GCManager : MonoBehaviour
 			if (shownScene == "GCManager")
 				Open();
 		}
+		// The device's back key leaves the service's pages for the game.
+		if ((promoPage != null || testPage != null) && Input.GetKeyDown(KeyCode.Escape))
+			GoToPage(PageName.NextScene);
 		if (promoPage != null)
 			promoPage.Update();
 		if (testPage != null)

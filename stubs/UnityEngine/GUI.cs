@@ -202,9 +202,9 @@ namespace UnityEngine
 		{
 			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Mathf.Max(0, viewRect.width - position.width));
 			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Mathf.Max(0, viewRect.height - position.height));
+			Record("ScrollView", position, null, null);
 			clips.Add(new Rect(position.x, position.y, position.width, position.height));
 			offsets.Add(new Vector2(position.x - scrollPosition.x - viewRect.x, position.y - scrollPosition.y - viewRect.y));
-			Record("ScrollView", position, null, null);
 			return scrollPosition;
 		}
 
