@@ -73,6 +73,7 @@ public class CharacterSelectTests
 		Assert.Equal("game", play.Scene);
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelPlayed"));
 		Assert.Equal(750, PlayerPrefs.GetInt("SoulsCollected"));
+		Assert.Single(GCManager.Calls, "CurrencySpender 250");
 	}
 
 	[Fact]

@@ -79,6 +79,7 @@ public class StoreTests
 		play.Tap("Upgrade_btn_off", 1);
 		Assert.Equal("1", Menus.Pref("SplCoolDown"));
 		Assert.Equal("1", Menus.Pref("SplGeneric"));
+		Assert.Equal(new[] { "PowerUpUpgraded {SkillNo0=1}", "PowerUpUpgraded {SkillNo1=1}" }, com.FlurryAgent.Instance.Events.Where(e => e.StartsWith("PowerUp")));
 		// 100 for the first cooldown level, 200 for the first power level (the power table, not the health one).
 		Assert.Equal("700", Menus.Pref("SoulsCollected"));
 		Assert.Empty(play.Errors);
@@ -165,7 +166,7 @@ public class StoreTests
 	{
 		Play play = new Play();
 		GCManager.Online = true;
-		foreach (string sku in new[] { "soulspack_70000", "soulspack_35000", "soulspack_15000", "soulspack_100000", "mayday.ads.pack001" })
+		foreach (string sku in new[] { "soulspack_70000", "soulspack_35000", "soulspack_15000", "soulspack_100000", "adspack" })
 			GoogleIAB.Products.Add(new GoogleSkuInfo { productId = sku, price = "1$" });
 		play.ToMainMenu();
 		play.OpenStore();
