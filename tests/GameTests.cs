@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using com;
 using UnityEngine;
@@ -9,29 +8,41 @@ using Xunit;
 /// <summary>Steps the game tests share: a start into the game scene, the player, waits and counts.</summary>
 static class Game
 {
-	/// <summary>A start whose earlier run saved these ints ("Key=Value"), taken from the main menu into the game.</summary>
-	public static Play Start(int character = 0, int level = 1, params string[] ints)
+	/// <summary>
+	/// A start whose earlier run saved these ints ("Key=Value"), through the main menu and character select
+	/// into the game with a character (0 Brooks .. 4 Derek, unlocked there with the saved souls); with a
+	/// highest level saved, Continue resumes it.
+	/// </summary>
+	public static Play Start(int character = 0, params string[] ints)
 	{
-		string file = Path.GetTempFileName();
-		File.WriteAllLines(file, ints.Select(s => s.Replace("=", "\tint\t")));
-		Play play = new Play(file);
-		play.ToMainMenu();
-		play.Enter(character, level);
+		Play play = Menus.Start(ints);
+		play.Choose(character, ints.Any(s => s.StartsWith("HighestLevelPlayed=")));
 		return play;
 	}
 
-	/// <summary>
-	/// Into the game scene with a character (0 Brooks .. 4 Derek) at a level, by the calls the main menu's
-	/// Play button and character select make (src/ButtonComponent3D.cs "Play", src/PlayScreen.cs).
-	/// </summary>
-	public static void Enter(this Play play, int character, int level)
+	/// <summary>From the main menu: Play, the character, then Play (and Continue).</summary>
+	public static void Choose(this Play play, int character, bool resume)
 	{
-		GlobalVariables._instance.ResetVariables();
-		StatsManager._instance._selectedPlayer = (StatsManager.E_SELECTED_PLAYER)character;
-		GlobalVariables._instance._currentLevel = level;
-		GlobalVariables._instance.SaveLevelPlayed();
-		Application.LoadLevel("game");
+		play.Do("tapobject Play", "frames 40");
+		for (int i = 0; i < character; i++)
+		{
+			play.Tap("Arrow_rght_off");
+			play.Frames(30);
+		}
+		if (character > 0)
+			play.Tap("Unlock_off");
+		play.Tap("Play_off");
+		if (resume)
+			play.Tap("Continue");
 		play.Frames(2);
+	}
+
+	/// <summary>Back to the main menu through the pause screen and its confirm dialog, and on into the game again.</summary>
+	public static void Replay(this Play play)
+	{
+		play.Begin();
+		play.Do("press Escape", "frames 40", "tapobject MainMenu", "frames 40", "tapobject QuitYes", "frames 2");
+		play.Choose(0, true);
 	}
 
 	/// <summary>Past the level banner, once play is unfrozen and the player stands on the ground.</summary>
@@ -48,8 +59,8 @@ static class Game
 		return condition();
 	}
 
-	/// <summary>Runs left from the spawn point with the bat swinging, through level 1's three soul jars.</summary>
-	public static void BreakJars(this Play play) { play.Do("keydown A", "frames 8", "keydown G", "frames 25", "keyup A", "keyup G"); }
+	/// <summary>Runs left from the spawn point with the bat swinging, through the soul jars' points.</summary>
+	public static void BreakJars(this Play play) { play.Do("keydown A", "frames 8", "keydown G", "frames 40", "keyup A", "keyup G"); }
 
 	public static GameObject Player { get { return GlobalVariables._instance.GetPlayerReference(); } }
 
@@ -150,7 +161,7 @@ public class GameTests
 	[InlineData(4, "SheildPref(Clone)", "Sheild")]
 	public void R_casts_the_characters_special_skill_which_then_cools_down(int character, string skill, string power)
 	{
-		Play play = Game.Start(character);
+		Play play = Game.Start(character, "SoulsCollected=4000");
 		play.Begin();
 		play.Do("press R", "frames 1");
 		Assert.Equal(1, Game.Count(skill));
@@ -182,21 +193,13 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Jars_broken_by_melee_and_the_skulls_of_later_levels_are_picked_up()
+	public void Skulls_of_later_levels_are_walked_into_and_soul_jars_broken_by_melee_let_out_souls()
 	{
-		Play play = Game.Start();
-		play.Begin();
-		// Each jar broken lets out 25 souls.
-		play.BreakJars();
-		Assert.Equal(3, StatsManager._instance._JarsCollectedAtLevel);
-		Assert.Equal(300, StatsManager._instance._scoreAtGame);
-		Assert.True(play.Until(() => PlayerPrefs.GetInt("SoulsCollected") == 75, 90));
-		Assert.Equal(75, StatsManager._instance._soulsCollectedAtLevel);
-		// From level 7 a skull may take one of the jars' points; it is picked up by walking into it.
+		Play play = Game.Start(0, "HighestLevelPlayed=15", "SoulsCollected=20000");
+		// From level 7 a skull may take one of the jars' points, less often for each skull held.
 		int picked = 0;
-		for (int loads = 0; picked < 3 && loads < 100; loads++)
+		for (int loads = 0; picked < 3 && loads < 60; loads++, play.Replay())
 		{
-			play.Enter(0, 15);
 			if (GameObject.Find("SkullPref(Clone)") == null)
 				continue;
 			play.Begin();
@@ -209,13 +212,24 @@ public class GameTests
 		Assert.Equal(3, picked);
 		Assert.Equal(0, StatsManager._instance._skullsCollected);
 		Assert.Equal(10, GlobalVariables._instance._playerAddedHealth);
+		// Level 15's five jars hold 50 souls each (on a load without a skull, whose pop-up would stop the run).
+		do
+			play.Replay();
+		while (GameObject.Find("SkullPref(Clone)") != null);
+		play.Begin();
+		int souls = PlayerPrefs.GetInt("SoulsCollected");
+		play.BreakJars();
+		Assert.Equal(5, StatsManager._instance._JarsCollectedAtLevel);
+		Assert.Equal(500, StatsManager._instance._scoreAtGame);
+		Assert.True(play.Until(() => PlayerPrefs.GetInt("SoulsCollected") == souls + 250, 90));
+		Assert.Equal(250, StatsManager._instance._soulsCollectedAtLevel);
 		Assert.Empty(play.Errors);
 	}
 
 	[Fact]
 	public void A_health_potion_is_drunk_by_itself_below_thirty_percent_health()
 	{
-		Play play = Game.Start(0, 15, "HealthPotion=1");
+		Play play = Game.Start(0, "HealthPotion=1", "HighestLevelPlayed=15", "SoulsCollected=250");
 		play.Begin();
 		play.Do("hold D 60");
 		// Level 15's fireballs take 42 each: the second leaves the player below 30 % of 70.
@@ -248,7 +262,7 @@ public class GameTests
 	[Fact]
 	public void The_HUD_shows_health_souls_the_objective_left_potions_and_the_pause_button()
 	{
-		Play play = Game.Start(0, 1, "HealthPotion=2");
+		Play play = Game.Start(0, "HealthPotion=2");
 		play.Begin();
 		string screen = play.Screen();
 		Assert.Contains("Texture [Health_bar_wthout_glow] (x:486.7, y:53.8, width:333.3,", screen);
@@ -270,11 +284,18 @@ public class GameTests
 	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, "Baseball_bat", "baseballswoosh_1")]
 	public void The_equipped_melee_weapon_shows_its_trail_only_while_it_swings(StatsManager.E_MELEEWEAPONSTATE weapon, string trail, string sound)
 	{
-		Play play = new Play();
-		play.ToMainMenu();
-		// As the store's weapon page selects it.
-		StatsManager._instance.SetPlayerMeleeWeapon(weapon);
-		play.Enter(0, 1);
+		Play play = Menus.Start("SoulsCollected=1500");
+		if (weapon == StatsManager.E_MELEEWEAPONSTATE.e_SWORD)
+		{
+			// Bought and selected on the store's weapons page.
+			play.OpenStore();
+			play.Tap("ArrowR_off");
+			play.Tap("ArrowR_off");
+			play.Tap("Purchase_off", 0);
+			play.Tap("Select_off");
+			play.Tap("Close_off");
+		}
+		play.Choose(0, false);
 		play.Begin();
 		TrailRenderer fx = Game.Player.transform.Find(trail).GetComponent<TrailRenderer>();
 		Assert.False(fx.enabled);
