@@ -102,6 +102,15 @@ public class GameTests
 	}
 
 	[Fact]
+	public void A_level_past_fifteen_plays_the_stage_it_wraps_to_also_at_an_exact_multiple()
+	{
+		Play play = Game.Start(0, "HighestLevelPlayed=30", "SoulsCollected=1000");
+		Assert.NotNull(GameObject.Find("Level_15(Clone)"));
+		Assert.NotNull(GameObject.Find("Enemy_Level_15(Clone)"));
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
 	public void Keys_and_the_touch_pad_move_the_player_who_jumps_double_jumps_and_lands_on_the_ground()
 	{
 		Play play = Game.Start();
