@@ -39,6 +39,7 @@ public class GameManager : MonoBehaviour {
 		// before that it is still the origin.
 		_playerObj.transform.position = _playerSpawnPos;
 		transform.GetComponent<CameraManager>().SetCamera(_playerSpawnPos);
+		AdManger.GetInstance().SetCameras();
 		GlobalVariables._instance.IsCameraEnabled = true;
 		StatsManager._instance._scoreAtGame = 0;
 		StatsManager._instance.UpdateUpgrades();

@@ -7,11 +7,11 @@ using Xunit;
 /// <summary>Steps the menu tests share: a start with saved prefs, a tap on a drawn button, a saved value.</summary>
 static class Menus
 {
-	/// <summary>A start whose earlier run saved these ints ("Key=Value"), taken to the main menu.</summary>
+	/// <summary>A start whose earlier run saved these ints or strings ("Key=Value"), taken to the main menu.</summary>
 	public static Play Start(params string[] ints)
 	{
 		string file = Path.GetTempFileName();
-		File.WriteAllLines(file, ints.Select(s => s.Replace("=", "\tint\t")));
+		File.WriteAllLines(file, ints.Select(s => s.Split('=')).Select(p => p[0] + (int.TryParse(p[1], out _) ? "\tint\t" : "\tstring\t") + p[1]));
 		Play play = new Play(file);
 		play.ToMainMenu();
 		return play;

@@ -2,7 +2,8 @@
 // not rebuilt. This plain one keeps in memory who is signed in, the currency, scores and points reported
 // and the profile submitted; each call's reply is a plain record of what was asked and what it holds, put
 // in GCInfo.testScrMsg and printed. It also shows the service's pages (the project's GCMerchandisePage
-// and GCTestScreen) in the GCManager scene. Whether this machine is online is a setting (Online).
+// and GCTestScreen) in the GCManager scene. Whether this machine is online is a setting (Online). The
+// account last signed in is signed in again, its profile handed back, when the game starts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +28,8 @@ public class GCManager : MonoBehaviour
 	public static Dictionary<string, int> Points = new Dictionary<string, int>();
 	public static Dictionary<string, Dictionary<string, string>> Profiles = new Dictionary<string, Dictionary<string, string>>();
 	public static List<string> Calls = new List<string>();
+	/// <summary>The account this device last signed in with: it is signed in again when the game starts.</summary>
+	public static string DeviceAccount;
 
 	static GCManager instance;
 	static PageName? requested;
@@ -43,6 +46,18 @@ public class GCManager : MonoBehaviour
 		}
 		instance = this;
 		DontDestroyOnLoad(gameObject);
+		if (DeviceAccount != null)
+			SignIn(DeviceAccount);
+	}
+
+	/// <summary>Signs the account in and hands back its points and saved profile.</summary>
+	static void SignIn(string name)
+	{
+		GCUserDetails user = GCUserDetails.GetInstance();
+		user.isLoggedIn = true;
+		user.SetFirstName(DeviceAccount = name);
+		user.gcPoints = Points.ContainsKey(name) ? Points[name].ToString() : "0";
+		HandBack(name);
 	}
 
 	static string User
@@ -70,11 +85,7 @@ public class GCManager : MonoBehaviour
 					Reply("LoginUser", "{\"status\":\"ERROR\",\"message\":\"name and password are required\"}");
 					return;
 				}
-				GCUserDetails user = GCUserDetails.GetInstance();
-				user.isLoggedIn = true;
-				user.SetFirstName(name);
-				user.gcPoints = Points.ContainsKey(name) ? Points[name].ToString() : "0";
-				HandBack(name);
+				SignIn(name);
 				Reply("LoginUser " + name, "{\"status\":\"OK\",\"user\":\"" + name + "\"}");
 				break;
 			case APICall.RetrieveDetails:
