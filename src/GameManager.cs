@@ -357,7 +357,7 @@ public class GameManager : MonoBehaviour {
 			MissionManager._instance._m12LevelReachedAtGame = level;
 		}
 		else if(MissionManager._instance._startingMission == 13 && 
-			MissionManager._instance.IsPlayedWithOnlyBatAtGame == true && level < 4)
+			MissionManager._instance.IsPlayedWithOnlyBatAtGame == true && level <= 4)
 		{
 			MissionManager._instance._m15LevelsCompletedWithBatAtGame = level;
 		}

@@ -48,6 +48,16 @@ public class ScreensTests
 	}
 
 	[Fact]
+	public void Reaching_level_four_with_only_the_bat_completes_mission_fifteen_and_the_next_three_follow()
+	{
+		Play play = Game.Start(0, "StartingMission=13", "Mission13=true", "Mission14=true", "HighestLevelPlayed=4", "SoulsCollected=250");
+		play.Begin();
+		play.Frames(1);
+		Assert.Equal(16, PlayerPrefs.GetInt("StartingMission"));
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
 	public void Pause_shows_missions_and_souls_and_resumes_opens_the_store_restarts_and_leaves_through_the_dialog()
 	{
 		Play play = Game.Start(0, "HighestLevelPlayed=3", "SoulsCollected=400", "Mission2=true");

@@ -2,8 +2,8 @@
 // not rebuilt. This plain one keeps in memory who is signed in, the currency, scores and points reported
 // and the profile submitted; each call's reply is a plain record of what was asked and what it holds, put
 // in GCInfo.testScrMsg and printed. It also shows the service's pages (the project's GCMerchandisePage
-// and GCTestScreen) in the GCManager scene. Whether this machine is online is a setting (Online). The
-// account last signed in is signed in again, its profile handed back, when the game starts.
+// and GCTestScreen) in the GCManager scene. Whether this machine is online is a setting (Online). A start
+// while it still holds its records (a test's later start) signs in again the account last signed in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
