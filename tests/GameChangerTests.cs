@@ -8,7 +8,7 @@ using Xunit;
 public class GameChangerTests
 {
 	/// <summary>Taps the test page's field that shows this hint and types the text into it.</summary>
-	public static void Fill(Play play, string hint, string text)
+	internal static void Fill(Play play, string hint, string text)
 	{
 		Rect r = Drawn.LastFrame.Last(d => d.Kind == "Label" && d.Text == hint).Rect;
 		play.Do("tap " + r.center.x + " " + r.center.y, "type " + text);
