@@ -1,4 +1,3 @@
-using System.Linq;
 using com;
 using UnityEngine;
 using Xunit;
