@@ -91,12 +91,19 @@ namespace UnityEngine
 
 		public static Camera mainCamera { get { return main; } }
 
+		/// <summary>The view's half height at distance 1, and its pixel width and height.</summary>
+		float Frustum(out float w, out float h)
+		{
+			w = rect.width * Screen.width;
+			h = rect.height * Screen.height;
+			return Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
+		}
+
 		Vector3 ViewDirection(Vector3 screen)
 		{
-			float w = rect.width * Screen.width, h = rect.height * Screen.height;
+			float w, h, t = Frustum(out w, out h);
 			float nx = (screen.x - rect.x * Screen.width) / w * 2f - 1f;
 			float ny = (screen.y - rect.y * Screen.height) / h * 2f - 1f;
-			float t = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
 			return new Vector3(nx * t * (w / h), ny * t, 1f);
 		}
 
@@ -116,8 +123,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float w = rect.width * Screen.width, h = rect.height * Screen.height;
-			float t = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			float w, h, t = Frustum(out w, out h);
 			float nx = v.x / v.z / (t * (w / h)), ny = v.y / v.z / t;
 			return new Vector3(rect.x * Screen.width + (nx + 1f) / 2f * w, rect.y * Screen.height + (ny + 1f) / 2f * h, v.z);
 		}

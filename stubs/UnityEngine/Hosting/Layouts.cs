@@ -18,11 +18,16 @@ namespace UnityEngine.Hosting
 	{
 		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+		static JsonDocument Parse(string file)
+		{
+			return JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip });
+		}
+
 		internal static List<GameObject> LoadScene(string name)
 		{
 			List<GameObject> roots = new List<GameObject>();
 			string file = Path.Combine(Runtime.LayoutFolder, "Scenes", name + ".json");
-			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }))
+			using (JsonDocument doc = Parse(file))
 				foreach (JsonElement e in doc.RootElement.EnumerateArray())
 				{
 					GameObject g = Build(e, null);
@@ -39,7 +44,7 @@ namespace UnityEngine.Hosting
 			string file = Path.Combine(Runtime.LayoutFolder, "Resources", path + ".json");
 			if (!File.Exists(file))
 				return null;
-			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }))
+			using (JsonDocument doc = Parse(file))
 				return Build(doc.RootElement, loaded);
 		}
 
