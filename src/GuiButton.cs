@@ -1,15 +1,17 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// The IMGUI button every menu button goes through (GUIExt): drawn as GUI.Button draws it, and true when a
-/// click that went down inside it comes up inside it. Unlike GUI.Button it takes no hold of the mouse, so
-/// buttons drawn over one another all answer (a pop-up's over the store's rows, an upgrade button on its
-/// row); the callers' flags decide which of them counts.
+/// click that went down inside it comes up inside it. As a player sees the screen, only the button on top
+/// answers: of the buttons under the click, the one drawn last (a pop-up's over the store's rows, a row
+/// over the button hidden beneath it).
 /// </summary>
 public class GuiButton {
 
-	static List<Rect> pressed = new List<Rect>();
+	static bool pressed;
+	static Rect pressedRect;
+	static string pressedName;
+	static Texture2D pressedLook;
 	static int pressFrame = -1;
 
 	public static bool Button(Rect rect, string name, GUIStyle style)
@@ -23,14 +25,20 @@ public class GuiButton {
 		{
 			if (pressFrame != Time.frameCount)
 			{
-				pressed.Clear();
+				pressed = false;
 				pressFrame = Time.frameCount;
 			}
 			if (rect.Contains(e.mousePosition))
-				pressed.Add(rect);
+			{
+				pressed = true;
+				pressedRect = rect;
+				pressedName = name;
+				pressedLook = style.normal.background;
+			}
 		}
-		else if (e.type == EventType.MouseUp && pressed.Remove(rect))
+		else if (e.type == EventType.MouseUp && pressed && pressedRect == rect && pressedName == name && pressedLook == style.normal.background)
 		{
+			pressed = false;
 			return rect.Contains(e.mousePosition);
 		}
 		return false;

@@ -300,6 +300,7 @@ public class GameTests
 			play.OpenStore();
 			play.Tap("ArrowR_off");
 			play.Tap("ArrowR_off");
+			play.Tap("WeaponItem2");
 			play.Tap("Purchase_off", 0);
 			play.Tap("Select_off");
 			play.Tap("Close_off");

@@ -133,8 +133,14 @@ public class StoreTests
 		play.OpenStore();
 		play.Tap("ArrowR_off");
 		play.Tap("ArrowR_off");
+		play.Tap("WeaponItem2");
 		play.Tap("Purchase_off", 0);
 		Assert.Equal("true", Menus.Pref("IsSwordAcquired"));
+		play.Tap("Select_off");
+		// The bat's Select lies over its closed row's hidden Upgrade: only the Select answers.
+		play.Tap("Select_off");
+		Assert.Equal(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, StatsManager._instance._playerMeleeWeapon);
+		Assert.False(PlayerPrefs.HasKey("BatUpgrade"));
 		play.Tap("Select_off");
 		play.Tap("Upgrade_btn_off", 1);
 		Assert.Equal("1", Menus.Pref("SwordUpgrade"));
