@@ -83,8 +83,8 @@ public class AdManger : MonoBehaviour
 
             mainCamera = Camera.mainCamera;
 
-            // The game camera takes the screen above the ad strip: with adsHeight 100 on 800
-            // pixels, it starts at 0.125 and covers 0.875.
+            // The game camera takes the screen above the ad strip: with its 50 pixels on 800, it
+            // starts at 0.0625 and covers 0.9375.
             mainCamera.rect = new Rect(0, adsHeight / Screen.height, 1, 1 - adsHeight / Screen.height);
             adsCamera.rect = new Rect(0, 0, 1, adsHeight / Screen.height);
 
@@ -112,13 +112,14 @@ public class AdManger : MonoBehaviour
         if (GCInfo.removeAds == 0)
         {
 
+            // The banner strip: a phone's 50 pixels, a tablet's 90.
             if (Screen.height <= 800)
             {
-
+                adsHeight = 50;
             }
             else if (Screen.height >= 800)
             {
-
+                adsHeight = 90;
             }
         }
         else

@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using com;
 using UnityEngine;
+using UnityEngine.Hosting;
 using Xunit;
 
 /// <summary>Steps the screen tests share: a death, the portal to the next level, a shown texture.</summary>
@@ -155,13 +158,17 @@ public class ScreensTests
 	[Fact]
 	public void A_signed_in_accounts_submitted_profile_is_merged_into_a_new_installs_progress_at_its_start()
 	{
+		Environment.SetEnvironmentVariable("GAMECHANGER_STATE", Path.GetTempFileName());
 		Play play = Menus.Start("SoulsCollected=900", "HighestLevelPlayed=4");
 		play.Do("tapobject GCEngage", "frames 2", "tapbutton Engage_off", "frames 1");
 		GameChangerTests.Fill(play, "name", "bob");
 		GameChangerTests.Fill(play, "password", "pw");
 		play.Do("tapbutton Login", "press Escape", "frames 2", "quit");
-		Assert.Equal("900", GCManager.Profiles["bob"]["SoulsCollected"]);
-		new Play(null, true).ToMainMenu();
+		play = new Play();
+		Environment.SetEnvironmentVariable("GAMECHANGER_STATE", null);
+		play.ToMainMenu();
+		play.Do("tapobject Play", "frames 40");
+		Assert.Contains("Label \"900\"", play.Screen());
 		Assert.Equal("bob", PlayerPrefs.GetString("UserName"));
 		Assert.Equal(900, StatsManager._instance._soulsCollectedTotal);
 		Assert.Equal(900, PlayerPrefs.GetInt("SoulsCollected"));
@@ -171,15 +178,13 @@ public class ScreensTests
 	[Fact]
 	public void The_game_camera_takes_the_screen_above_the_ad_strip_or_all_of_it_once_ads_are_removed()
 	{
-		foreach (string ads in new[] { "false", "true" })
+		foreach ((string ads, int height, float strip) in new[] { ("false", 800, 50f), ("false", 1024, 90f), ("true", 800, 0f) })
 		{
 			Play play = Menus.Start("IsAdsActive=" + ads);
-			// The strip's height, which the ads plug-in (absent here) reports.
-			AdManger.adsHeight = 100;
+			Runtime.SetScreen(1280, height);
 			play.Choose(0, false);
-			Rect game = Camera.main.rect, strip = GameObject.Find("AdsCamera").camera.rect;
-			Assert.Equal(ads == "true" ? new Rect(0, 0, 1, 1) : new Rect(0, 0.125f, 1, 0.875f), game);
-			Assert.Equal(ads == "true" ? new Rect(0, 0, 0, 0) : new Rect(0, 0, 1, 0.125f), strip);
+			Assert.Equal(new Rect(0, strip / height, 1, 1 - strip / height), Camera.main.rect);
+			Assert.Equal(new Rect(0, 0, strip == 0 ? 0 : 1, strip / height), GameObject.Find("AdsCamera").camera.rect);
 		}
 	}
 }

@@ -1,11 +1,14 @@
 // Stand-in for the GameChanger online service (GCManager): a game server and sign-in service, so it is
-// not rebuilt. This plain one keeps in memory who is signed in, the currency, scores and points reported
+// not rebuilt. This plain one keeps who is signed in, the currency, scores and points reported
 // and the profile submitted; each call's reply is a plain record of what was asked and what it holds, put
 // in GCInfo.testScrMsg and printed. It also shows the service's pages (the project's GCMerchandisePage
-// and GCTestScreen) in the GCManager scene. Whether this machine is online is a setting (Online). A start
-// while it still holds its records (a test's later start) signs in again the account last signed in.
+// and GCTestScreen) in the GCManager scene. Whether this machine is online is a setting (Online). As a
+// server keeps its records and a device its sign-in, it keeps them in a tab-separated file (StateFile,
+// from GAMECHANGER_STATE), read when it wakes and written after each call, and a start signs in again the
+// account last signed in; with no file set they are kept in memory only.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Hosting;
@@ -18,6 +21,8 @@ public class GCManager : MonoBehaviour
 
 	/// <summary>Setting: is this machine online? Offline unless GAMECHANGER_ONLINE is 1.</summary>
 	public static bool Online = Environment.GetEnvironmentVariable("GAMECHANGER_ONLINE") == "1";
+	/// <summary>Setting: the file the service's records are kept in between starts (GAMECHANGER_STATE); none if unset.</summary>
+	public static string StateFile = Environment.GetEnvironmentVariable("GAMECHANGER_STATE");
 
 	public static bool loading;
 	public static bool internetCheckDone;
@@ -46,6 +51,7 @@ public class GCManager : MonoBehaviour
 		}
 		instance = this;
 		DontDestroyOnLoad(gameObject);
+		Load();
 		if (DeviceAccount != null)
 			SignIn(DeviceAccount);
 	}
@@ -70,6 +76,40 @@ public class GCManager : MonoBehaviour
 		Calls.Add(call);
 		GCInfo.testScrMsg = reply;
 		Runtime.Print("GameChanger: " + call + " -> " + reply);
+		Save();
+	}
+
+	/// <summary>The records of the state file, a tab-separated line each.</summary>
+	static void Load()
+	{
+		if (StateFile == null || !File.Exists(StateFile))
+			return;
+		foreach (string[] f in File.ReadAllLines(StateFile).Select(l => l.Split('\t')))
+			switch (f[0])
+			{
+				case "account": DeviceAccount = f[1]; break;
+				case "currency": Currency = int.Parse(f[1]); break;
+				case "score": Scores[f[1]] = int.Parse(f[2]); break;
+				case "points": Points[f[1]] = int.Parse(f[2]); break;
+				case "profile":
+					if (!Profiles.ContainsKey(f[1]))
+						Profiles[f[1]] = new Dictionary<string, string>();
+					Profiles[f[1]][f[2]] = f[3];
+					break;
+			}
+	}
+
+	static void Save()
+	{
+		if (StateFile == null)
+			return;
+		List<string> lines = new List<string> { "currency\t" + Currency };
+		if (DeviceAccount != null)
+			lines.Add("account\t" + DeviceAccount);
+		lines.AddRange(Scores.Select(s => "score\t" + s.Key + "\t" + s.Value));
+		lines.AddRange(Points.Select(p => "points\t" + p.Key + "\t" + p.Value));
+		lines.AddRange(Profiles.SelectMany(p => p.Value.Select(d => "profile\t" + p.Key + "\t" + d.Key + "\t" + d.Value)));
+		File.WriteAllLines(StateFile, lines);
 	}
 
 	public static void MakeCall(APICall call) { MakeCall(call, new string[0]); }

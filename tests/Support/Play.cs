@@ -17,24 +17,12 @@ public sealed class Play
 	public readonly StringWriter Log = new StringWriter();
 	public readonly string PrefsFile;
 
-	/// <summary>
-	/// Starts the game; with a prefs file of an earlier run, that run's saved values are read back; with keepService,
-	/// the GameChanger service keeps what the earlier runs left in it and the account signed in.
-	/// </summary>
-	public Play(string prefsFile = null, bool keepService = false)
+	/// <summary>Starts the game; with a prefs file of an earlier run, that run's saved values are read back.</summary>
+	public Play(string prefsFile = null)
 	{
 		// The scripts' static state is made anew as at a first start, which reads the screen size.
 		Runtime.SetScreen(1280, 800);
-		object[] service = { GCManager.Currency, GCManager.Scores, GCManager.Points, GCManager.Profiles, GCManager.DeviceAccount };
 		ResetStatics();
-		if (keepService)
-		{
-			GCManager.Currency = (int)service[0];
-			GCManager.Scores = (Dictionary<string, int>)service[1];
-			GCManager.Points = (Dictionary<string, int>)service[2];
-			GCManager.Profiles = (Dictionary<string, Dictionary<string, string>>)service[3];
-			GCManager.DeviceAccount = (string)service[4];
-		}
 		PrefsFile = prefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		PlayerPrefs.Path = PrefsFile;
 		Host = new Host(Log);
