@@ -75,6 +75,9 @@ public class FlurySystem : MonoBehaviour {
 				LogEvent("DollarsSpent");
 				break;
 			
+			case Scenarios.LengthOfSession:
+				LogTimedEvent("SessionLength");
+				break;
 		}
 	}
 	public static void LogGameEvent(Scenarios gameScenario,string key,string vals)
@@ -148,6 +151,6 @@ public class FlurySystem : MonoBehaviour {
 	
 	public static void EndTimedGameEvents(string eventName)
 	{
-		
+		FlurryAgent.Instance.endTimedEvent(eventName);
 	}
 }

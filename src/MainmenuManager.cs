@@ -78,6 +78,8 @@ public class MainmenuManager : MonoBehaviour
 		GoogleIAB.init(base64key);
 		QueryInventory();
 			
+		// Back from the leaderboard, the menu's buttons answer again.
+		GlobalVariables._instance.IsLeadeBoardActive = false;
 		gcObj = GameObject.Find("GCManager");
 		adObj = GameObject.Find("AdsCamera");
 	    gsEngage = GameObject.Find("GCEngage");

@@ -59,6 +59,7 @@ public class CharacterSelectTests
 		Assert.Equal("game", play.Scene);
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelPlayed"));
 		Assert.Equal(StatsManager.E_SELECTED_PLAYER.e_PLAYER_ONE, StatsManager._instance._selectedPlayer);
+		Assert.Contains("SessionLength", com.FlurryAgent.Instance.Events);
 	}
 
 	[Fact]

@@ -26,14 +26,23 @@ public class GameChangerTests
 	}
 
 	[Fact]
-	public void GameChanger_button_opens_the_leaderboard_page()
+	public void GameChanger_button_opens_the_leaderboard_at_once_and_online_the_menu_answers_after_the_back_key()
 	{
 		Play play = new Play();
+		GCManager.Online = true;
 		play.ToMainMenu();
-		play.Do("tapobject GameChanger", "frames 2", "tapbutton Leaderboard");
+		// A soul pack's Buy in the store runs the connection check.
+		play.OpenStore();
+		play.Tap("Soul_bg_btn_off");
+		play.Tap("Buy_off");
+		play.Tap("Close_off");
+		play.Do("tapobject GameChanger", "frames 2");
 		Assert.Equal("GCManager", play.Scene);
 		Assert.Contains("VistedLeaderBoard", FlurryAgent.Instance.Events);
 		Assert.Contains("Server Responce : \n{\"status\":\"OK\",\"leaders\":[]}", play.Screen());
+		play.Do("press Escape", "frames 2", "tapobject Play", "frames 2");
+		Assert.NotNull(GameObject.Find("PlayGamePrefab(Clone)"));
+		Assert.Empty(play.Errors);
 	}
 
 	[Fact]

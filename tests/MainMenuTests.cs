@@ -63,15 +63,22 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void Achievements_credits_and_help_open_their_overlays()
+	public void Achievements_credits_and_help_overlays_open_over_a_quiet_menu_and_close()
 	{
 		Play play = new Play();
 		play.ToMainMenu();
-		play.Do("tapobject Achivements", "tapobject Credits", "tapobject MenuHelp", "frames 1");
-		Assert.NotNull(GameObject.Find("AchievementPrefab(Clone)"));
-		Assert.NotNull(GameObject.Find("Credits(Clone)"));
-		Assert.NotNull(GameObject.Find("TutorialGamePrefab(Clone)"));
+		foreach ((string button, string overlay) in new[] { ("Achivements", "AchievementPrefab"), ("Credits", "Credits"), ("MenuHelp", "TutorialGamePrefab") })
+		{
+			play.Do("tapobject " + button, "frames 2", "tapobject Play", "frames 2");
+			Assert.NotNull(GameObject.Find(overlay + "(Clone)"));
+			Assert.DoesNotContain("[Loading]", play.Screen());
+			Assert.Null(GameObject.Find("PlayGamePrefab(Clone)"));
+			play.Do("tapbutton Close_off", "frames 2");
+			Assert.Null(GameObject.Find(overlay + "(Clone)"));
+		}
 		Assert.Contains("AchievementPageVisited", FlurryAgent.Instance.Events);
+		play.Do("tapobject Play", "frames 2");
+		Assert.NotNull(GameObject.Find("PlayGamePrefab(Clone)"));
 	}
 
 	[Fact]

@@ -117,6 +117,7 @@ public class ScreensTests
 		Assert.Contains("TextMesh GCPoints_Text \"\"", screen);
 		Assert.Contains("PointOfDefeat {LevelReached=15}", FlurryAgent.Instance.Events);
 		Assert.Contains("InGameCurrencyCollected {Souls=0}", FlurryAgent.Instance.Events);
+		Assert.Contains("SessionLength ended", FlurryAgent.Instance.Events);
 		// Not signed in: the sign-in prompt; Yes goes to GameChanger.
 		play.Do("tapbutton Yes_off", "frames 2");
 		Assert.Equal("GCManager", play.Scene);

@@ -39,6 +39,12 @@ namespace com
 			Runtime.Print("Flurry: event " + eventName);
 		}
 
+		public void endTimedEvent(string eventName)
+		{
+			Events.Add(eventName + " ended");
+			Runtime.Print("Flurry: event " + eventName + " ended");
+		}
+
 		public void logEvent(string eventName, Dictionary<string, string> parameters)
 		{
 			string e = eventName + " {" + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)) + "}";

@@ -258,6 +258,9 @@ public class GCManager : MonoBehaviour
 			(promoPage = (GCMerchandisePage)ScriptableObject.CreateInstance("GCMerchandisePage")).Start();
 		else
 			(testPage = (GCTestScreen)ScriptableObject.CreateInstance("GCTestScreen")).Start();
+		// The leaderboard page opens on the board, as its Leaderboard button asks for it.
+		if (requested == PageName.LeaderBoard_Page)
+			MakeCall(GCInfo.portraitMode ? APICall.LeaderAllTime : APICall.LeaderWeekly);
 		requested = null;
 	}
 
