@@ -792,13 +792,8 @@ public class MeleeAIManager : MonoBehaviour
 
 		else if(_ai.IsLifeOver)
 		{
-			// This is a second death path that runs without score or mission counters, for enemies
-			// flagged IsLifeOver elsewhere.
-			IsAlive = false;
-			SetSoul();
-			StatsManager._instance._enemiesKilledAtLevel ++;
+			// The frame after a death only clears the flag: the death block in Update counted it.
 			_ai.IsLifeOver = false;
-			Invoke("DestroyObj", 1f);
 		}
 		
 		else

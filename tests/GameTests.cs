@@ -194,10 +194,21 @@ public class GameTests
 			Assert.InRange(GameObject.Find(enemy).transform.position.x, 18f, 30f);
 		Assert.True(play.Until(() => Game.Count("FireBallPref(Clone)") == 1, 60));
 		Assert.True(play.Until(() => GlobalVariables._instance._playerHealth < 70, 30));
-		for (int i = 0; i < 60 && StatsManager._instance._enemiesKilledAtLevel < 2; i++)
-			play.Do("press F", "frames 15");
+		Action<int> shootUntilKilled = kills => { for (int i = 0; i < 60 && StatsManager._instance._enemiesKilledAtLevel < kills; i++) play.Do("press F", "frames 15"); };
+		shootUntilKilled(1);
+		// Standing in its reach, the melee enemy hits the player again and again (2 a hit).
+		float health = GlobalVariables._instance._playerHealth;
+		play.Do("hold D 30");
+		Assert.True(play.Until(() => GlobalVariables._instance._playerHealth <= health - 10, 300));
+		// Shot from outside the territory, the melee enemy dies; the bloated one is turned round at the gates.
+		play.Do("hold A 60", "press D");
+		shootUntilKilled(2);
+		Transform bloated = GameObject.Find("Bloat_2").transform;
+		Assert.False(play.Until(() => bloated.position.x < 18f || bloated.position.x > 30f, 300));
+		// Each death gave its kill and its souls (2 each) once.
+		Assert.Equal(2, StatsManager._instance._enemiesKilledAtLevel);
 		Assert.True(StatsManager._instance._scoreAtGame >= 10);
-		Assert.True(play.Until(() => PlayerPrefs.GetInt("SoulsCollected") > 0, 90));
+		Assert.Equal(4, PlayerPrefs.GetInt("SoulsCollected"));
 		Assert.Empty(play.Errors);
 	}
 
@@ -289,19 +300,21 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_SWORD, "Sword/Sword_fx", "Woosh")]
-	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, "Baseball_bat", "baseballswoosh_1")]
-	public void The_equipped_melee_weapon_shows_its_trail_only_while_it_swings(StatsManager.E_MELEEWEAPONSTATE weapon, string trail, string sound)
+	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_SWORD, "Sword/Sword_fx", "Woosh", true)]
+	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, "Baseball_bat", "baseballswoosh_1", false)]
+	public void The_equipped_melee_weapon_trails_only_while_swinging_and_hurts_an_enemy_in_reach_each_swing_and_held_F_fires_on_with_the_rifle(StatsManager.E_MELEEWEAPONSTATE weapon, string trail, string sound, bool rifle)
 	{
-		Play play = Menus.Start("SoulsCollected=1500");
+		Play play = Menus.Start("SoulsCollected=3500");
 		if (weapon == StatsManager.E_MELEEWEAPONSTATE.e_SWORD)
 		{
-			// Bought and selected on the store's weapons page.
+			// Bought and selected on the store's weapons page, and the assault rifle with it.
 			play.OpenStore();
 			play.Tap("ArrowR_off");
 			play.Tap("ArrowR_off");
 			play.Tap("Purchase_off", 0);
 			play.Tap("Select_off");
+			play.Tap("Purchase_off", 0);
+			play.Tap("Select_off", 1);
 			play.Tap("Close_off");
 		}
 		play.Choose(0, false);
@@ -313,6 +326,15 @@ public class GameTests
 		Assert.True(Game.Played(sound));
 		play.Frames(20);
 		Assert.False(fx.enabled);
+		// Held, F keeps the assault rifle firing; the pistol fires once a press.
+		play.Do("keydown F", "frames 60");
+		Assert.Equal(rifle, Game.Count("BulletPref(Clone)") > 0);
+		// Into the enemies: the melee enemy in reach is hurt by each swing until it dies.
+		play.Do("keyup F", "keydown D", "frames 60");
+		MeleeAIManager melee = GameObject.Find("Melee_0").GetComponent<MeleeAIManager>();
+		for (int i = 0; i < 10 && melee.IsAlive; i++)
+			play.Do("press G", "frames 20");
+		Assert.False(melee.IsAlive);
 		Assert.Empty(play.Errors);
 	}
 

@@ -1,7 +1,8 @@
 // Stand-in for Unity's legacy Animation (Animation, AnimationState, AnimationClip, PlayMode): clips are
 // named in the layout with a length (1 s when none is given) and move nothing; a clip plays on scaled
 // time, forwards or, with a negative speed, backwards from its time, until its end, or for ever when it
-// loops.
+// loops. A clip started makes the trigger colliders under its object enter again what they overlap, as a
+// swing moves them through it anew.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,7 +82,7 @@ namespace UnityEngine
 					Halt(o);
 			if (!s.playing && s.speed < 0 && s.time <= 0)
 				s.time = s.length;
-			s.playing = true;
+			Begin(s);
 			return true;
 		}
 
@@ -94,7 +95,15 @@ namespace UnityEngine
 		{
 			AnimationState s = this[animation];
 			if (s != null)
-				s.playing = true;
+				Begin(s);
+		}
+
+		/// <summary>A clip started moves the object's trigger colliders through what they overlap again.</summary>
+		void Begin(AnimationState s)
+		{
+			if (!s.playing)
+				Physics.Reenter(transform);
+			s.playing = true;
 		}
 
 		public void Stop()

@@ -1,7 +1,8 @@
 // Stand-in for Unity's physics as the scripts use it (Collider, BoxCollider, CharacterController,
 // ControllerColliderHit, Collision, CollisionFlags, Ray, RaycastHit, Physics): no physics engine, only
 // boxes in world space. Rays hit the nearest box; a CharacterController moves until a solid box stops it;
-// overlaps with a trigger send OnTriggerEnter, OnTriggerStay and OnTriggerExit each frame.
+// overlaps with a trigger send OnTriggerEnter, OnTriggerStay and OnTriggerExit each frame, and Enter again
+// for the triggers under an object whose animation clip starts.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Hosting;
@@ -248,6 +249,14 @@ namespace UnityEngine
 				Send(p[0], p[1], "OnTriggerExit");
 			touching = now;
 			lastPairs = pairs;
+		}
+
+		/// <summary>The overlaps of the trigger colliders under the object are entered again at the next pass.</summary>
+		internal static void Reenter(Transform root)
+		{
+			List<Transform> under = root.Hierarchy().ToList();
+			foreach (Collider[] p in lastPairs.Where(p => p.Any(c => c.isTrigger && under.Contains(c.transform))))
+				touching.Remove(Key(p[0], p[1]));
 		}
 
 		static void Send(Collider a, Collider b, string message)
