@@ -300,24 +300,21 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_SWORD, "Sword/Sword_fx", "Woosh", true)]
-	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, "Baseball_bat", "baseballswoosh_1", false)]
+	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_SWORD, "Sword/Sword_fx", "Woosh", false)]
+	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, "Baseball_bat", "baseballswoosh_1", true)]
 	public void The_equipped_melee_weapon_trails_only_while_swinging_and_hurts_an_enemy_in_reach_each_swing_and_held_F_fires_on_with_the_rifle(StatsManager.E_MELEEWEAPONSTATE weapon, string trail, string sound, bool rifle)
 	{
-		Play play = Menus.Start("SoulsCollected=3500");
-		if (weapon == StatsManager.E_MELEEWEAPONSTATE.e_SWORD)
-		{
-			// Bought and selected on the store's weapons page, and the assault rifle with it.
-			play.OpenStore();
-			play.Tap("ArrowR_off");
-			play.Tap("ArrowR_off");
-			play.Tap("WeaponItem2");
-			play.Tap("Purchase_off", 0);
-			play.Tap("Select_off");
-			play.Tap("Purchase_off", 0);
-			play.Tap("Select_off", 1);
-			play.Tap("Close_off");
-		}
+		Play play = Menus.Start("SoulsCollected=2000");
+		// The sword, or the assault rifle at the foot of the page, bought on its opened row and selected in the store.
+		play.OpenStore();
+		play.Tap("ArrowR_off");
+		play.Tap("ArrowR_off");
+		if (rifle)
+			play.Do("drag 600 700 600 500 5", "frames 60");
+		play.Tap(rifle ? "WeaponItem4" : "WeaponItem2");
+		play.Tap("Purchase_off", rifle ? 1 : 0);
+		play.Tap("Select_off");
+		play.Tap("Close_off");
 		play.Choose(0, false);
 		play.Begin();
 		TrailRenderer fx = Game.Player.transform.Find(trail).GetComponent<TrailRenderer>();
