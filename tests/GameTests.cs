@@ -300,9 +300,9 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_SWORD, "Sword/Sword_fx", "Woosh", false)]
-	[InlineData(StatsManager.E_MELEEWEAPONSTATE.e_BASEBALLBAT, "Baseball_bat", "baseballswoosh_1", true)]
-	public void The_equipped_melee_weapon_trails_only_while_swinging_and_hurts_an_enemy_in_reach_each_swing_and_held_F_fires_on_with_the_rifle(StatsManager.E_MELEEWEAPONSTATE weapon, string trail, string sound, bool rifle)
+	[InlineData("Sword/Sword_fx", "Woosh", false)]
+	[InlineData("Baseball_bat", "baseballswoosh_1", true)]
+	public void The_equipped_melee_weapon_trails_only_while_swinging_and_hurts_an_enemy_in_reach_each_swing_and_held_F_fires_on_with_the_rifle(string trail, string sound, bool rifle)
 	{
 		Play play = Menus.Start("SoulsCollected=2000");
 		// The sword, or the assault rifle at the foot of the page, bought on its opened row and selected in the store.
