@@ -653,13 +653,9 @@ public class AIManager : MonoBehaviour
             }
         }
     }
-    /// <summary>
-    /// Because the values are sequential, a bitwise AND matches more than the named state, e.g.
-    /// ATTACK (2) &amp; REACTONRANGEATTACK (3) is non-zero, and e_IDLE (0) never matches.
-    /// </summary>
     public bool IsState(E_AISTATE state)
     {
-        return ((m_pState & state) != 0);
+        return (m_pState == state);
     }
     private void AIMovement()
     {

@@ -581,7 +581,7 @@ public class BloatedAIManager : MonoBehaviour
 
 	public bool IsState(E_AISTATE state)
 	{
-		return (m_pState & state) != 0;
+		return m_pState == state;
 	}
 	
 	/// <summary>

@@ -102,6 +102,7 @@ public class GlobalVariables {
 		_portalObj = new GameObject();
 		_soulSpawnLocation = new Vector3();
 		_angle = new List<float>();
+		_gameLevelObjects_L = new List<GameObject>();
 		// Keys match the integer values of E_MELEEWEAPONSTATE (0 sword, 1 baseball bat).
 		_meleeWeaponDamage = new Dictionary<int, int>{
 			{0,20},
@@ -434,7 +435,7 @@ public class GlobalVariables {
 			}
 			while (count > 0){
 				bool exist = false;
-				int data = UnityEngine.Random.Range(1,maxCount-1);
+				int data = UnityEngine.Random.Range(0,maxCount);
 				//if all values that are not existing in the list is 
 				if(result.Count == maxCount-1){
 					for(int i =0;i<maxCount;i++){

@@ -12,7 +12,7 @@ public class InvisiblePlatform : MonoBehaviour {
         if (IsVisibilityActive && !GetComponent<MeshRenderer>().isVisible) {
             GetComponent<MeshRenderer>().enabled = true;
         }
-        else if (!IsVisibilityActive && GetComponent<MeshRenderer>().isVisible) {
+        else if (!IsVisibilityActive && GetComponent<MeshRenderer>().enabled) {
             GetComponent<MeshRenderer>().enabled = false;
         }
     }
@@ -21,7 +21,7 @@ public class InvisiblePlatform : MonoBehaviour {
         if (IsVisibilityActive && !GetComponent<MeshRenderer>().isVisible) {
             GetComponent<MeshRenderer>().enabled = true;
         }
-        else if (!IsVisibilityActive && GetComponent<MeshRenderer>().isVisible) {
+        else if (!IsVisibilityActive && GetComponent<MeshRenderer>().enabled) {
             GetComponent<MeshRenderer>().enabled = false;
         }
     }

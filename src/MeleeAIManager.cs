@@ -647,7 +647,7 @@ public class MeleeAIManager : MonoBehaviour
 	
 	public bool IsState(E_AISTATE state)
 	{
-		return ((m_pState & state) != 0);
+		return (m_pState == state);
 	}
 
 	private void AIMovement()

@@ -20,16 +20,12 @@ public class MeleeWeaponManager : MonoBehaviour {
     // Use this for initialization
 	void Start () {
 
-        // With a sword equipped, only sword-state objects use their Sword_fx child trail. Otherwise
-        // only bat-state objects use their own trail, and other combinations leave _weaponFXObj
-        // unset.
-        if (StatsManager._instance._playerMeleeWeapon == StatsManager.E_MELEEWEAPONSTATE.e_SWORD)
+        // A sword-state object uses its Sword_fx child trail and a bat-state object its own,
+        // whichever weapon is equipped, so a weapon selected later in the store has its trail.
+        if (state == E_WEAPONSTATE.e_SWORD)
         {
-            if (state == E_WEAPONSTATE.e_SWORD)
-            {
-                _weaponFXObj = transform.FindChild("Sword_fx").gameObject;
-                _weaponFXObj.transform.GetComponent<TrailRenderer>().enabled = false;
-            }
+            _weaponFXObj = transform.FindChild("Sword_fx").gameObject;
+            _weaponFXObj.transform.GetComponent<TrailRenderer>().enabled = false;
         }
 
         else if (state == E_WEAPONSTATE.e_BAT)

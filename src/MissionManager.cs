@@ -364,7 +364,7 @@ public class MissionManager {
 	}
 	
 	/// <summary>
-	/// The counters for missions 2, 7, 17, 19, 21 and 24 are kept across runs.
+	/// The counters for missions 2, 7, 16, 17, 19, 21 and 24 are kept across runs.
 	/// </summary>
 	public void ResetVariablesAtGame()
 	{
@@ -382,7 +382,6 @@ public class MissionManager {
 		_m13SoulJarsPickedAtGame = 0;
 		_m14SpecialSkillUsedCountAtGame = 0;
 		_m15LevelsCompletedWithBatAtGame = 0;
-		_m16EnemiesKilledAtGame = 0;
 		_m18EnemiesKillWithShotGunAtGame = 0;
 		_m20EnemiesKillWithSplSkillAtGame = 0;
 		_m22EnemiesKillWithAssaultRifleAtGame = 0;

@@ -63,6 +63,9 @@ public class MovingPlatform : MonoBehaviour
         // enters.
         if (startMove)
         {
+            // Forward is toward the end point, which a negative length puts behind the start.
+            if (length < 0)
+                forward = !forward;
             switch (moveDirection)
             {
                 case MotionType.HORIZONTAL:

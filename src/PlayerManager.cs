@@ -1690,7 +1690,7 @@ public class PlayerManager : MonoBehaviour
 				
 			case StatsManager.E_SELECTED_PLAYER.e_PLAYER_TWO:
 			{
-				_splSkillCoolDownTime = StatsManager._instance._splSkillThunderProperties_D[1];
+				_splSkillCoolDownTime = StatsManager._instance._splSkillFreezeProperties_D[1];
 				
 				_splSkillCoolDownTime -= (int)_splSkillElapsedTime;
 				
@@ -1704,7 +1704,7 @@ public class PlayerManager : MonoBehaviour
 			}
 			case StatsManager.E_SELECTED_PLAYER.e_PLAYER_THREE:
 			{
-				_splSkillCoolDownTime = StatsManager._instance._splSkillLifeStealProperties_D[1];
+				_splSkillCoolDownTime = StatsManager._instance._splSkillThunderProperties_D[1];
 				
 				_splSkillCoolDownTime -= (int)_splSkillElapsedTime;
 				
@@ -1719,7 +1719,7 @@ public class PlayerManager : MonoBehaviour
 				
 			case StatsManager.E_SELECTED_PLAYER.e_PLAYER_FOUR:
 			{
-				_splSkillCoolDownTime = StatsManager._instance._splSkillSheildProperties_D[1];
+				_splSkillCoolDownTime = StatsManager._instance._splSkillLifeStealProperties_D[1];
 				
 				_splSkillCoolDownTime -= (int)_splSkillElapsedTime;
 				
@@ -1734,7 +1734,7 @@ public class PlayerManager : MonoBehaviour
 				
 			case StatsManager.E_SELECTED_PLAYER.e_PLAYER_FIVE:
 			{
-				_splSkillCoolDownTime = StatsManager._instance._splSkillFreezeProperties_D[1];
+				_splSkillCoolDownTime = StatsManager._instance._splSkillSheildProperties_D[1];
 				_splSkillCoolDownTime -= (int)_splSkillElapsedTime;
 				
 				if (_splSkillCoolDownTime <= 0)
@@ -1921,9 +1921,8 @@ public class PlayerManager : MonoBehaviour
 				//add reaction to the player
 				float axis; 
 				
-				// Uses the player's world position, not a direction from the enemy, so the push
-				// sign depends on which side of the world origin x the player stands.
-				Vector3 dir = transform.position;
+				// Pushed away from the enemy, to the side of it the player stands on.
+				Vector3 dir = transform.position - coll.transform.position;
 				
 				dir.Normalize();
 				axis  = dir.x;
@@ -2206,14 +2205,9 @@ public class PlayerManager : MonoBehaviour
 	}
 
 	
-	/// <summary>
-	/// Treats the enum values as bit flags, but they are sequential (e_IDLE is 0, e_RUN is 1,
-	/// e_JUMP is 2), so e_IDLE always yields false and e_RUN matches any odd-valued state such as
-	/// e_DOUBLEJUMP (3).
-	/// </summary>
 	public bool IsState(E_PLAYERSTATE state)
 	{
-		return (curState & state) != 0;
+		return curState == state;
 	}
 	
 	void Fire()
@@ -2351,6 +2345,8 @@ public class PlayerManager : MonoBehaviour
 		_toggleMoveFreeze = false;
 
 		_soulAcquiredGlowTime = 0.0f;
+		if (IsSoulAcquireActive)
+			Destroy(_soulAcquireGlowObj);
 		IsSoulAcquireActive = false;
 
 		IsPlayerFalling = false;

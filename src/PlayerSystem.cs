@@ -49,6 +49,8 @@ public class PlayerSystem : MonoBehaviour
 	
 	private bool isPlayerImpacted;
 	private bool startSlideTimer;
+	private float slideTime;
+	private float standRadius;
 	private bool startReflexTimer;
 	private bool inputEnabled = true;
 	private bool playerReflex;
@@ -105,6 +107,7 @@ public class PlayerSystem : MonoBehaviour
 		// restore a different shape.
 		controller.height = 2.25f;
 		controller.center = new Vector3(0f, 1.21f, 0.1f);
+		standRadius = controller.radius;
 	}
 	
 	public void CrouchPlayerCollider()
@@ -120,12 +123,12 @@ public class PlayerSystem : MonoBehaviour
 	{
 		controller.height = 2.25f;
 		controller.center = new Vector3(0f, 1.21f, 0.1f);
+		controller.radius = standRadius;
 	}
 	
 	/// <summary>
 	/// Counts up while startReflexTimer is set; once totalTime passes hitReactionTime the knockback
-	/// ends and forward movement is zeroed. totalTime is also used by the slide timer, so a slide
-	/// and a hit at the same time share one clock.
+	/// ends and forward movement is zeroed. The slide timer keeps its own clock, slideTime.
 	/// </summary>
 	public void StartReflexTimer()
 	{
@@ -152,19 +155,19 @@ public class PlayerSystem : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Keeps the crouched collider until totalTime passes slidingTime, then restores the standing
+	/// Keeps the crouched collider until slideTime passes slidingTime, then restores the standing
 	/// collider and sets slidingTime back to 1 for the next slide.
 	/// </summary>
 	public void StartSlideTimer()
 	{
 		if (startSlideTimer == true)
 		{
-			_player.totalTime += Time.deltaTime;
+			slideTime += Time.deltaTime;
 		}
 		else
-			_player.totalTime = 0;       
+			slideTime = 0;       
 	
-		if (_player.totalTime <= _player.slidingTime && startSlideTimer == true) 
+		if (slideTime <= _player.slidingTime && startSlideTimer == true) 
 		{
 			_player.isSliding = true;
 			CrouchPlayerCollider();
@@ -174,7 +177,7 @@ public class PlayerSystem : MonoBehaviour
 			_player.isSliding = false;
 			_player.slidingTime = 1; 
 			ResetPlayerCollider();
-			_player.totalTime = 0;
+			slideTime = 0;
 			startSlideTimer = false;
 		}
 	}
@@ -402,13 +405,9 @@ public class PlayerSystem : MonoBehaviour
 		}
 	}
 	
-	/// <summary>
-	/// This is a bitwise test on values that count up from 0, so e_IDLE never matches and states
-	/// whose bits overlap can match each other.
-	/// </summary>
 	public bool IsState(E_PLAYERSTATE state)
 	{
-		return (m_pState & state) != 0;
+		return m_pState == state;
 	}
 	
 	void PlayerInput()

@@ -32,8 +32,7 @@ public class SpikeWaveManager : MonoBehaviour {
 			if (_spawnedSpikes[i] == null)
 			{
 				cnt++;
-				// The player flag is cleared only when every listed spike is gone; if no spike was
-				// spawned the list stays empty and this object stays.
+				// The player flag is cleared when every listed spike is gone.
 				if (cnt == _spawnedSpikes.Count)
 				{
 					_playerMgrScript.IsPlayerSpikesActive = false;
@@ -41,6 +40,13 @@ public class SpikeWaveManager : MonoBehaviour {
 				}
 			}
 
+		}
+		// With no spike placed (a wall close ahead, or no platform below any step), the wave ends
+		// once its steps are done.
+		if (_spawnedSpikes.Count == 0 && !IsInvoking("SpawnSpikes"))
+		{
+			_playerMgrScript.IsPlayerSpikesActive = false;
+			Destroy(gameObject);
 		}
 	}
 
@@ -55,8 +61,8 @@ public class SpikeWaveManager : MonoBehaviour {
 		float forgapVal = GetDistancePoints(playerPt, forPnt);
 
 		float spikCount = 5.0f;
-		// Fewer spikes fit before a wall; a gap of 3.7 gives 3 spikes. No hit returns the zero
-		// vector, measured from the player.
+		// Fewer spikes fit before a wall; a gap of 3.7 gives 3 spikes. No hit gives the ray's end,
+		// more than 5 away.
 		if (forgapVal < 5.0f)
 		{
 			spikCount = Mathf.Floor(forgapVal);
@@ -134,7 +140,7 @@ public class SpikeWaveManager : MonoBehaviour {
 		Destroy(currobj);
 	}
 	/// <summary>
-	/// Casts from the object's x at this object's height plus one; returns the zero vector if no
+	/// Casts from the object's x at this object's height plus one; returns the ray's end point if no
 	/// platform is hit.
 	/// </summary>
 	private Vector3  GetCollidedPointFromThis(Vector3 dir, GameObject currObj, float len)
@@ -170,9 +176,10 @@ public class SpikeWaveManager : MonoBehaviour {
 				}
 			}
 			
-			if (vallimit > 1.5f)
+			if (vallimit > 1.5f && !isfound)
 			{
 				isfound = true;
+				collPoint = pos + worldforward * len;
 			}
 		}
 		

@@ -337,6 +337,23 @@ public class GameTests
 	}
 
 	[Fact]
+	public void A_sword_selected_in_the_store_during_play_swings_with_its_trail()
+	{
+		Play play = Game.Start(0, "SoulsCollected=1500");
+		play.Begin();
+		play.Do("press Escape", "frames 40", "tapobject PauseStore", "frames 40", "tapbutton No_off", "frames 1");
+		play.Tap("ArrowR_off");
+		play.Tap("ArrowR_off");
+		play.Tap("WeaponItem2");
+		play.Tap("Purchase_off");
+		play.Tap("Select_off");
+		play.Tap("Close_off");
+		play.Do("tapobject PauseResume", "frames 1", "press G", "frames 1");
+		Assert.True(Game.Player.transform.Find("Sword/Sword_fx").GetComponent<TrailRenderer>().enabled);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
 	public void Brooks_spikes_rise_along_the_ground_inside_an_enemy_territory_and_kill_the_enemy_they_meet()
 	{
 		Play play = Game.Start();
@@ -345,6 +362,19 @@ public class GameTests
 		Assert.True(play.Until(() => Game.Count("SpecialSkillSpikesPref(Clone)") > 0, 30));
 		Assert.True(play.Until(() => StatsManager._instance._enemiesKilledAtLevel > 0, 60));
 		Assert.True(play.Until(() => GameObject.Find("SpikeWavePref(Clone)") == null, 90));
+		Assert.False(Game.Manager.IsPlayerSpikesActive);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
+	public void Brooks_spikes_cast_at_the_ground_s_end_with_no_ground_ahead_end_their_wave()
+	{
+		Play play = Game.Start();
+		play.Begin();
+		// To the left end of the ground (x -10), where each step of the wave lies past it.
+		play.Do("hold A 128", "press R");
+		Assert.True(play.Until(() => GameObject.Find("SpikeWavePref(Clone)") == null, 60));
+		Assert.Equal(0, StatsManager._instance._enemiesKilledAtLevel);
 		Assert.False(Game.Manager.IsPlayerSpikesActive);
 		Assert.Empty(play.Errors);
 	}

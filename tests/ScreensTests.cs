@@ -60,6 +60,19 @@ public class ScreensTests
 	}
 
 	[Fact]
+	public void Mission_sixteens_kills_add_up_over_games()
+	{
+		Play play = Game.Start(0, "StartingMission=16");
+		play.Begin();
+		play.Do("hold D 60");
+		for (int i = 0; i < 60 && MissionManager._instance._m16EnemiesKilledAtGame == 0; i++)
+			play.Do("press F", "frames 15");
+		play.Do("press Escape", "frames 40", "tapobject PauseRestart", "frames 2");
+		Assert.Equal(1, MissionManager._instance._m16EnemiesKilledAtGame);
+		Assert.Empty(play.Errors);
+	}
+
+	[Fact]
 	public void Pause_shows_missions_and_souls_and_resumes_opens_the_store_restarts_and_leaves_through_the_dialog()
 	{
 		Play play = Game.Start(0, "HighestLevelPlayed=3", "SoulsCollected=400", "Mission2=true");

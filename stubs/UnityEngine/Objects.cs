@@ -199,6 +199,8 @@ namespace UnityEngine
 		public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
 
 		public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
+
+		public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
 	}
 
 	public class ScriptableObject : Object

@@ -335,6 +335,11 @@ namespace UnityEngine.Hosting
 			invokes.RemoveAll(i => i.target == b && (method == null || i.method == method));
 		}
 
+		internal static bool IsInvoking(MonoBehaviour b, string method)
+		{
+			return invokes.Any(i => i.target == b && i.method == method);
+		}
+
 		static void RunInvokes()
 		{
 			List<Invocation> due = invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList();
