@@ -91,7 +91,7 @@ public class ButtonComponent3D : MonoBehaviour {
 		{
 			// A button with no rollover texture keeps its state, so the next rollover checks
 			// again.
-			if(_downStateTexture ==null){
+			if(string.IsNullOrEmpty(_downStateTexture)){
 				return;
 			}
 			_textureComponent.ChangeTemporaryTexture(_downStateTexture);

@@ -45,7 +45,7 @@ public class GUIExt :ScriptableObject {
     public static void DrawTexture(Rect drawRect, Texture2D tex)
 	{
 		Rect newRect=new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, (drawRect.y / MAX_HEIGHT) * TARGET_HEIGHT, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height / MAX_HEIGHT) * TARGET_HEIGHT);		
-		Rect clippingArea=new Rect(0,(-50/MAX_WIDTH)*TARGET_WIDTH, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
+		Rect clippingArea=new Rect(0,(-50/MAX_HEIGHT)*TARGET_HEIGHT, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
         // Draws only if the top-left or bottom-right corner falls inside the screen plus a band
         // above it. A rect with both corners outside is skipped even if it crosses the screen.
         if (clippingArea.Contains(new Vector2(newRect.x, newRect.y)) || clippingArea.Contains(new Vector2(newRect.x + newRect.width, newRect.y + newRect.height)))
@@ -57,7 +57,7 @@ public class GUIExt :ScriptableObject {
     public static void DrawTextureWithCoords(Rect drawRect, Texture2D tex, Rect texCo, bool alpha)
     {
         Rect newRect = new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, (drawRect.y / MAX_HEIGHT) * TARGET_HEIGHT, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height / MAX_HEIGHT) * TARGET_HEIGHT);
-        Rect clippingArea = new Rect(0, (-50 / MAX_WIDTH) * TARGET_WIDTH, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
+        Rect clippingArea = new Rect(0, (-50 / MAX_HEIGHT) * TARGET_HEIGHT, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
         if (clippingArea.Contains(new Vector2(newRect.x, newRect.y)) || clippingArea.Contains(new Vector2(newRect.x + newRect.width, newRect.y + newRect.height)))
         {
             GUI.DrawTextureWithTexCoords(newRect, tex, texCo, alpha);
@@ -90,14 +90,14 @@ public class GUIExt :ScriptableObject {
 
     /// <summary>
     /// Scales with GameInfo's width and height values rather than this class's. When the centre is
-    /// outside the area it returns a single space, not the typed text.
+    /// outside the area it returns the text unchanged.
     /// </summary>
     public static string Password(Rect drawRect, string name, GUIStyle style)
     {
         style.font = GetFont();
         Rect newRect = new Rect((drawRect.x / GameInfo.GetInstance().MAX_WIDTH) * GameInfo.GetInstance().TARGET_WIDTH, (drawRect.y / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT, (drawRect.width / GameInfo.GetInstance().MAX_WIDTH) * GameInfo.GetInstance().TARGET_WIDTH, (drawRect.height / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT);
-        Rect clippingArea = new Rect(0, (-50 / GameInfo.GetInstance().MAX_WIDTH) * GameInfo.GetInstance().TARGET_WIDTH, Screen.width, Screen.height + (50 / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT);
-        string data = " ";
+        Rect clippingArea = new Rect(0, (-50 / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT, Screen.width, Screen.height + (50 / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT);
+        string data = name;
         if (clippingArea.Contains(newRect.center))
         {
             return GUI.PasswordField(newRect, name, '*', style);
@@ -121,7 +121,7 @@ public class GUIExt :ScriptableObject {
 	{
 		style.font= GetFont();
 		Rect newRect=new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, (drawRect.y / MAX_HEIGHT) * TARGET_HEIGHT, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height / MAX_HEIGHT) * TARGET_HEIGHT);			
-		Rect clippingArea=new Rect(0,(-50/MAX_WIDTH)*TARGET_WIDTH, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
+		Rect clippingArea=new Rect(0,(-50/MAX_HEIGHT)*TARGET_HEIGHT, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
 		// Tests only the top-left corner, so a label starting above the band is not drawn.
 		if(clippingArea.Contains(new Vector2(newRect.x,newRect.y)))
 		{
@@ -169,7 +169,7 @@ public class GUIExt :ScriptableObject {
 		float offSet=((drawRect.width/MAX_WIDTH)*TARGET_WIDTH)/2-(drawRect.width/2);
 		
 		 Rect newRect=new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH + offSet, drawRect.y, drawRect.width, drawRect.height);
-		Rect clippingArea=new Rect(0,(-50/MAX_WIDTH)*TARGET_WIDTH, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
+		Rect clippingArea=new Rect(0,(-50/MAX_HEIGHT)*TARGET_HEIGHT, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
 		if(clippingArea.Contains(newRect.center))
 		{
         return GUI.Button(newRect,name,style);	
@@ -189,15 +189,15 @@ public class GUIExt :ScriptableObject {
 	}
 
     /// <summary>
-    /// x and width are scaled; y and height are screen pixels. Returns a single space when the
+    /// x and width are scaled; y and height are screen pixels. Returns the text unchanged when the
     /// centre is outside the area.
     /// </summary>
     public static string TextAreaSH(Rect drawRect, string name, GUIStyle style)
     {
         style.font = GetFont();
         Rect newRect = new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, drawRect.y, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, drawRect.height);
-        Rect clippingArea = new Rect(0, (-50 / MAX_WIDTH) * TARGET_WIDTH, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
-        string data=" ";
+        Rect clippingArea = new Rect(0, (-50 / MAX_HEIGHT) * TARGET_HEIGHT, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
+        string data=name;
         if (clippingArea.Contains(newRect.center))
         {
             return GUI.TextArea(newRect, name, style);
@@ -211,7 +211,7 @@ public class GUIExt :ScriptableObject {
     public static void DrawTextureSH(Rect drawRect, Texture2D tex)
     {
         Rect newRect = new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, drawRect.y, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, drawRect.height);
-        Rect clippingArea = new Rect(0, (-50 / MAX_WIDTH) * TARGET_WIDTH, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
+        Rect clippingArea = new Rect(0, (-50 / MAX_HEIGHT) * TARGET_HEIGHT, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
         if (clippingArea.Contains(new Vector2(newRect.x, newRect.y))||clippingArea.Contains(new Vector2(newRect.x+newRect.width, newRect.y+newRect.height)))
         {
             GUI.DrawTexture(newRect, tex);
@@ -222,7 +222,7 @@ public class GUIExt :ScriptableObject {
 	{
 		// y stays in screen pixels while height is scaled.
 		Rect newRect=new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, drawRect.y, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height/MAX_HEIGHT)*TARGET_HEIGHT);		
-		Rect clippingArea=new Rect(0,(-50/MAX_WIDTH)*TARGET_WIDTH, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
+		Rect clippingArea=new Rect(0,(-50/MAX_HEIGHT)*TARGET_HEIGHT, Screen.width, Screen.height+(50/MAX_HEIGHT)*TARGET_HEIGHT);
         if (clippingArea.Contains(new Vector2(newRect.x, newRect.y)) || clippingArea.Contains(new Vector2(newRect.x + newRect.width, newRect.y + newRect.height)))
         {
 			GUI.DrawTexture(newRect, tex);
@@ -230,14 +230,14 @@ public class GUIExt :ScriptableObject {
 	}
 
     /// <summary>
-    /// When the centre is outside the area it returns a single space instead of the edited text.
+    /// When the centre is outside the area it returns the text unchanged.
     /// </summary>
     public static string TextArea(Rect drawRect,string name,GUIStyle style)
     {
         style.font = GetFont();
         Rect newRect = new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, (drawRect.y / MAX_HEIGHT) * TARGET_HEIGHT, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height / MAX_HEIGHT) * TARGET_HEIGHT);
-        Rect clippingArea = new Rect(0, (-50 / MAX_WIDTH) * TARGET_WIDTH, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
-        string data=" ";
+        Rect clippingArea = new Rect(0, (-50 / MAX_HEIGHT) * TARGET_HEIGHT, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
+        string data=name;
         if (clippingArea.Contains(newRect.center))
         {
             return GUI.TextArea(newRect, name, style);

@@ -37,6 +37,10 @@ public class Image : ScriptableObject {
 			_angle = 0;
 			_drawArea.x = 0;
 			_drawArea.y = 0;
+			if(_actualTexture == null) {
+				Debug.Log("Failed to load texture");
+				return;
+			}
 			if(isAccordingToAspectRatio){
 				// A uniform scale keeps the texture's own aspect ratio.
 				float commonMultiplier = CalculateCommonMultiplier();
@@ -50,11 +54,6 @@ public class Image : ScriptableObject {
 				_drawArea.width = Screen.width*(_actualTexture.width/ORIGINAL_WIDTH);
 				_drawArea.height = Screen.height*(_actualTexture.height/ORIGINAL_HEIGHT);
 			}
-
-		
-			if(_actualTexture == null) {
-				Debug.Log("Failed to load texture");
-			}
 		}
 		//loads only imagefrom texture
 		public void Init(Texture2D texture, bool isAccordingToAspectRatio = false) {
@@ -62,6 +61,10 @@ public class Image : ScriptableObject {
 			_angle = 0;
 			_drawArea.x = 0;
 			_drawArea.y = 0;
+			if(_actualTexture == null) {
+				Debug.Log("Failed to load texture");
+				return;
+			}
 			if(isAccordingToAspectRatio){
 				float commonMultiplier = CalculateCommonMultiplier();
 				_drawArea.width = _actualTexture.width*commonMultiplier;
@@ -70,11 +73,6 @@ public class Image : ScriptableObject {
 			else{
 				_drawArea.width = Screen.width*(_actualTexture.width/ORIGINAL_WIDTH);
 				_drawArea.height = Screen.height*(_actualTexture.height/ORIGINAL_HEIGHT);
-			}
-			
-			
-			if(_actualTexture == null) {
-				Debug.Log("Failed to load texture");
 			}
 		}
 		//with specific rect and image
@@ -105,6 +103,10 @@ public class Image : ScriptableObject {
 			_actualTexture = (Texture2D)Resources.Load(path);
 			_drawArea.x = Screen.width*(x / ORIGINAL_WIDTH);
 			_drawArea.y = Screen.height*(y / ORIGINAL_HEIGHT);
+			if(_actualTexture == null) {
+				Debug.Log("Failed to load texture");
+				return;
+			}
 			if(isAccordingToAspectRatio){
 				float commonMultiplier = CalculateCommonMultiplier();
 				_drawArea.width = _actualTexture.width*commonMultiplier;
@@ -115,9 +117,6 @@ public class Image : ScriptableObject {
 				_drawArea.height = Screen.height*(_actualTexture.height/ORIGINAL_HEIGHT);
 			}
 			_angle = 0;
-			if(_actualTexture == null) {
-				Debug.Log("Failed to load texture");
-			}
 		}
 		//with specific rect
 		public void Init(Texture2D texture, Rect rectangle, bool isAccordingToAspectRatio = false) {
@@ -175,11 +174,11 @@ public class Image : ScriptableObject {
 
 					if(_rotateAroundCenter){
 						// The pivot is recomputed on every draw, so it follows later SetPosition
-						// or SetSize calls.
+						// or SetSize calls; otherwise SetRotate's pivot is used.
 						_rotationPoint.x = _drawArea.x + _drawArea.width/2;
 						_rotationPoint.y = _drawArea.y + _drawArea.height/2;
-						GUIUtility.RotateAroundPivot(_angle, _rotationPoint);
 					}
+					GUIUtility.RotateAroundPivot(_angle, _rotationPoint);
 
 
 					if(_isColored == true) {
@@ -187,7 +186,12 @@ public class Image : ScriptableObject {
 					}
 
 				
-					GUI.DrawTexture(_drawArea, _actualTexture);
+					if(_isClipped) {
+						ClipImage(_clipAreaRect);
+					}
+					else {
+						GUI.DrawTexture(_drawArea, _actualTexture);
+					}
 					_prevTexture = _actualTexture;
 				
 					// Resets the tint to white, not to the colour GUI.color held before, so later
@@ -211,6 +215,7 @@ public class Image : ScriptableObject {
 			}
 			_angle = angle;
 			_rotationPoint = position;
+			_rotateAroundCenter = false;
 		}
 
 		//rotating the object about center

@@ -324,11 +324,14 @@ public class MainmenuManager : MonoBehaviour
 	
 	public void DeactivateOptions()
 	{
-		optionsObj.SetActiveRecursively(true);
+		optionsObj.SetActiveRecursively(false);
 	}
 	
 	public void DeactivateMoreBtns()
 	{
+		IsMoreBtnsUpdateActive = false;
+		IsMoreBtnsSetActive = false;
+		IsMoreBtnReverseAnimDone = false;
 		Destroy(_menuMoreBtnsObj);
 	}
 	

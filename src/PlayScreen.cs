@@ -410,13 +410,14 @@ public class PlayScreen : MonoBehaviour {
                     _popUP = true;
                 }
             }
-            // The alignment is changed for this label and set to centred afterwards; textStyle is
-            // shared with the character text and the soul count, which loses its original
-            // upper-centre setting after the first popup.
+            // The alignment is changed for these labels and set back afterwards; textStyle is
+            // shared with the character text and the soul count, which keep its upper-centre
+            // setting.
             textStyle.alignment = TextAnchor.MiddleLeft;
             GUIExt.LabelS(new Rect(445, 330, 400, 80), "Do you want to continue?", textStyle);
 			textStyle.alignment = TextAnchor.MiddleCenter;
             GUIExt.LabelS1(new Rect(765,345,100,40),"250",textStyle);
+			textStyle.alignment = TextAnchor.UpperCenter;
 			
             if (GUIExt.Button(new Rect(425, 410, 438, 65),string.Empty,startBtn) && !_popUP && !showStore) {
 					//call sound handler

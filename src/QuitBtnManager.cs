@@ -52,7 +52,7 @@ public class QuitBtnManager : MonoBehaviour {
 			// stays over the button.
 			if (currentState != State.ONMOUSEOVER) {
 				// With no down-state texture set, hovering leaves the button unchanged.
-				if (_downStateTexture == null) {
+				if (string.IsNullOrEmpty(_downStateTexture)) {
 					return;
 				}
 

@@ -185,21 +185,22 @@ public class Sprite : ScriptableObject
         {
             return;
         }
-        // FRAME ignores the play delay and places the rect at _frame on every call.
+        // FRAME ignores the play delay and places the rect at _frame on every call; a frame past
+        // the sheet shows the first cell.
         if (_sprite_data._playtype == playType.FRAME)
         {
 
-            if (_dimensions.y >= _dimensions.height)
+            if (_sprite_data._frame / _sprite_data._rowcount < _sprite_data._columncount)
             {
-                // Integer division picks the row: frame 5 on a 4 by 4 sheet gives 5/4 = 1, so y =
-                // 1 - 0.25 - 0.25 = 0.5.
-                _dimensions.y = 1.0f - _dimensions.height - _dimensions.height * (_sprite_data._frame / _sprite_data._columncount);
+                // Integer division by the cells per row picks the row: frame 5 on a 4 by 4 sheet
+                // gives 5/4 = 1, so y = 1 - 0.25 - 0.25 = 0.5.
+                _dimensions.y = 1.0f - _dimensions.height - _dimensions.height * (_sprite_data._frame / _sprite_data._rowcount);
             }
             else
             {
                 checkplaystate();
             }
-            if (_dimensions.x < 1.0f - _dimensions.width)
+            if (_sprite_data._frame / _sprite_data._rowcount < _sprite_data._columncount)
             {
                 // The remainder picks the column: frame 5 with 4 per row gives 5 % 4 = 1, so x =
                 // 0.25.

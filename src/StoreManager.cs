@@ -172,7 +172,7 @@ public class StoreManager : MonoBehaviour {
 				scrollPosition.y += frameVelocity * Time.deltaTime * 5;
 				
 				// After the intertia duration is over, we force the scroll velocity to 0
-				if (t >= inertiaDuration)
+				if (t >= 1)
 				{
 					scrollVelocity = 0;
 				}
@@ -468,7 +468,9 @@ public class StoreManager : MonoBehaviour {
 	/// </summary>
 	public void Slide()
 	{
-		// Opening a row pushes every row below it down 0.36; closing pulls them back up.
+		// Opening a row pushes every row below it down 0.36; closing pulls them back up. Skill and
+		// weapon rows each keep their own open state.
+		bool[] rowStatus = buttonName.Contains("WeaponItem") ? weaponStatus : skillSatus;
 		bool down = false;
 		bool up = false;
 		if (_parentObject != null) 
@@ -489,7 +491,7 @@ public class StoreManager : MonoBehaviour {
 					tempCh.transform.position = pos;
 				}
 				// The tapped row is opened if closed and closed if open.
-				if(tempCh.name == buttonName && !skillSatus[i])
+				if(tempCh.name == buttonName && !rowStatus[i])
 				{
 					Vector3 position = tempCh.transform.position;
 					position.y -= 0.36f;
@@ -498,19 +500,19 @@ public class StoreManager : MonoBehaviour {
 					tempCh.transform.GetChild(0).position = position;
 					down = true;
 					up = false;
-					if(skillSatus[i]) skillSatus[i] = false;
-					else skillSatus[i] = true;
+					if(rowStatus[i]) rowStatus[i] = false;
+					else rowStatus[i] = true;
 					tempCh.renderer.material.mainTexture = Resources.Load("StoreHilight/"+tempCh.name)as Texture;
 				}
-				else if(tempCh.name == buttonName && skillSatus[i])
+				else if(tempCh.name == buttonName && rowStatus[i])
 				{
 					Vector3 position = tempCh.transform.position;
 					position.z = -0.1006178f;
 					tempCh.transform.GetChild(0).position = position;
 					down = false;
 					up = true;
-					if(skillSatus[i]) skillSatus[i] = false;
-					else skillSatus[i] = true;
+					if(rowStatus[i]) rowStatus[i] = false;
+					else rowStatus[i] = true;
 					tempCh.renderer.material.mainTexture = Resources.Load("StoreNormal/" + tempCh.name)as Texture;
 				}
 			}
@@ -527,14 +529,14 @@ public class StoreManager : MonoBehaviour {
 					pos.y += 0.36f;
 					tempCh.transform.position = pos;
 				}
-				if(tempCh.name != buttonName && skillSatus[i])
+				if(tempCh.name != buttonName && rowStatus[i])
 				{
 					Vector3 position = tempCh.transform.position;
 					position.z = -0.1006178f;
 					tempCh.transform.GetChild(0).position = position;
 					up = true;
-					if(skillSatus[i]) skillSatus[i] = false;
-					else skillSatus[i] = true;
+					if(rowStatus[i]) rowStatus[i] = false;
+					else rowStatus[i] = true;
 					tempCh.renderer.material.mainTexture = Resources.Load("StoreNormal/" + tempCh.name)as Texture;
 				}
 			}

@@ -296,11 +296,11 @@ public class StoreScreen : MonoBehaviour
         tempRect.x = 245.0f;
 
         // The title sits above the lists at a fixed position, independent of the scroll area.
-        titleList[0] = new Rect(tempRect.x + 345, 265, 107, 33);
+        titleList[3] = new Rect(tempRect.x + 345, 265, 107, 33);
         for (int i = 0; i < 7; i++)
         {
             inAppList[i] = new Rect(tempRect.x, tempRect.y, 800, 100.0f);
-            string fileName = "InApp/InApp_Item ";
+            string fileName = "InApp/InApp_Item " + (i + 1);
             inAppTex[i] = (Resources.Load(fileName) as Texture2D);
             tempRect.y += 100;
         }
@@ -315,7 +315,7 @@ public class StoreScreen : MonoBehaviour
         Rect tempRect = scrollRect;
         tempRect.y = scrollRect.y + 7.0f;
         tempRect.x = 245.0f;
-        titleList[1] = new Rect(tempRect.x + 345, 265, 107, 33);
+        titleList[0] = new Rect(tempRect.x + 345, 265, 107, 33);
         for (int i = 0; i < 3; i++)
         {
             Rect nextTempRect = tempRect;
@@ -343,7 +343,7 @@ public class StoreScreen : MonoBehaviour
         Rect tempRect = scrollRect;
         tempRect.y = scrollRect.y + 7.0f;
         tempRect.x = 245.0f;
-        titleList[2] = new Rect(tempRect.x + 345, 265, 107, 33);
+        titleList[1] = new Rect(tempRect.x + 345, 265, 107, 33);
         for (int i = 0; i < 7; i++)
         {
             otherList[i] = new Rect(tempRect.x, tempRect.y, 800, 100.0f);
@@ -365,7 +365,7 @@ public class StoreScreen : MonoBehaviour
         float offset=0.0f;
         tempRect.y = scrollRect.y + 15;
         tempRect.x = 245.0f;
-        titleList[3] = new Rect(tempRect.x + 330, 265, 115, 35);
+        titleList[2] = new Rect(tempRect.x + 330, 265, 115, 35);
         for (int i = 0; i < 5; i++)
         {
             Rect nextTempRect = tempRect;
@@ -867,7 +867,7 @@ public class StoreScreen : MonoBehaviour
                         }
                         GUIExt.LabelS1(new Rect(weaponItems[i].lableRect.x + 530, weaponItems[i].lableRect.y + 45, 125, 45), cost, soulLbl);
                         textStyle.alignment = TextAnchor.MiddleLeft;
-                        GUIExt.LabelS1(new Rect(weaponItems[i].lableRect.x + 50, weaponItems[i].lableRect.y + 45, 400, 45), weaponDetails[0], textStyle);
+                        GUIExt.LabelS1(new Rect(weaponItems[i].lableRect.x + 50, weaponItems[i].lableRect.y + 45, 400, 45), weaponDetails[i], textStyle);
                         textStyle.alignment = TextAnchor.MiddleCenter;
 
                     }

@@ -314,10 +314,11 @@ public class UIManager : MonoBehaviour {
 				
 				// The face glow lasts 3 seconds from activation. Two copies of the glow style turn
 				// in opposite directions at 35 degrees per second, each wrapped back into 0..360.
+				// OnGUI runs for several events a frame; the timer and angles advance on Repaint only.
 				if(IsPlayerHealthGlowActive)
 				{
-					
-					_playerGlowTime += Time.deltaTime;
+					float glowDeltaTime = Event.current.type == EventType.Repaint ? Time.deltaTime : 0;
+					_playerGlowTime += glowDeltaTime;
 					
 					if(_playerGlowTime > 3)
 					{
@@ -328,7 +329,7 @@ public class UIManager : MonoBehaviour {
 					// RotateAroundPivot changes GUI.matrix for everything drawn after it, so the
 					// matrix is saved before the rotation and restored right after the label.
 					Matrix4x4 tmpGuiRotInv = GUI.matrix;
-					_playerFaceGlowAngleR -= 35f * Time.deltaTime;
+					_playerFaceGlowAngleR -= 35f * glowDeltaTime;
 					Rect tmpBgRectInv = new Rect(_playerFaceGlowPos.x, _playerFaceGlowPos.y, _playerFaceGlowSize.x, _playerFaceGlowSize.y);
 					GUIUtility.RotateAroundPivot (_playerFaceGlowAngleR, tmpBgRectInv.center);
 					GUI.Label(tmpBgRectInv, string.Empty, _playerFaceGlowStyle);
@@ -341,7 +342,7 @@ public class UIManager : MonoBehaviour {
 					
 					
 					Matrix4x4 tmpGuiRot = GUI.matrix;
-					_playerFaceGlowAngleF += 35f * Time.deltaTime;
+					_playerFaceGlowAngleF += 35f * glowDeltaTime;
 					Rect tmpBgRect = new Rect(_playerFaceGlowPos.x, _playerFaceGlowPos.y, _playerFaceGlowSize.x, _playerFaceGlowSize.y);
 					GUIUtility.RotateAroundPivot (_playerFaceGlowAngleF, tmpBgRect.center);
 					GUI.Label(tmpBgRect, string.Empty, _playerFaceGlowStyle);
@@ -558,11 +559,12 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// No PauseTime cancel here. If this runs within a second of opening, the pending invoke can
-	/// still set timeScale to 0 afterwards.
+	/// Cancelling PauseTime stops a freeze still pending from the opening from firing after the
+	/// screen has closed.
 	/// </summary>
 	public void DeactivateQuitMenuScreen()
 	{
+		CancelInvoke("PauseTime");
 		Destroy(_quitToMenuScreen);
 		Time.timeScale = 1;
 	}

@@ -85,6 +85,9 @@ public class ScreensTests
 		play.Do("tapobject MainMenu", "frames 40", "tapobject QuitNo", "frames 1");
 		Assert.Null(GameObject.Find("QuitToMenuScreenPref(Clone)"));
 		Assert.Equal("game", play.Scene);
+		// Closed within its first second, the dialog leaves no freeze to fire after it.
+		play.Do("tapobject MainMenu", "frames 2", "tapobject QuitNo", "frames 40");
+		Assert.Equal(1, Time.timeScale);
 		play.Do("tapobject PauseRestart", "frames 2");
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelPlayed"));
 		play.Begin();

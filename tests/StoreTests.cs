@@ -136,6 +136,7 @@ public class StoreTests
 		play.Tap("WeaponItem2");
 		play.Tap("Purchase_off", 0);
 		Assert.Equal("true", Menus.Pref("IsSwordAcquired"));
+		Assert.Contains("Label \"More sword damage\"", play.Screen());
 		play.Tap("Select_off");
 		// The bat's Select lies over its closed row's hidden Upgrade: only the Select answers.
 		play.Tap("Select_off");
