@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Projectile that moves in a straight line from start to target; when isPlayer is false the begin
-/// position stays at zero.
+/// Projectile that moves in a straight line from its spawn point to the target.
 /// </summary>
 public class AIBullet : MonoBehaviour {
 	
@@ -64,7 +63,8 @@ public class AIBullet : MonoBehaviour {
 			}
 			else{
 				_drawArea = Vector3.zero;
-				_destination  = player.transform.position;
+				_beginPosition = player.transform.position;
+				_destination  = enemy.transform.position;
 			}
 
 			//X plane midpoint depending if the player is left or right facing
@@ -104,9 +104,8 @@ public class AIBullet : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter (Collider objColliding){
-		// Compared by name, so any collider sharing the target's name also destroys the bullet;
-		// enemy must not be null here.
-		if(enemy.name == objColliding.name){
+		// Compared by name, so any collider sharing the target's name also destroys the bullet.
+		if(enemy != null && enemy.name == objColliding.name){
 			Destroy(this.gameObject);
 		}
 	}

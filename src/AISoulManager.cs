@@ -77,11 +77,13 @@ public class AISoulManager : MonoBehaviour
             }
             else
             {
-                // When isPlayer is false, _beginPosition and _midPoint keep their defaults and the
-                // path ends at the spawn point.
                 _drawArea = Vector3.zero;
-                _destination = spawnPtObj.transform.position;
+                _beginPosition = spawnPtObj.transform.position;
+                _destination = targetPtObj.transform.position;
             }
+            // The curve's control point sits halfway along x, _Yoffset above the higher end.
+            _midPoint.x = _beginPosition.x + (_destination.x - _beginPosition.x) / 2;
+            _midPoint.y = Mathf.Max(_beginPosition.y, _destination.y) + _Yoffset;
         }
         else
         {
@@ -99,7 +101,7 @@ public class AISoulManager : MonoBehaviour
 
         // Player hits and any other contact destroy the projectile, but objects named
         // "Bullet(Clone)" are passed through.
-        if (targetPtObj.name == objColliding.name)
+        if (targetPtObj != null && targetPtObj.name == objColliding.name)
         {
             _time = 0.0f;
             IsTargetHit = true;

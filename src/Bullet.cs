@@ -65,6 +65,7 @@ public class Bullet : MonoBehaviour
             else
             {
                 _drawArea       = Vector3.zero;
+                _beginPosition  = transform.position;
                 _destination    = player.gameObject.transform.position;
             }
 
@@ -130,9 +131,9 @@ public class Bullet : MonoBehaviour
             float t       = _time * 0.65f / _duration;
             _drawArea.x   = (1 - t) * _beginPosition.x +  t * (_destination.x);
             _drawArea.y   = (1 - t) * _beginPosition.y +  t * (_destination.y);
-            // The nose-down rotation starts once t passes half of _duration. It turns _dipangle
+            // The nose-down rotation starts once t passes the path's midpoint. It turns _dipangle
             // degrees every frame, so the amount depends on frame rate.
-            if (t > _midDuration)
+            if (t > 0.5f)
             {
                 transform.Rotate(new Vector3(-1,0,0), _dipangle);
             }

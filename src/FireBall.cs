@@ -48,7 +48,8 @@ public class FireBall : MonoBehaviour {
 			}
 			else {
 				_drawArea = Vector3.zero;
-				_destination = player.transform.position;
+				_beginPosition = player.transform.position;
+				_destination = enemy.transform.position;
 			}
 
 			//calculate the x-position of the mid-point

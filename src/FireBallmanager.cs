@@ -84,8 +84,12 @@ public class FireBallmanager : MonoBehaviour {
             else
             {
                 _drawArea       = Vector3.zero;
-                _destination    = spawnPtObj.transform.position;
+                _beginPosition  = spawnPtObj.transform.position;
+                _destination    = targetPtObj.transform.position;
             }
+            // The curve's control point sits halfway along x, _Yoffset above the higher end.
+            _midPoint.x = _beginPosition.x + (_destination.x - _beginPosition.x) / 2;
+            _midPoint.y = Mathf.Max(_beginPosition.y, _destination.y) + _Yoffset;
         }
         else
         {
@@ -101,7 +105,7 @@ public class FireBallmanager : MonoBehaviour {
     {
 
         // The match is by name. A hit restarts _time, which then times the 0.5 s cling.
-        if (targetPtObj.name == objColliding.name)
+        if (targetPtObj != null && targetPtObj.name == objColliding.name)
         {
             _time = 0.0f;
             IsTargetHit = true;
@@ -148,7 +152,10 @@ public class FireBallmanager : MonoBehaviour {
             gameObject.transform.position = _drawArea;
             // Stores the vertical gap to the player so the ball keeps the same height relative to
             // the player after a hit.
-            YposOffset = targetPtObj.transform.position.y - _drawArea.y;
+            if (targetPtObj != null)
+            {
+                YposOffset = targetPtObj.transform.position.y - _drawArea.y;
+            }
             _currentPos = gameObject.transform.position;
             CheckRange(_beginPosition, _currentPos);
 
