@@ -519,7 +519,7 @@ public class AIManager : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider coll)
     {
-        if (_ai.IsLifeOver == true || IsAlive == false)
+        if (_ai.IsLifeOver == true || IsAlive == false || _aiHealth <= 0)
         {
             return;
         }
@@ -653,17 +653,13 @@ public class AIManager : MonoBehaviour
             }
         }
     }
-    /// <summary>
-    /// Because the values are sequential, a bitwise AND matches more than the named state, e.g.
-    /// ATTACK (2) &amp; REACTONRANGEATTACK (3) is non-zero, and e_IDLE (0) never matches.
-    /// </summary>
     public bool IsState(E_AISTATE state)
     {
-        return ((m_pState & state) != 0);
+        return m_pState == state;
     }
     private void AIMovement()
     {
-        if (_ai.IsLifeOver == false)
+        if (_ai.IsLifeOver == false && IsAlive == true)
         {
             if (_aiController.isGrounded)
             {

@@ -386,12 +386,12 @@ public class BloatedAIManager : MonoBehaviour
 	}
     
 	/// <summary>
-	/// Trigger hits apply damage straight away, unlike controller hits. Once the enemy is dead or
-	/// blasting, hits are ignored.
+	/// Trigger hits apply damage straight away, unlike controller hits. Once the enemy's health has
+	/// run out, or it is dead or blasting, hits are ignored.
 	/// </summary>
 	void OnTriggerEnter(Collider coll)
     {
-		if (_ai.IsLifeOver || !IsAlive)
+		if (_ai.IsLifeOver || !IsAlive || _aiHealth <= 0f)
 		{
 			return;
 		}
@@ -581,7 +581,7 @@ public class BloatedAIManager : MonoBehaviour
 
 	public bool IsState(E_AISTATE state)
 	{
-		return (m_pState & state) != 0;
+		return m_pState == state;
 	}
 	
 	/// <summary>
@@ -590,7 +590,7 @@ public class BloatedAIManager : MonoBehaviour
 	/// </summary>
 	private void AIMovement()
 	{
-		if (!_ai.IsLifeOver)
+		if (!_ai.IsLifeOver && IsAlive)
 		{
 			if (_aiController.isGrounded)
 			{

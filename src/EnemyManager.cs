@@ -82,7 +82,8 @@ public class EnemyManager : MonoBehaviour {
             }
             else if(_enemyremainingCount > 0)
             {
-                for (int i = 0; i < _enemiesAlive_L.Count; i++)
+                // A death past the last replacement waits for the branch below on the next frame.
+                for (int i = 0; i < _enemiesAlive_L.Count && _enemyremainingCount > 0; i++)
                 {
                     // The first five characters of the name pick the AI component, so names set in
                     // SpawnEnemy must keep the "Melee", "Range" or "Bloat" prefix.
@@ -275,7 +276,7 @@ public class EnemyManager : MonoBehaviour {
         float distancePlayerToScapY = GetDistance(new Vector3(0, _playerPos.y, 0), new Vector3(0, _enemyScap.y, 0));
         float checkRangeX = 8.0f;
         float checkRangeY = 12.0f;
-        if (distancePlayerToScapX > checkRangeX && distancePlayerToScapY > checkRangeY)
+        if (distancePlayerToScapX > checkRangeX || distancePlayerToScapY > checkRangeY)
         {
             return true;
         }

@@ -157,7 +157,7 @@ public class MeleeAIManager : MonoBehaviour
 			IsAlive = false;
 			StatsManager._instance._enemiesKilledAtLevel++;
 
-			// Mission 4 counts the kill toward both the m4 and the m5 counters.
+			// Mission 4's melee kills (m5) are counted where the melee hit lands.
 			if(MissionManager._instance._startingMission == 1)
 			{
 				MissionManager._instance._m1EnemiesKilledAtGame++;
@@ -166,7 +166,6 @@ public class MeleeAIManager : MonoBehaviour
 			else if(MissionManager._instance._startingMission == 4)
 			{
 				MissionManager._instance._m4EnemiesKilledAtGame++;
-				MissionManager._instance._m5EnemiesKillWithMeleeAtGame ++;
 			}
 
 			else if(MissionManager._instance._startingMission == 7)
@@ -520,8 +519,8 @@ public class MeleeAIManager : MonoBehaviour
 
 	void OnTriggerEnter(Collider coll) 
 	{
-		// Dead enemies ignore all hits.
-		if(_ai.IsLifeOver || !IsAlive)
+		// Dead enemies, and one whose health ran out before its death frame, ignore all hits.
+		if(_ai.IsLifeOver || !IsAlive || _aiHealth <= 0)
 		{
 			return;
 		}
@@ -647,12 +646,12 @@ public class MeleeAIManager : MonoBehaviour
 	
 	public bool IsState(E_AISTATE state)
 	{
-		return ((m_pState & state) != 0);
+		return m_pState == state;
 	}
 
 	private void AIMovement()
 	{
-		if(!_ai.IsLifeOver)
+		if(!_ai.IsLifeOver && IsAlive)
 		{	
 			if (_aiController.isGrounded)
 			{
