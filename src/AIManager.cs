@@ -519,7 +519,7 @@ public class AIManager : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider coll)
     {
-        if (_ai.IsLifeOver == true || IsAlive == false)
+        if (_ai.IsLifeOver == true || IsAlive == false || _aiHealth <= 0)
         {
             return;
         }
@@ -655,11 +655,11 @@ public class AIManager : MonoBehaviour
     }
     public bool IsState(E_AISTATE state)
     {
-        return (m_pState == state);
+        return m_pState == state;
     }
     private void AIMovement()
     {
-        if (_ai.IsLifeOver == false)
+        if (_ai.IsLifeOver == false && IsAlive == true)
         {
             if (_aiController.isGrounded)
             {
