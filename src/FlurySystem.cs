@@ -146,7 +146,7 @@ public class FlurySystem : MonoBehaviour {
 	
 	public static void LogTimedEvent(string eventName)
 	{
-		FlurryAgent.Instance.logEvent(eventName);
+		FlurryAgent.Instance.logEvent(eventName, true);
 	}
 	
 	public static void EndTimedGameEvents(string eventName)

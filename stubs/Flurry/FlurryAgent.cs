@@ -39,6 +39,12 @@ namespace com
 			Runtime.Print("Flurry: event " + eventName);
 		}
 
+		public void logEvent(string eventName, bool isTimed)
+		{
+			Events.Add(eventName);
+			Runtime.Print("Flurry: " + (isTimed ? "timed " : "") + "event " + eventName);
+		}
+
 		public void endTimedEvent(string eventName)
 		{
 			Events.Add(eventName + " ended");
