@@ -131,9 +131,9 @@ public class Bullet : MonoBehaviour
             float t       = _time * 0.65f / _duration;
             _drawArea.x   = (1 - t) * _beginPosition.x +  t * (_destination.x);
             _drawArea.y   = (1 - t) * _beginPosition.y +  t * (_destination.y);
-            // The nose-down rotation starts once t passes the path's midpoint. It turns _dipangle
-            // degrees every frame, so the amount depends on frame rate.
-            if (t > 0.5f)
+            // The nose-down rotation starts once t passes _midDuration, half of _duration, on the
+            // same scale. It turns _dipangle degrees every frame, so the amount depends on frame rate.
+            if (t > _midDuration / _duration)
             {
                 transform.Rotate(new Vector3(-1,0,0), _dipangle);
             }

@@ -195,22 +195,13 @@ public class Sprite : ScriptableObject
                 // Integer division by the cells per row picks the row: frame 5 on a 4 by 4 sheet
                 // gives 5/4 = 1, so y = 1 - 0.25 - 0.25 = 0.5.
                 _dimensions.y = 1.0f - _dimensions.height - _dimensions.height * (_sprite_data._frame / _sprite_data._rowcount);
-            }
-            else
-            {
-                checkplaystate();
-            }
-            if (_sprite_data._frame / _sprite_data._rowcount < _sprite_data._columncount)
-            {
                 // The remainder picks the column: frame 5 with 4 per row gives 5 % 4 = 1, so x =
                 // 0.25.
                 _dimensions.x = _dimensions.width * (_sprite_data._frame % _sprite_data._rowcount);
-
             }
             else
             {
                 checkplaystate();
-
             }
         }
         else
