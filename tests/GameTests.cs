@@ -304,7 +304,7 @@ public class GameTests
 	[InlineData("Baseball_bat", "baseballswoosh_1", true)]
 	public void The_equipped_melee_weapon_trails_only_while_swinging_and_hurts_an_enemy_in_reach_each_swing_and_held_F_fires_on_with_the_rifle(string trail, string sound, bool rifle)
 	{
-		Play play = Menus.Start("SoulsCollected=2000");
+		Play play = Menus.Start("SoulsCollected=2000", "StartingMission=4");
 		// The sword, or the assault rifle at the foot of the page, bought on its opened row and selected in the store.
 		play.OpenStore();
 		play.Tap("ArrowR_off");
@@ -333,6 +333,9 @@ public class GameTests
 		for (int i = 0; i < 10 && melee.IsAlive; i++)
 			play.Do("press G", "frames 20");
 		Assert.False(melee.IsAlive);
+		// Mission 4 counts each enemy killed in melee once as a kill and once as a melee kill.
+		Assert.True(MissionManager._instance._m4EnemiesKilledAtGame >= 1);
+		Assert.Equal(MissionManager._instance._m4EnemiesKilledAtGame, MissionManager._instance._m5EnemiesKillWithMeleeAtGame);
 		Assert.Empty(play.Errors);
 	}
 

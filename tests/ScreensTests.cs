@@ -73,22 +73,6 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void In_mission_four_each_enemy_killed_with_the_bat_counts_once_as_a_kill_and_once_as_a_melee_kill()
-	{
-		Play play = Game.Start(0, "StartingMission=4");
-		play.Begin();
-		play.Do("keydown D", "frames 60");
-		MeleeAIManager melee = GameObject.Find("Melee_0").GetComponent<MeleeAIManager>();
-		for (int i = 0; i < 10 && melee.IsAlive; i++)
-			play.Do("press G", "frames 20");
-		Assert.False(melee.IsAlive);
-		// The melee enemy and the ranged one beside it fall to the bat: each is one kill and one melee kill.
-		Assert.True(MissionManager._instance._m4EnemiesKilledAtGame >= 1);
-		Assert.Equal(MissionManager._instance._m4EnemiesKilledAtGame, MissionManager._instance._m5EnemiesKillWithMeleeAtGame);
-		Assert.Empty(play.Errors);
-	}
-
-	[Fact]
 	public void Pause_shows_missions_and_souls_and_resumes_opens_the_store_restarts_and_leaves_through_the_dialog()
 	{
 		Play play = Game.Start(0, "HighestLevelPlayed=3", "SoulsCollected=400", "Mission2=true");
