@@ -25,7 +25,7 @@ public class GameManager : MonoBehaviour {
 	{
 		// Called before anything touches GlobalVariables._instance, so the singleton exists by the
 		// next line.
-		GlobalVariables GV = GlobalVariables.GetInstance();
+		GlobalVariables.GetInstance();
 		_manager = this;
 		GlobalVariables._instance._gameMode = GlobalVariables.GameMode.INGAME;
 	}
@@ -182,10 +182,10 @@ public class GameManager : MonoBehaviour {
 			
 			// Full health is the upgraded base plus any added health; a potion refills to that
 			// value.
-			float temp =  StatsManager._instance._playerHealthUpgrades_D[StatsManager._instance._playerHealthUpgradedValue]
+			float fullHealth =  StatsManager._instance._playerHealthUpgrades_D[StatsManager._instance._playerHealthUpgradedValue]
 				+ GlobalVariables._instance._playerAddedHealth ;
 			
-			float percentage = currentHealth/temp * 100f;
+			float percentage = currentHealth/fullHealth * 100f;
 			
 			// A potion is used automatically when health falls below 30 % of full, e.g. under 30
 			// with a full value of 100.
@@ -193,7 +193,7 @@ public class GameManager : MonoBehaviour {
 			{
 				
 				UIManager._instance.IsPlayerHealthGlowActive = true;
-				GlobalVariables._instance._playerHealth = temp;
+				GlobalVariables._instance._playerHealth = fullHealth;
 				StatsManager._instance._playerHealthPotion--;
 				if(StatsManager._instance._playerHealthPotion < 0)
 				{
@@ -303,8 +303,7 @@ public class GameManager : MonoBehaviour {
 		if(level > 15)
 		{
 			int t = (level-1)/15;
-			int _level = level - (15 * t);
-			level = _level;
+			level = level - (15 * t);
 		}
 		
 		GlobalVariables._instance._soundManagerInst.PlayBG("gameplaybg_1",true,true);
@@ -368,16 +367,16 @@ public class GameManager : MonoBehaviour {
 	
 	public void LoadSoulJars(GameObject levelObj)
 	{
-		// Counts consecutive SoulJar_1, SoulJar_2 and so on until a name is missing; t ends as the
-		// number found, and a gap stops the scan.
-		int t = 0;
+		// Counts consecutive SoulJar_1, SoulJar_2 and so on until a name is missing; spawnPointCount
+		// ends as the number found, and a gap stops the scan.
+		int spawnPointCount = 0;
 		GameObject obj = null;
 		List<GameObject> spawnObjs = new List<GameObject>();
 		do
 		{
-			t++;
+			spawnPointCount++;
 			string str = "SoulJar_";
-			str = str + t;
+			str = str + spawnPointCount;
 			
 			if(levelObj.transform.FindChild(str))
 			{
@@ -387,15 +386,15 @@ public class GameManager : MonoBehaviour {
 			else 
 			{
 				obj = null;
-				t--;
+				spawnPointCount--;
 			}
 			
 		}
 		while(obj != null);
 		
-		if(t > 0)
+		if(spawnPointCount > 0)
 		{
-			int l = GlobalVariables._instance.GetSavedLevelPlayed();
+			int savedLevel = GlobalVariables._instance.GetSavedLevelPlayed();
 			
 			int MinSoulJars = 0;
 			
@@ -410,7 +409,7 @@ public class GameManager : MonoBehaviour {
 			bool skullSpawned = false;
 			// A skull can spawn only from saved level 7 on, and only when there are more spawn
 			// points than jars needed.
-			if(l > 6 && spawnObjs.Count > MinSoulJars )
+			if(savedLevel > 6 && spawnObjs.Count > MinSoulJars )
 			{
 				UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;
 				int rd = UnityEngine.Random.Range(0,100);
@@ -419,16 +418,16 @@ public class GameManager : MonoBehaviour {
 				int diff = 5 ;
 				
 				// The chance falls by 5 per skull already collected: 0 skulls gives rd 0 to 25 (26
-				// of 100), and from 6 skulls the sum is below zero and no skull spawns.
-				int sum = max - (skullsCollected * diff);
+				// of 100), and from 6 skulls the chance is below zero and no skull spawns.
+				int skullChance = max - (skullsCollected * diff);
 				
-				if(rd <= sum)
+				if(rd <= skullChance)
 				{
 					skullSpawned = true;
 					MinSoulJars = MinSoulJars + 1;
 				}
 			}
-			List<int> rdList = GlobalVariables._instance.GetRandomisedList(MinSoulJars, t);
+			List<int> rdList = GlobalVariables._instance.GetRandomisedList(MinSoulJars, spawnPointCount);
 			for(int i = 0 ; i < rdList.Count ; i++)
 			{
 				// When a skull spawns it takes the last picked spawn point; the rest get jars.
