@@ -346,17 +346,17 @@ public class MissionManager {
 			}
 		}
 		
-		int temp = 0;
+		int completedCount = 0;
 		for(int i = _startingMission ; i < (_startingMission + 3) ; i++)
 		{
 			if(IsMissionCompleted_D[i])
 			{
-				temp++;
+				completedCount++;
 			}
 		}
 		// The group moves forward only when all three are done; after the group starting at 22 it
 		// stays there for good.
-		if(temp == 3 && _startingMission < 22)
+		if(completedCount == 3 && _startingMission < 22)
 		{
 			_startingMission = _startingMission + 3;	
 			SaveStartingMission(_startingMission);
@@ -434,8 +434,8 @@ public class MissionManager {
 			string str = "Mission";
 			str += i;
 			// A missing key returns an empty string, which counts as not completed.
-			string str2 = PlayerPrefs.GetString(str);
-			if(str2 == "true")
+			string savedStatus = PlayerPrefs.GetString(str);
+			if(savedStatus == "true")
 			{
 				IsMissionCompleted_D[i] = true;
 			}
