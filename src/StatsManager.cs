@@ -1081,9 +1081,6 @@ public class StatsManager
 	/// </summary>
 	public void UpdatedSoulJarsAtLevel()
 	{
-		// levelVal is not used below. Both lookups go through GetLevelInRange, which reads the
-		// saved level again.
-		int levelVal = GlobalVariables._instance.GetSavedLevelPlayed();
 		_soulsJar_D[0] = _SoulsJarLimitAtLevel_D[GetLevelInRange()];
 		_soulsJar_D[1] = _maxSoulsInJarAtLevel_D[GetLevelInRange()];
 	}
@@ -1159,6 +1156,11 @@ public class StatsManager
 		return _levelObjectiveAtLevel_D[GetLevelInRange()];
 	}
 	
+	/// <summary>
+	/// Maps the saved level into the 1..15 range used by the objective and jar tables, so levels
+	/// past 15 repeat the first fifteen layouts. Levels below 16 pass through unchanged, so a level
+	/// of 0 or less yields a key the tables do not hold, and the lookup throws KeyNotFoundException.
+	/// </summary>
 	private int GetLevelInRange()
 	{
 		int levelVal = GlobalVariables._instance.GetSavedLevelPlayed();
@@ -2236,10 +2238,6 @@ public class StatsManager
 	{
 		if(PlayerPrefs.HasKey("SplGeneric") && _userNameServer == _userNameLocal)
 		{
-			// Maps the saved level into the 1..15 range used by the objective and jar tables, so
-			// levels past 15 repeat the first fifteen layouts. Levels below 16 pass through
-			// unchanged, so a level of 0 or less yields a key the tables do not hold, and the
-			// lookup throws KeyNotFoundException.
 			_splSkillGenericValue = PlayerPrefs.GetInt("SplGeneric");
 		}
 
@@ -2342,14 +2340,14 @@ public class StatsManager
 		// Rewrites the flag entries in _serverSaveData_D with the merged values. This matters
 		// because a flag getter whose server value was not "true" queues "false" regardless of the
 		// local value, and this pass overwrites that entry with the value actually held.
-		InItSave();
+		InitSave();
 	}
 
 	/// <summary>
 	/// Queues only the flags, highest level and total souls. Upgrade levels and potion counts enter
 	/// _serverSaveData_D only through their getters or through SaveData.
 	/// </summary>
-	private void InItSave()
+	private void InitSave()
 	{
 		SaveIsSwordAcquired();
 		SaveIsAssaultRifileAcquired();
