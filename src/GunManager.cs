@@ -33,11 +33,10 @@ public class GunManager : MonoBehaviour {
         if (IsGunfired)
         {
             _flashTime          = _flashTime + Time.deltaTime;
-            int time            = 1;
 
             // True only on the first frame after firing, because _flashTime then equals that
             // frame's delta. The next frame adds to it and clears the shot.
-            if (_flashTime <= Time.deltaTime * time)
+            if (_flashTime <= Time.deltaTime)
             {
                 if (StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_ASSAULTRIFILE)
                 {
@@ -63,14 +62,14 @@ public class GunManager : MonoBehaviour {
                     
                     // Spawned at _bulletPt, which must hold the muzzle position before IsGunfired
                     // is set.
-                    GameObject temp        = Instantiate(_explosionFX,
+                    GameObject fireFX      = Instantiate(_explosionFX,
                                           _bulletPt,
                                           _explosionFX.transform.rotation) as GameObject;
 
                     // The effect is mirrored 180° about world up when the player faces left.
                     if (!_playerScript.IsPlayerRightFaced)
                     {                        
-                        temp.transform.Rotate(Vector3.up * 180, Space.World);
+                        fireFX.transform.Rotate(Vector3.up * 180, Space.World);
                     }
 
                     
@@ -88,13 +87,13 @@ public class GunManager : MonoBehaviour {
                     }
 
 
-                    GameObject temp = Instantiate(_explosionFX,
+                    GameObject fireFX = Instantiate(_explosionFX,
                                           _bulletPt,
                                           _explosionFX.transform.rotation) as GameObject;     
                     
                     if (!_playerScript.IsPlayerRightFaced)
                     {                        
-                        temp.transform.Rotate(Vector3.up * 180, Space.World);
+                        fireFX.transform.Rotate(Vector3.up * 180, Space.World);
                     }         
                     
                 }

@@ -41,12 +41,11 @@ public class RangeWeaponManager : MonoBehaviour {
         if (IsGunfired)
         {
             _flashTime          = _flashTime + Time.deltaTime;
-            int time            = 1;
 
             
             // Holds for the first frame after firing only, and the next frame resets. This class
             // only ever turns the assault effect on.
-            if (_flashTime <= Time.deltaTime * time)
+            if (_flashTime <= Time.deltaTime)
             {
                 _assaultFireFX.SetActiveRecursively(true);
                 _gunFlash.transform.renderer.enabled = true;
