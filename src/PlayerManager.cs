@@ -183,8 +183,6 @@ public class PlayerManager : MonoBehaviour
 	private bool IsplayerStandingOnEnemy = false;
 	private int bulletsFired;
 
-	private static Dictionary<string,int> bl;
-
 	private static string Message = string.Empty;
 
 	// Use this for initialization
