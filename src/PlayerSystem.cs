@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerSystem : MonoBehaviour 
 {	
-	private int i;
+	private int clipCount;
 	public GameObject Bullet;
 	
 	private Animation _playerAnimation;
@@ -100,7 +100,7 @@ public class PlayerSystem : MonoBehaviour
 			{
 				animState.speed = 2f;
 			}
-			i++;
+			clipCount++;
 		}
 		
 		// Standing collider; ResetPlayerCollider must keep these same values or sliding will
