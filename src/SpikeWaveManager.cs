@@ -74,7 +74,7 @@ public class SpikeWaveManager : MonoBehaviour {
 
 		_startPosition = _playerObj.transform.position;
 
-		float inivar = 0.12f;
+		float spawnDelay = 0.12f;
 		_startPosition.y = _startPosition.y + 0.4f;
 
 
@@ -83,13 +83,13 @@ public class SpikeWaveManager : MonoBehaviour {
 		{
 			// Spikes appear 0.22 seconds apart, starting at 0.12 seconds: 0.12, 0.34, 0.56 and so
 			// on.
-			Invoke("SpawnSpikes",inivar);
-			inivar = inivar + 0.22f;
+			Invoke("SpawnSpikes",spawnDelay);
+			spawnDelay = spawnDelay + 0.22f;
 		}
 	}
 	private void SpawnSpikes()
 	{
-		float zind = _startPosition.z;
+		float startZ = _startPosition.z;
 
 		if (_playerMgrScript.IsPlayerRightFaced)
 		{
@@ -135,7 +135,7 @@ public class SpikeWaveManager : MonoBehaviour {
 			_spawnedSpikes.Add(obj);
 		}
 
-		_startPosition.z = zind;
+		_startPosition.z = startZ;
 
 		Destroy(currobj);
 	}
