@@ -49,36 +49,36 @@ public class CameraManager : MonoBehaviour
 
     void Start()
     {
-        GameObject varObj = null;
+        GameObject playerPrefab = null;
         // Chooses the player prefab from the saved selection; any other value loads Player_Alex.
         if (StatsManager._instance._selectedPlayer == StatsManager.E_SELECTED_PLAYER.e_PLAYER_ONE)
         {
-            varObj = Resources.Load("Player_Brooks") as GameObject;
+            playerPrefab = Resources.Load("Player_Brooks") as GameObject;
         }
         else if (StatsManager._instance._selectedPlayer == StatsManager.E_SELECTED_PLAYER.e_PLAYER_TWO)
         {
-            varObj = Resources.Load("Player_Alex") as GameObject;
+            playerPrefab = Resources.Load("Player_Alex") as GameObject;
         }
         else if (StatsManager._instance._selectedPlayer == StatsManager.E_SELECTED_PLAYER.e_PLAYER_THREE)
         {
-            varObj = Resources.Load("Player_Jermy") as GameObject;
+            playerPrefab = Resources.Load("Player_Jermy") as GameObject;
         }
         else if (StatsManager._instance._selectedPlayer == StatsManager.E_SELECTED_PLAYER.e_PLAYER_FOUR)
         {
-            varObj = Resources.Load("Player_Jake") as GameObject;
+            playerPrefab = Resources.Load("Player_Jake") as GameObject;
         }
         else if (StatsManager._instance._selectedPlayer == StatsManager.E_SELECTED_PLAYER.e_PLAYER_FIVE)
         {
-            varObj = Resources.Load("Player_Derek") as GameObject;
+            playerPrefab = Resources.Load("Player_Derek") as GameObject;
         }
         else  // SETTING TO DEFAULT PLAYER WHILE TESTING FIXED MISSING PREFS
         {
-            varObj = Resources.Load("Player_Alex") as GameObject;
+            playerPrefab = Resources.Load("Player_Alex") as GameObject;
         }
 
         // The camera owns the spawned player and registers it globally, so there is no player
         // without this script's Start.
-        targetCharacter = Instantiate(varObj) as GameObject;
+        targetCharacter = Instantiate(playerPrefab) as GameObject;
         GlobalVariables._instance.SetObjAsPlayer(targetCharacter);
         _playerScript = targetCharacter.transform.GetComponent<PlayerManager>();
         canFollowPlayer = true;
