@@ -81,15 +81,15 @@ public class SoulsJarManager : MonoBehaviour {
 
 		GameObject soulobjPref = Resources.Load("SoulPref") as GameObject;
 		
-		Vector3 tempPos = jarObj.transform.position;
+		Vector3 jarPos = jarObj.transform.position;
 		
 		jarObj.SetActiveRecursively(false);
 		
 		
 		_soundHandlerInst.Play("soulpotbreak_1",false);
-		Instantiate(soulBreakPref,tempPos,soulBreakPref.transform.rotation);
+		Instantiate(soulBreakPref,jarPos,soulBreakPref.transform.rotation);
 
-		Vector3 pos = new Vector3(tempPos.x ,tempPos.y,tempPos.z);
+		Vector3 pos = new Vector3(jarPos.x ,jarPos.y,jarPos.z);
 
 		GlobalVariables._instance.SetSoulSpawnLocation(pos);
 
@@ -109,12 +109,12 @@ public class SoulsJarManager : MonoBehaviour {
 			rotateValue = rotateValue + 360 / soulcnt;
 			GlobalVariables._instance._angle.Add(rotateValue);
 
-			GameObject ww = (GameObject)Instantiate(soulobjPref,pos,Quaternion.identity) ;
+			GameObject soulObj = (GameObject)Instantiate(soulobjPref,pos,Quaternion.identity) ;
 
-			ww.transform.Rotate(new Vector3(0, 1, 0), 180);
+			soulObj.transform.Rotate(new Vector3(0, 1, 0), 180);
 
 			// Keeps the new souls from colliding with the jar they spawn inside.
-			Physics.IgnoreCollision(ww.collider,this.collider); 
+			Physics.IgnoreCollision(soulObj.collider,this.collider); 
 			
 		}
 		
