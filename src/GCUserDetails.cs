@@ -92,7 +92,7 @@ public class GCUserDetails
 		return minutesSpent.ToString ();
 	}
 	
-	public void SetPoints (float mts)
+	public void SetMinutes (float mts)
 	{
 		minutesSpent = mts;
 	}
