@@ -261,7 +261,7 @@ public class AIManager : MonoBehaviour
 		if(_ai.IsRangeAttacked == true)
 		{
             //gun types
-            if( (int)StatsManager._instance._playerRangedWeapon  == (int)StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL )
+            if( StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL )
             {
                 if (_aiHealth > 0)
                 {
@@ -360,7 +360,7 @@ public class AIManager : MonoBehaviour
                     _AIAnimation.Blend("AiBulletGetHit_01");
                     prevState = E_AISTATE.e_REACTONRANGEATTACK;
                     //gun types
-                    if ((int)StatsManager._instance._playerRangedWeapon == (int)StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
+                    if (StatsManager._instance._playerRangedWeapon == StatsManager.E_RANGEDWEAPONSTATE.e_PISTOL)
                     {
                         if (_aiHealth > 0)
                         {

@@ -697,7 +697,7 @@ public class BloatedAIManager : MonoBehaviour
 		{
 			angleVal += (360/noOfSouls);
 			GlobalVariables._instance._angle.Add(angleVal);
-			GameObject soul_go = (GameObject)Instantiate(Soul, aiImpact_location, Quaternion.identity) as GameObject;
+			GameObject soul_go = (GameObject)Instantiate(Soul, aiImpact_location, Quaternion.identity);
 			soul_go.transform.Rotate(new Vector3(0, 1, 0), 180f);
 			Physics.IgnoreCollision(soul_go.collider, this.gameObject.collider);
 		}

@@ -376,7 +376,7 @@ public class EnemyManager : MonoBehaviour {
                 // The melee texture cycles through suffixes 1 to 5; the counter is static, so the
                 // cycle is shared by every EnemyManager.
                 name += _meleeEnemyTypeID;
-                _spawnedEnemy.transform.FindChild("Root_J").transform.renderer.material.mainTexture = (Texture)(Resources.Load(name) as Texture2D);
+                _spawnedEnemy.transform.FindChild("Root_J").transform.renderer.material.mainTexture = Resources.Load(name) as Texture2D;
 
                 _enemiesAlive_L.Add(_spawnedEnemy.gameObject);
 

@@ -11,7 +11,7 @@ public class EnemyTerritoryManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         _playerObj = GlobalVariables._instance.GetPlayerReference();
-        _enemyMgrScript = (EnemyManager)transform.parent.gameObject.transform.GetComponent<EnemyManager>();
+        _enemyMgrScript = transform.parent.gameObject.transform.GetComponent<EnemyManager>();
 	}
 	
 	// Update is called once per frame
