@@ -663,14 +663,14 @@ public class AIManager : MonoBehaviour
         {
             if (_aiController.isGrounded)
             {
-                bool abc = false;
+                bool isShooting = false;
                 // Stops to shoot only when the player is in range, no hit is pending and the last
                 // state was walking.
                 if (IsPlayerInRange == true && _ai.IsSplAttacked == false && _ai.IsMeelAttacked == false && _ai.IsRangeAttacked == false)
                 {
                     if (prevState == E_AISTATE.e_WALK)
                     {
-                        abc = true;
+                        isShooting = true;
 
                         _ai.canShoot = true;
                     }
@@ -679,12 +679,12 @@ public class AIManager : MonoBehaviour
                 }
                 else
                 {
-                    abc = false;
+                    isShooting = false;
                     
                     _ai.canShoot = false;
                 }
                 // Direction and speed refresh only on the ground and while not shooting.
-                if (abc == false)
+                if (isShooting == false)
                 {
                     _ai.moveDirection = new Vector3(_ai._playerMovementZ, 0, 0);
                     transform.LookAt(transform.position + _ai.moveDirection);
@@ -711,8 +711,8 @@ public class AIManager : MonoBehaviour
         _soundHandlerInst.Play("Fireball");
         
         GameObject _actFireball;
-        Vector3 _spawnPref = transform.FindChild("FireBallSpawn").transform.position;
-        _actFireball = (GameObject)Instantiate(_fireBallObj, _spawnPref, Quaternion.identity);
+        Vector3 _spawnPos = transform.FindChild("FireBallSpawn").transform.position;
+        _actFireball = (GameObject)Instantiate(_fireBallObj, _spawnPos, Quaternion.identity);
         // The isPlayer flag is set true on enemy fireballs; its meaning is set in FireBallmanager.
         _actFireball.GetComponent<FireBallmanager>().isPlayer = true;
 		_actFireball.transform.Rotate(new Vector3(0, 1, 0) , 180);
@@ -738,9 +738,9 @@ public class AIManager : MonoBehaviour
             _totAngle = _totAngle + (360 / _count);
             // Angles are appended to a shared global list for the soul movement code to read.
             GlobalVariables._instance._angle.Add(_totAngle);
-			GameObject _actTemp = (GameObject)Instantiate(Soul, soulSpawnPos, Quaternion.identity);
-			_actTemp.transform.Rotate(new Vector3(0, 1, 0) , 180);
-            Physics.IgnoreCollision(_actTemp.collider, gameObject.collider);
+			GameObject _actSoul = (GameObject)Instantiate(Soul, soulSpawnPos, Quaternion.identity);
+			_actSoul.transform.Rotate(new Vector3(0, 1, 0) , 180);
+            Physics.IgnoreCollision(_actSoul.collider, gameObject.collider);
         }
 
     }
