@@ -539,9 +539,9 @@ public class MeleeAIManager : MonoBehaviour
 					m_pState = E_AISTATE.e_WALK;
 				}
 
-				GameObject aiBloodObj1 = Resources.Load("AIBloodPref") as GameObject;
-				Vector3 AIBloodPos1 = new Vector3(transform.position.x, transform.position.y + 1.4f, transform.position.z - 0.2f);
-				Instantiate(aiBloodObj1, AIBloodPos1, aiBloodObj1.transform.rotation);
+				GameObject bulletBloodObj = Resources.Load("AIBloodPref") as GameObject;
+				Vector3 bulletBloodPos = new Vector3(transform.position.x, transform.position.y + 1.4f, transform.position.z - 0.2f);
+				Instantiate(bulletBloodObj, bulletBloodPos, bulletBloodObj.transform.rotation);
 				// A bullet is consumed by the enemy it hits.
 				Destroy(coll.gameObject);
 				break;
@@ -559,9 +559,9 @@ public class MeleeAIManager : MonoBehaviour
 						m_pState = E_AISTATE.e_WALK;
 					}
 				
-					GameObject aiBloodObj0 = Resources.Load("AIBloodPref") as GameObject;
-					Vector3 AIBloodPos0 = new Vector3(transform.position.x + 0.2f, transform.position.y + 1.8f, transform.position.z);
-					Instantiate(aiBloodObj0, AIBloodPos0, aiBloodObj0.transform.rotation);
+					GameObject swordBloodObj = Resources.Load("AIBloodPref") as GameObject;
+					Vector3 swordBloodPos = new Vector3(transform.position.x + 0.2f, transform.position.y + 1.8f, transform.position.z);
+					Instantiate(swordBloodObj, swordBloodPos, swordBloodObj.transform.rotation);
 				}
 				break;
 
