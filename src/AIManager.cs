@@ -315,7 +315,7 @@ public class AIManager : MonoBehaviour
             _ai.IsRangeAttacked = false;
 		}
 	}
-    public void GetPrevState(E_AISTATE state)
+    public void SetPrevState(E_AISTATE state)
     {
         prevState = state;
     }

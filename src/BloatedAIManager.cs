@@ -194,7 +194,7 @@ public class BloatedAIManager : MonoBehaviour
 		}
 	}
 	
-	public void GetPrevState(E_AISTATE state)
+	public void SetPrevState(E_AISTATE state)
     {
     	prevState = state;
 	}

@@ -321,7 +321,7 @@ public class MeleeAIManager : MonoBehaviour
 		}
 	}
 
-	public void GetPrevState(E_AISTATE state)
+	public void SetPrevState(E_AISTATE state)
 	{
 		prevState = state;
 	}
