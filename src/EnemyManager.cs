@@ -103,7 +103,7 @@ public class EnemyManager : MonoBehaviour {
                             float distPlayerToPointR = GetDistance(new Vector3(playerPos.x, 0, 0), new Vector3(_territoryPositionEnd.x, 0, 0));
                             bool isSamePointChk = false;
                             // Random.Range with ints excludes the max, so 10..28 divided by 10
-                            // gives 1 or 2, with 1 a little less likely (10 of 19 values is 2).
+                            // gives 1 or 2, with 2 a little less likely (9 of 19 values give 2).
                             int range = Random.Range(10, 29); // generates random no between 1 to 2
                             range = range / 10;
                             if (range == 1)
@@ -255,12 +255,11 @@ public class EnemyManager : MonoBehaviour {
     private bool IsTerritoryReadyToActivate() {
         
         Vector3 _playerPos = _playerObj.transform.position;
-        Vector3 _enemyScap = _territoryPosition;
-        float distancePlayerToScapX = GetDistance(new Vector3(_playerPos.x, 0, 0), new Vector3(_enemyScap.x, 0, 0));
-        float distancePlayerToScapY = GetDistance(new Vector3(0, _playerPos.y, 0), new Vector3(0, _enemyScap.y, 0));
+        float distancePlayerToTerritoryX = GetDistance(new Vector3(_playerPos.x, 0, 0), new Vector3(_territoryPosition.x, 0, 0));
+        float distancePlayerToTerritoryY = GetDistance(new Vector3(0, _playerPos.y, 0), new Vector3(0, _territoryPosition.y, 0));
         float checkRangeX = 8.0f;
         float checkRangeY = 6.0f;
-        if(distancePlayerToScapX < checkRangeX && distancePlayerToScapY < checkRangeY){
+        if(distancePlayerToTerritoryX < checkRangeX && distancePlayerToTerritoryY < checkRangeY){
             return true;
         }
 
@@ -271,12 +270,11 @@ public class EnemyManager : MonoBehaviour {
     {
 
         Vector3 _playerPos = _playerObj.transform.position;
-        Vector3 _enemyScap = _territoryPosition;
-        float distancePlayerToScapX = GetDistance(new Vector3(_playerPos.x, 0, 0), new Vector3(_enemyScap.x, 0, 0));
-        float distancePlayerToScapY = GetDistance(new Vector3(0, _playerPos.y, 0), new Vector3(0, _enemyScap.y, 0));
+        float distancePlayerToTerritoryX = GetDistance(new Vector3(_playerPos.x, 0, 0), new Vector3(_territoryPosition.x, 0, 0));
+        float distancePlayerToTerritoryY = GetDistance(new Vector3(0, _playerPos.y, 0), new Vector3(0, _territoryPosition.y, 0));
         float checkRangeX = 8.0f;
         float checkRangeY = 12.0f;
-        if (distancePlayerToScapX > checkRangeX || distancePlayerToScapY > checkRangeY)
+        if (distancePlayerToTerritoryX > checkRangeX || distancePlayerToTerritoryY > checkRangeY)
         {
             return true;
         }
@@ -300,11 +298,11 @@ public class EnemyManager : MonoBehaviour {
     {
         List<Vector3> _posList = new List<Vector3>();
 
-        float distancePlayerToScapX = GetDistance(new Vector3(_territoryPositionStart.x, 0, 0), new Vector3(_territoryPositionEnd.x, 0, 0));
+        float territoryWidth = GetDistance(new Vector3(_territoryPositionStart.x, 0, 0), new Vector3(_territoryPositionEnd.x, 0, 0));
         float multiplierVal = 1.0f;
         // When the gate span is shorter than the count, the step halves to 0.5 so more enemies
         // fit.
-        if(distancePlayerToScapX < count){
+        if(territoryWidth < count){
             multiplierVal = 0.5f;
         }
 
