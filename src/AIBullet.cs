@@ -14,8 +14,8 @@ public class AIBullet : MonoBehaviour {
 	private Vector3 _midPoint;
 	private Vector3 _destination;
 	
-	private GameObject player;
-	public GameObject enemy;
+	private GameObject spawnPtObj;
+	public GameObject targetPtObj;
 	
 	public bool stop;
 	public bool isPlayer;
@@ -27,21 +27,19 @@ public class AIBullet : MonoBehaviour {
 	float life = 5;
 	
 	public void Start(){
-		// The object this script sits on is held as player; enemy is the reference from
-		// GlobalVariables.
-		player = this.transform.gameObject;
-		enemy = GlobalVariables._instance.GetPlayerReference();
+		spawnPtObj = this.transform.gameObject;
+		targetPtObj = GlobalVariables._instance.GetPlayerReference();
 
-		if(player!=null) {
+		if(spawnPtObj!=null) {
 			if(isPlayer){
-				//Get player position
-				_drawArea = player.transform.position;
-				_beginPosition  = player.transform.position;
+				//Get spawn position
+				_drawArea = spawnPtObj.transform.position;
+				_beginPosition  = spawnPtObj.transform.position;
 				
 				_beginPosition.y = _beginPosition.y ;
 
-				if(enemy != null && enemy.collider.enabled){
-					_destination =  enemy.transform.position;
+				if(targetPtObj != null && targetPtObj.collider.enabled){
+					_destination =  targetPtObj.transform.position;
 					// Aims 1.4 units above the target's origin.
 					_destination.y = _destination.y + 1.4f;
 				}
@@ -63,8 +61,8 @@ public class AIBullet : MonoBehaviour {
 			}
 			else{
 				_drawArea = Vector3.zero;
-				_beginPosition = player.transform.position;
-				_destination  = enemy.transform.position;
+				_beginPosition = spawnPtObj.transform.position;
+				_destination  = targetPtObj.transform.position;
 			}
 
 			//X plane midpoint depending if the player is left or right facing
@@ -105,7 +103,7 @@ public class AIBullet : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider objColliding){
 		// Compared by name, so any collider sharing the target's name also destroys the bullet.
-		if(enemy != null && enemy.name == objColliding.name){
+		if(targetPtObj != null && targetPtObj.name == objColliding.name){
 			Destroy(this.gameObject);
 		}
 	}

@@ -7,8 +7,8 @@ public class FireBall : MonoBehaviour {
 	private Vector3 _beginPosition;
 	private Vector3 _midPoint;
 	private Vector3 _destination;
-	private GameObject player;
-	public GameObject enemy;
+	private GameObject spawnPtObj;
+	public GameObject targetPtObj;
 	public int _Yoffset = 2;
 	public float _dipangle = 1.0f;
 	public float _duration = 1.0f;
@@ -18,19 +18,19 @@ public class FireBall : MonoBehaviour {
 	public bool isPlayerRightFaced;
 	// Use this for initialization
 	public void Start () {
-		player = transform.gameObject;
-		enemy = GlobalVariables._instance.GetPlayerReference ();
+		spawnPtObj = transform.gameObject;
+		targetPtObj = GlobalVariables._instance.GetPlayerReference ();
 		
-		if (player != null) {
+		if (spawnPtObj != null) {
 			if (isPlayer) {			
-				_drawArea = player.transform.position;	
+				_drawArea = spawnPtObj.transform.position;	
 				
-				_beginPosition = player.transform.position;
+				_beginPosition = spawnPtObj.transform.position;
 				_beginPosition.y = _beginPosition.y;
 
 				//find player game object and then make the fireball fly to where player is
-				if (enemy != null && enemy.collider.enabled) {
-					_destination = enemy.transform.position;
+				if (targetPtObj != null && targetPtObj.collider.enabled) {
+					_destination = targetPtObj.transform.position;
 					_destination.y = _destination.y + 1.4f;//-2.3 for goblin and 1.4 for player
 				}
 				else {
@@ -48,8 +48,8 @@ public class FireBall : MonoBehaviour {
 			}
 			else {
 				_drawArea = Vector3.zero;
-				_beginPosition = player.transform.position;
-				_destination = enemy.transform.position;
+				_beginPosition = spawnPtObj.transform.position;
+				_destination = targetPtObj.transform.position;
 			}
 
 			//calculate the x-position of the mid-point
@@ -85,7 +85,7 @@ public class FireBall : MonoBehaviour {
 	void OnTriggerEnter(Collider objColliding) {
 		// The target is matched by name, so any collider with the same name also destroys the
 		// fireball.
-		if (enemy != null && enemy.name == objColliding.name) {
+		if (targetPtObj != null && targetPtObj.name == objColliding.name) {
 			Destroy(gameObject);
 		}
 	}
