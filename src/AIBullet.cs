@@ -123,14 +123,14 @@ public class AIBullet : MonoBehaviour {
 			//drawing the bullt
 			this.transform.Rotate(new Vector3(-1, 0, 0), _dipangle);
 			this.gameObject.transform.position = _drawArea;
-			Wait();
+			CheckHeight();
 
 		}
 	}
 
 
 
-	void Wait(){
+	void CheckHeight(){
 		// Once below y -2 the bullet is destroyed two seconds later; a call on every frame repeats
 		// the request.
 		if(this.transform.position.y < -2)	

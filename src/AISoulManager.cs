@@ -23,7 +23,7 @@ public class AISoulManager : MonoBehaviour
     private GameObject spawnPtObj;
 	public GameObject targetPtObj;
     /// <summary>
-    /// life is not read by the shown code.
+    /// life is never read.
     /// </summary>
     private float life = 5.0f;
     private bool IsTargetHit;
@@ -125,24 +125,24 @@ public class AISoulManager : MonoBehaviour
 		if (!IsTargetHit)
 		{
 			_time += Time.deltaTime;
-			// j runs from 0 toward 1 over _duration; with 7 seconds, 3.5 seconds gives j = 0.5. It
+			// t runs from 0 toward 1 over _duration; with 7 seconds, 3.5 seconds gives t = 0.5. It
 			// is not clamped, so past _duration the projectile keeps going beyond the destination.
-			float j = (_time * 1.0f) / _duration;
+			float t = (_time * 1.0f) / _duration;
 			if (IsPathStraight)
 			{
 				// Linear interpolation; only x and y change, and z keeps its start value.
-				_drawArea.x = (1.0f - j) * _beginPosition.x + j * _destination.x;
-				_drawArea.y = (1.0f - j) * _beginPosition.y + j * _destination.y;
+				_drawArea.x = (1.0f - t) * _beginPosition.x + t * _destination.x;
+				_drawArea.y = (1.0f - t) * _beginPosition.y + t * _destination.y;
 			}
 			else
 			{
-				// Quadratic Bezier through _midPoint; with j = 0.5 the weights are 0.25, 0.5 and
+				// Quadratic Bezier through _midPoint; with t = 0.5 the weights are 0.25, 0.5 and
 				// 0.25.
-				_drawArea.x = (1.0f - j) * (1.0f - j) * _beginPosition.x + 2.0f * (1.0f - j) * j * _midPoint.x + j * j * _destination.x;
-				_drawArea.y = (1.0f - j) * (1.0f - j) * _beginPosition.y + 2.0f * (1.0f - j) * j * _midPoint.y + j * j * _destination.y;
+				_drawArea.x = (1.0f - t) * (1.0f - t) * _beginPosition.x + 2.0f * (1.0f - t) * t * _midPoint.x + t * t * _destination.x;
+				_drawArea.y = (1.0f - t) * (1.0f - t) * _beginPosition.y + 2.0f * (1.0f - t) * t * _midPoint.y + t * t * _destination.y;
 			}
 			gameObject.transform.position = _drawArea;
-			Wait();
+			CheckHeight();
 		}
 		else
         {
@@ -156,7 +156,7 @@ public class AISoulManager : MonoBehaviour
 		}
 	}
 
-    void Wait()
+    void CheckHeight()
     {
         // If the ball y value is below -2 then kill gameObject after 2 seconds
         if (transform.position.y < -2)

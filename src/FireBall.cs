@@ -36,7 +36,7 @@ public class FireBall : MonoBehaviour {
 				else {
 					_destination = _beginPosition; 
 					// Aiming slightly lower makes a shot with no target slope downward, so it
-					// eventually drops below the cutoff in Wait and gets removed.
+					// eventually drops below the cutoff in CheckHeight and gets removed.
 					_destination.y = _destination.y - 0.2f;
 					if (isPlayerRightFaced) {
 						_destination.x = _destination.x + 10;
@@ -111,11 +111,11 @@ public class FireBall : MonoBehaviour {
 			// Display the bullet moving
 			gameObject.transform.position = _drawArea;
 			
-			Wait ();
+			CheckHeight ();
 		}
 	}
 
-	void Wait() {
+	void CheckHeight() {
 		if (transform.position.y < -2.0f) {
 			Destroy(gameObject, 2);
 		}
