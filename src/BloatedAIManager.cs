@@ -135,8 +135,7 @@ public class BloatedAIManager : MonoBehaviour
 		{
 
 
-            GameObject characterRoots_go = this.gameObject.transform.FindChild("Root_J").gameObject;
-            characterRoots_go.SetActiveRecursively(false);
+            this.gameObject.transform.FindChild("Root_J").gameObject.SetActiveRecursively(false);
             SetSoul();
 			this.gameObject.transform.GetComponent<CharacterController>().enabled = false;
 			GameObject _aideathfx = Resources.Load("DeathFX_Pref") as GameObject;
@@ -752,7 +751,6 @@ public class BloatedAIManager : MonoBehaviour
 				}
 				else
 				{
-					GameObject _aiBlastExplosionfx = Resources.Load("BloatedAIExplosionFxPref") as GameObject;
 					this.gameObject.SetActiveRecursively(false);
 					_soundHandlerInst.Stop("suicidebomber_1_loop");
 					_ai.canShoot = false;

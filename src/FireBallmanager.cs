@@ -183,9 +183,9 @@ public class FireBallmanager : MonoBehaviour {
         if (GetDistance(startVal, endVal) > 6.0f)
         {
             GameObject _explosionFX = Resources.Load("FireballExpopref") as GameObject;
-            GameObject _temp        = Instantiate(_explosionFX,
+            Instantiate(_explosionFX,
                                   gameObject.transform.position,
-                                  _explosionFX.transform.rotation) as GameObject;
+                                  _explosionFX.transform.rotation);
             Destroy(this.gameObject);
            
         }
