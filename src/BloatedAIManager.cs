@@ -135,8 +135,7 @@ public class BloatedAIManager : MonoBehaviour
 		{
 
 
-            GameObject characterRoots_go = this.gameObject.transform.FindChild("Root_J").gameObject;
-            characterRoots_go.SetActiveRecursively(false);
+            this.gameObject.transform.FindChild("Root_J").gameObject.SetActiveRecursively(false);
             SetSoul();
 			this.gameObject.transform.GetComponent<CharacterController>().enabled = false;
 			GameObject _aideathfx = Resources.Load("DeathFX_Pref") as GameObject;
@@ -194,7 +193,7 @@ public class BloatedAIManager : MonoBehaviour
 		}
 	}
 	
-	public void GetPrevState(E_AISTATE state)
+	public void SetPrevState(E_AISTATE state)
     {
     	prevState = state;
 	}
@@ -697,7 +696,7 @@ public class BloatedAIManager : MonoBehaviour
 		{
 			angleVal += (360/noOfSouls);
 			GlobalVariables._instance._angle.Add(angleVal);
-			GameObject soul_go = (GameObject)Instantiate(Soul, aiImpact_location, Quaternion.identity) as GameObject;
+			GameObject soul_go = (GameObject)Instantiate(Soul, aiImpact_location, Quaternion.identity);
 			soul_go.transform.Rotate(new Vector3(0, 1, 0), 180f);
 			Physics.IgnoreCollision(soul_go.collider, this.gameObject.collider);
 		}
@@ -752,7 +751,6 @@ public class BloatedAIManager : MonoBehaviour
 				}
 				else
 				{
-					GameObject _aiBlastExplosionfx = Resources.Load("BloatedAIExplosionFxPref") as GameObject;
 					this.gameObject.SetActiveRecursively(false);
 					_soundHandlerInst.Stop("suicidebomber_1_loop");
 					_ai.canShoot = false;
