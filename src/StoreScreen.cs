@@ -1008,61 +1008,56 @@ public class StoreScreen : MonoBehaviour
     /// </summary>
     void UpgradeWepon(int no)
     {
-        string[] tempVal;
+        string[] costs;
         switch (no)
         {
             case 0:
-                 tempVal = weaponsCost[no];
-                    int tempVal1 = StatsManager._instance.GetSaveUpgradeBat();
-                    if (tempVal1 < 5)
+                 costs = weaponsCost[no];
+                    int batLevel = StatsManager._instance.GetSaveUpgradeBat();
+                    if (batLevel < 5)
                     {
-                        int tempVal2 = System.Convert.ToInt32(tempVal[tempVal1]);
-                        GlobalVariables._instance._soulsSpended = tempVal2;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[batLevel]);
                         StatsManager._instance._batUpgradeValue++;
                         StatsManager._instance.SaveUpgradeBat();
                     }
                 break;
             case 1:
-                tempVal = weaponsCost[no];
-                    int tempVal3 = StatsManager._instance.GetSaveUpgradeSword();
-                    if (tempVal3 < 5)
+                costs = weaponsCost[no];
+                    int swordLevel = StatsManager._instance.GetSaveUpgradeSword();
+                    if (swordLevel < 5)
                     {
-                        int tempVal4 = System.Convert.ToInt32(tempVal[tempVal3]);
-                        GlobalVariables._instance._soulsSpended = tempVal4;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[swordLevel]);
                         StatsManager._instance._swordUpgradeValue++;
                         StatsManager._instance.SaveUpgradeSword();
                     }
                 break;
             case 2:
-                tempVal = weaponsCost[no];
-                    int tempVal5 = StatsManager._instance.GetSaveUpgradePistol();
-                    if (tempVal5 < 5)
+                costs = weaponsCost[no];
+                    int pistolLevel = StatsManager._instance.GetSaveUpgradePistol();
+                    if (pistolLevel < 5)
                     {
-                        int tempVal6 = System.Convert.ToInt32(tempVal[tempVal5]);
-                        GlobalVariables._instance._soulsSpended = tempVal6;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[pistolLevel]);
                         StatsManager._instance._pistolUpgradeValue++;
 
                         StatsManager._instance.SaveUpgradePistol();
                     }
                 break;
             case 3:
-                tempVal = weaponsCost[no];
-                    int tempVal7 = StatsManager._instance.GetSaveUpgradeAssualtRifle();
-                    if (tempVal7 < 5)
+                costs = weaponsCost[no];
+                    int rifleLevel = StatsManager._instance.GetSaveUpgradeAssualtRifle();
+                    if (rifleLevel < 5)
                     {
-                        int tempVal8 = System.Convert.ToInt32(tempVal[tempVal7]);
-                        GlobalVariables._instance._soulsSpended = tempVal8;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[rifleLevel]);
                         StatsManager._instance._assaultRifileUpgradeValue++;
                         StatsManager._instance.SaveUpgradeAssualtRifle();
                     }
                 break;
             case 4:
-                tempVal = weaponsCost[no];
-                    int tempVal9 = StatsManager._instance.GetSaveUpgradeShortGun();
-                    if (tempVal9 < 5)
+                costs = weaponsCost[no];
+                    int shotGunLevel = StatsManager._instance.GetSaveUpgradeShortGun();
+                    if (shotGunLevel < 5)
                     {
-                        int tempVal10 = System.Convert.ToInt32(tempVal[tempVal9]);
-                        GlobalVariables._instance._soulsSpended = tempVal10;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[shotGunLevel]);
                         StatsManager._instance._shotGunUpgradeValue++;
                         StatsManager._instance.SaveUpgradeShortGun();
                     }
@@ -1075,16 +1070,15 @@ public class StoreScreen : MonoBehaviour
     /// </summary>
     void UpgradeSkill(int no)
     {
-        string[] tempVal;
+        string[] costs;
         switch (no)
         {
             case 0:
-                 tempVal = skillsCost[no];
-                    int tempVal1 = StatsManager._instance.GetSaveUpgradeSplCoolDown();
-                    if (tempVal1 < 5)
+                 costs = skillsCost[no];
+                    int coolDownLevel = StatsManager._instance.GetSaveUpgradeSplCoolDown();
+                    if (coolDownLevel < 5)
                     {
-                        int tempVal2 = System.Convert.ToInt32(tempVal[tempVal1]);
-                        GlobalVariables._instance._soulsSpended = tempVal2;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[coolDownLevel]);
                         StatsManager._instance._splSkillCoolDownValue++;
 
                         StatsManager._instance.SaveUpgradeSplCoolDown();
@@ -1092,23 +1086,21 @@ public class StoreScreen : MonoBehaviour
                 
                 break;
             case 1:
-                 tempVal = skillsCost[no];
-                    int tempVal3 = StatsManager._instance.GetSaveUpgradeSplGeneric();
-                    if (tempVal3 < 5)
+                 costs = skillsCost[no];
+                    int genericLevel = StatsManager._instance.GetSaveUpgradeSplGeneric();
+                    if (genericLevel < 5)
                     {
-                        int tempVal4 = System.Convert.ToInt32(tempVal[tempVal3]);
-                        GlobalVariables._instance._soulsSpended = tempVal4;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[genericLevel]);
                         StatsManager._instance._splSkillGenericValue++;
                         StatsManager._instance.SaveUpgradeSplGeneric();
                     }
                 break;
             case 2:
-                  tempVal = skillsCost[no];
-                    int tempVal5 = StatsManager._instance.GetSavedUpgradePlayerHealth();
-                    if (tempVal5 < 5)
+                  costs = skillsCost[no];
+                    int healthLevel = StatsManager._instance.GetSavedUpgradePlayerHealth();
+                    if (healthLevel < 5)
                     {
-                        int tempVal6 = System.Convert.ToInt32(tempVal[tempVal5]);
-                        GlobalVariables._instance._soulsSpended = tempVal6;
+                        GlobalVariables._instance._soulsSpended = System.Convert.ToInt32(costs[healthLevel]);
                         StatsManager._instance._playerHealthUpgradedValue++;
                         StatsManager._instance.SaveUpgradePlayerHealth();
                     }
