@@ -11,7 +11,7 @@ public class PlayGame : MonoBehaviour {
     private GameObject _temp;
     private string buttonName;
     private bool moveCam;
-    private float currenTime, deltaTime, distPerSec,
+    private float slideEndTime, slideTimeLeft, frameDistance,
     forward, reverse, limit;
     private int bgNo;
     public float distance;
@@ -98,13 +98,13 @@ public class PlayGame : MonoBehaviour {
             // index within 0..4.
             if (movePos > 10f && !moveCam && bgNo < 4) {
                 moveCam = true;
-                currenTime = Time.time + 2.0f;
+                slideEndTime = Time.time + 2.0f;
                 distance = -0.72f;
                 bgNo++;
             }
             else if (movePos < -10f && !moveCam && bgNo > 0) {
                 moveCam = true;
-                currenTime = Time.time + 2.0f;
+                slideEndTime = Time.time + 2.0f;
                 distance = 0.72f;
                 bgNo--;
             }
@@ -136,14 +136,14 @@ public class PlayGame : MonoBehaviour {
             // Each slide moves all backgrounds at 0.72 units per second; it stops once less than
             // one second of the two-second window is left, so it runs about one second, about 0.72
             // units.
-            distPerSec = distance * Time.deltaTime;
+            frameDistance = distance * Time.deltaTime;
             for (int i = 0; i < 5; i++) {
-                Bgs[i].transform.Translate(distPerSec, 0, 0);
+                Bgs[i].transform.Translate(frameDistance, 0, 0);
             }
-            deltaTime = currenTime - Time.time;
-            if (deltaTime < 1.0f) {
+            slideTimeLeft = slideEndTime - Time.time;
+            if (slideTimeLeft < 1.0f) {
                 moveCam = false;
-                deltaTime = 0.0f;
+                slideTimeLeft = 0.0f;
                 // The play button is hidden after each slide, so the new character must be
                 // selected again.
                 playButton.renderer.enabled = false;
@@ -152,7 +152,7 @@ public class PlayGame : MonoBehaviour {
 
         if (buttonName == "Left" && !moveCam && bgNo > 0) {
             moveCam = true;
-            currenTime = Time.time + 2.0f;
+            slideEndTime = Time.time + 2.0f;
             distance = 0.72f;
             // The name is cleared so one arrow tap starts one slide only.
             buttonName = string.Empty;
@@ -161,7 +161,7 @@ public class PlayGame : MonoBehaviour {
 
         if (buttonName == "Right" && !moveCam && bgNo < 4) {
             moveCam = true;
-            currenTime = Time.time + 2.0f;
+            slideEndTime = Time.time + 2.0f;
             distance = -0.72f;
             buttonName = string.Empty;
             bgNo++;

@@ -35,7 +35,7 @@ public class PlayScreen : MonoBehaviour {
 	/// </summary>
 	private bool[] charLockState = new bool[] {false,true,true,true,true};
     public Rect	charPos = new Rect(250, 180, 257, 446);
-    private float currenTime, deltaTime, distPerSec,forward, reverse, limit, temp;
+    private float slideEndTime, slideTimeLeft, frameDistance,forward, reverse, limit, targetX;
     private int bgNo, check;
 	#region NoPopup    
     private bool _popUP;
@@ -214,13 +214,13 @@ public class PlayScreen : MonoBehaviour {
 	            }
 	            // Queued moves run one at a time, only once the current slide has ended.
 	            if (moveList.Count > 0 && !moveCam) {
-	                currenTime = Time.time + 1.2f;
+	                slideEndTime = Time.time + 1.2f;
 	                distance = moveList[0];
-	                temp = charPos.x + distance;
+	                targetX = charPos.x + distance;
 	                // The target is accepted only between -5000 and 200. With charPos.x at 164 the
 	                // targets are 164, -1116, -2396, -3676 and -4956, so a move past either end
 	                // empties both queues.
-	                if (temp < 200f && temp > -5000f) {
+	                if (targetX < 200f && targetX > -5000f) {
 	                    moveCam = true;
 	                    // bgNo changes when a move starts, not when it ends, so the name, lock and
 	                    // cost shown follow the target character at once.
@@ -500,20 +500,20 @@ public class PlayScreen : MonoBehaviour {
     void ChangeCharacter() {
         if (moveCam) {
             check++;
-            distPerSec = distance * Time.deltaTime;
-            // Each frame charPos.x moves half the remaining distance to temp, so the slide is
-            // fastest at the start; it ends only when the float reaches temp exactly, and then the
-            // finished move leaves the queue.
-            charPos.x = Mathf.Lerp(charPos.x, temp, 0.5f);
-            deltaTime = currenTime - Time.time;
-            if (charPos.x == temp) {
+            frameDistance = distance * Time.deltaTime;
+            // Each frame charPos.x moves half the remaining distance to targetX, so the slide is
+            // fastest at the start; it ends only when the float reaches targetX exactly, and then
+            // the finished move leaves the queue.
+            charPos.x = Mathf.Lerp(charPos.x, targetX, 0.5f);
+            slideTimeLeft = slideEndTime - Time.time;
+            if (charPos.x == targetX) {
                 moveCam = false;
-                deltaTime = 0.0f;
+                slideTimeLeft = 0.0f;
                 if (moveList.Count > 0) {
                     moveList.RemoveAt(0);
                 }
             }
-			Debug.Log(temp);
+			Debug.Log(targetX);
         }
         else {
             check = 0;

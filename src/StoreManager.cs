@@ -22,9 +22,9 @@ public class StoreManager : MonoBehaviour {
 	/// </summary>
 	public GameObject[] Bgs;//the Gameobject Bgs the length is 4
 	float[] _BgX;//The Background gameobject X axis position
-	float currenTime;
-	float deltaTime;
-	float distPerSec;
+	float slideEndTime;
+	float slideTimeLeft;
+	float frameDistance;
 	float forward;
 	float reverse;
 	float limit;//scrolling limit for the scroll bar changes for different store menu items.
@@ -87,17 +87,17 @@ public class StoreManager : MonoBehaviour {
 			Vector3 tempArrow = Bgs[bgNo].transform.position;
 			// While sliding, all four backgrounds move together at 5 units per second, left or
 			// right by sign.
-			distPerSec = distance * Time.deltaTime;
+			frameDistance = distance * Time.deltaTime;
 			for (int i =0; i < 4; i++) {
-				Bgs[i].transform.Translate (distPerSec, 0, 0);
+				Bgs[i].transform.Translate (frameDistance, 0, 0);
 			}
-			// currenTime is two seconds ahead at the start and deltaTime counts down, so the slide
-			// runs about one second (about 5 units) before snapping into place.
-			deltaTime =  currenTime - Time.time;
-			if(deltaTime <= 1)
+			// slideEndTime is two seconds ahead at the start and slideTimeLeft counts down, so the
+			// slide runs about one second (about 5 units) before snapping into place.
+			slideTimeLeft =  slideEndTime - Time.time;
+			if(slideTimeLeft <= 1)
 			{
 				moveCam = false;
-				deltaTime = 0;
+				slideTimeLeft = 0;
 				Bgs[bgNo].transform.position = new Vector3(_BgX[0],tempArrow.y,tempArrow.z);
 			}
 		}
@@ -106,7 +106,7 @@ public class StoreManager : MonoBehaviour {
 		if (buttonName == "ArrowLeft" && !moveCam) 
 		{
 			moveCam = true;
-			currenTime = Time.time + 2;
+			slideEndTime = Time.time + 2;
 			distance = 5;
 			buttonName = string.Empty;
 			bgNo--;
@@ -129,7 +129,7 @@ public class StoreManager : MonoBehaviour {
 		if (buttonName == "ArrowRight" && !moveCam) 
 		{
 			moveCam = true;
-			currenTime = Time.time + 2;
+			slideEndTime = Time.time + 2;
 			distance = -5;
 			buttonName = string.Empty;
 			bgNo++;
