@@ -91,11 +91,11 @@ public class MainmenuManager : MonoBehaviour
 		
 		optionsObj = transform.Find("Options").gameObject;
 		
-		GameObject joint1 = optionsObj.transform.FindChild("joint1").transform.FindChild("joint2").gameObject;
-		GameObject joint2 = joint1.transform.FindChild("joint3").gameObject;
-		_menuHelpObj = joint2.transform.FindChild("MenuHelp").gameObject;
+		GameObject joint2Obj = optionsObj.transform.FindChild("joint1").transform.FindChild("joint2").gameObject;
+		GameObject joint3Obj = joint2Obj.transform.FindChild("joint3").gameObject;
+		_menuHelpObj = joint3Obj.transform.FindChild("MenuHelp").gameObject;
 		_menuSFXObj = optionsObj.transform.FindChild("joint1").transform.FindChild("MenuSFX").gameObject;
-		_menuMusicObj = joint1.transform.FindChild("MenuMusic").gameObject;			
+		_menuMusicObj = joint2Obj.transform.FindChild("MenuMusic").gameObject;			
 		moreBtnObj = transform.FindChild("MoreBtn").gameObject;
 		
 		GameObject cameraAnimObj = transform.FindChild("CameraMgr").gameObject;
