@@ -84,7 +84,7 @@ public class StoreManager : MonoBehaviour {
 		}
 		InappScroll.transform.position = InappScrollPosition;
 		if (moveCam) {
-			Vector3 tempArrow = Bgs[bgNo].transform.position;
+			Vector3 bgPos = Bgs[bgNo].transform.position;
 			// While sliding, all four backgrounds move together at 5 units per second, left or
 			// right by sign.
 			frameDistance = distance * Time.deltaTime;
@@ -98,7 +98,7 @@ public class StoreManager : MonoBehaviour {
 			{
 				moveCam = false;
 				slideTimeLeft = 0;
-				Bgs[bgNo].transform.position = new Vector3(_BgX[0],tempArrow.y,tempArrow.z);
+				Bgs[bgNo].transform.position = new Vector3(_BgX[0],bgPos.y,bgPos.z);
 			}
 		}
 		// Arrow presses are ignored while a slide is in progress; the button name stays set and
