@@ -206,7 +206,7 @@ public class UIManager : MonoBehaviour {
 			string tmpSlashStr = "/";
 			
 			   
-			string tmpTotalEnemiesStr = string.Empty;
+			string tmpPlayerHealthStr = string.Empty;
 			
 			string tmpSlashStrTwo = "/";
 			
@@ -302,9 +302,9 @@ public class UIManager : MonoBehaviour {
 				
 				tmpSlashStrTwo += modifiedPlayerHealth;
 				
-				tmpTotalEnemiesStr += GlobalVariables._instance._playerHealth;
+				tmpPlayerHealthStr += GlobalVariables._instance._playerHealth;
 				
-				tmpTotalEnemiesStr += tmpSlashStrTwo;
+				tmpPlayerHealthStr += tmpSlashStrTwo;
 				
 				// Player Face
 				
