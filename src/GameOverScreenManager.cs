@@ -95,11 +95,11 @@ public class GameOverScreenManager : MonoBehaviour {
 		
 		if(_popUP)
 		{
-			int temp = 2;
+			int popUpResult = 2;
 			// A result of 0 means a login and loads the GCManager scene; 1 means a decline; any
 			// other value keeps the popup open.
-			temp = GameInfo.GetInstance().PopUp(msg, 1);
-			if(temp == 0)
+			popUpResult = GameInfo.GetInstance().PopUp(msg, 1);
+			if(popUpResult == 0)
 			{
 				GlobalVariables._instance.IsStoreActive = false;
 				Destroy(MainmenuManager.gcObj);
@@ -107,7 +107,7 @@ public class GameOverScreenManager : MonoBehaviour {
 				Application.LoadLevel("GCManager");
 				_popUP = false;
 			}
-			else if(temp == 1)
+			else if(popUpResult == 1)
 			{
 				_popUP = false;
 				GlobalVariables._instance.IsStoreActive = false;
