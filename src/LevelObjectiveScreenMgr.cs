@@ -12,8 +12,8 @@ public class LevelObjectiveScreenMgr : MonoBehaviour {
 	void Awake()
 	{
 		int currentLevel=GlobalVariables._instance.GetSavedLevelPlayed();
-		GameObject bgObj=((gameObject.transform.FindChild("Bg")as Transform).gameObject);
-		_levelObjtext=((bgObj.transform.FindChild("LevelObjDispt_Text")as Transform).gameObject);
+		GameObject bgObj=gameObject.transform.FindChild("Bg").gameObject;
+		_levelObjtext=bgObj.transform.FindChild("LevelObjDispt_Text").gameObject;
 		// For any other objective the text keeps the content authored in the scene.
 		StatsManager.E_GAME_LEVEL_OBJECTIVE index=StatsManager._instance.GetLevelObjectiveAtLevel();
         //PopULateObjective
@@ -42,7 +42,7 @@ public class LevelObjectiveScreenMgr : MonoBehaviour {
         string levelString = "Level ";
         levelString += GlobalVariables._instance.GetSavedLevelPlayed();
 
-        GameObject levelObj = ((gameObject.transform.FindChild("Bg") as Transform).gameObject.transform.FindChild("LevelNo_Text") as Transform).gameObject;
+        GameObject levelObj = gameObject.transform.FindChild("Bg").gameObject.transform.FindChild("LevelNo_Text").gameObject;
         levelObj.transform.GetComponent<TextMesh>().text = levelString;
 	}
 	// Use this for initialization

@@ -31,9 +31,9 @@ public class PauseScreenManager : MonoBehaviour {
 	void Start () {
 
         // Every child is looked up by name. If one is missing, .gameObject throws during Start.
-        GameObject pauseBgObj = ((this.gameObject.transform.FindChild("PauseBg") as Transform).gameObject);
-        _sfxObj = ((pauseBgObj.transform.FindChild("SFX") as Transform).gameObject);
-        _musicObj = ((pauseBgObj.transform.FindChild("Music") as Transform).gameObject);
+        GameObject pauseBgObj = this.gameObject.transform.FindChild("PauseBg").gameObject;
+        _sfxObj = pauseBgObj.transform.FindChild("SFX").gameObject;
+        _musicObj = pauseBgObj.transform.FindChild("Music").gameObject;
 
         _sfxMuteTex = Resources.Load("Pause_sfx_off") as Texture;
         _sfxOnTex = Resources.Load("Pause_sfx_on") as Texture;
@@ -42,13 +42,13 @@ public class PauseScreenManager : MonoBehaviour {
         _tickTex = Resources.Load("Tick") as Texture;
         _crossTex = Resources.Load("Cross") as Texture;
 
-        _mission1Obj = ((pauseBgObj.transform.FindChild("Mission1") as Transform).transform.FindChild("CheckBox1") as Transform).gameObject;
-        _mission2Obj = ((pauseBgObj.transform.FindChild("Mission2") as Transform).transform.FindChild("CheckBox2") as Transform).gameObject;
-        _mission3Obj = ((pauseBgObj.transform.FindChild("Mission3") as Transform).transform.FindChild("CheckBox3") as Transform).gameObject;
-        _mission1TextObj = ((pauseBgObj.transform.FindChild("Mission1") as Transform).transform.FindChild("Mission1Text") as Transform).gameObject;
-        _mission2TextObj = ((pauseBgObj.transform.FindChild("Mission2") as Transform).transform.FindChild("Mission2Text") as Transform).gameObject;
-        _mission3TextObj = ((pauseBgObj.transform.FindChild("Mission3") as Transform).transform.FindChild("Mission3Text") as Transform).gameObject;
-        _soulCountTextObj = ((pauseBgObj.transform.FindChild("Souls") as Transform).transform.FindChild("SoulCount") as Transform).gameObject;
+        _mission1Obj = pauseBgObj.transform.FindChild("Mission1").transform.FindChild("CheckBox1").gameObject;
+        _mission2Obj = pauseBgObj.transform.FindChild("Mission2").transform.FindChild("CheckBox2").gameObject;
+        _mission3Obj = pauseBgObj.transform.FindChild("Mission3").transform.FindChild("CheckBox3").gameObject;
+        _mission1TextObj = pauseBgObj.transform.FindChild("Mission1").transform.FindChild("Mission1Text").gameObject;
+        _mission2TextObj = pauseBgObj.transform.FindChild("Mission2").transform.FindChild("Mission2Text").gameObject;
+        _mission3TextObj = pauseBgObj.transform.FindChild("Mission3").transform.FindChild("Mission3Text").gameObject;
+        _soulCountTextObj = pauseBgObj.transform.FindChild("Souls").transform.FindChild("SoulCount").gameObject;
     
         UpdateSoundStatus();
         // Descriptions are written only when the starting mission differs from this value. A
