@@ -337,15 +337,15 @@ public class CustomButton : ScriptableObject {
 		float hMuiltiplier = 1.0f;
 	  if (_aspectRatio > _widthToheightRatio) 
 	    {	
-		  hMuiltiplier = (float)_screenHeight/(float)ORIGINAL_HEIGHT;
+		  hMuiltiplier = (float)_screenHeight/ORIGINAL_HEIGHT;
 		  return hMuiltiplier;
 	    } 
 		else if (_aspectRatio < _widthToheightRatio) 
 		{	
-		   hMuiltiplier = (float)_screenWidth/(float)ORIGINAL_WIDTH;
+		   hMuiltiplier = (float)_screenWidth/ORIGINAL_WIDTH;
 		   return hMuiltiplier;
 		} else {
-		   hMuiltiplier = (float)_screenWidth/(float)ORIGINAL_WIDTH;
+		   hMuiltiplier = (float)_screenWidth/ORIGINAL_WIDTH;
 		   return hMuiltiplier;
 		}
 	}

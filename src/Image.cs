@@ -380,7 +380,7 @@ public class Image : ScriptableObject {
 		public void SetDrawRect(Rect drawArea, bool isAccordingScreenCoords = false) {
 			
 			if(isAccordingScreenCoords == false) {
-				_drawArea.x = (int)Screen.width*(drawArea.x / ORIGINAL_WIDTH);
+				_drawArea.x = Screen.width*(drawArea.x / ORIGINAL_WIDTH);
 				_drawArea.y = Screen.height*(drawArea.y / ORIGINAL_HEIGHT);
 				_drawArea.width = Screen.width*(drawArea.width / ORIGINAL_WIDTH);
 				_drawArea.height = Screen.height*(drawArea.height / ORIGINAL_HEIGHT);

@@ -490,8 +490,8 @@ public class PlayScreen : MonoBehaviour {
                 GUIExt.DrawTextureNB(new Rect(_temp.x, _temp.y + 410, 250, 80), shadow);
                 GUIExt.DrawTextureNB(_temp, characters[i]);
                 GUIExt.DrawTextureNB(new Rect(_temp.x + 280, _temp.y + 80, 500, 308), textBG);
-                GUIExt.LabelSH(new Rect(_temp.x + 300, _temp.y + 95, 460, 50), charName[i].ToString(), headingStyle);
-                GUIExt.LabelSH(new Rect(_temp.x + 320, _temp.y + 200, 420, 100), charDescription[i].ToString(), textStyle);
+                GUIExt.LabelSH(new Rect(_temp.x + 300, _temp.y + 95, 460, 50), charName[i], headingStyle);
+                GUIExt.LabelSH(new Rect(_temp.x + 320, _temp.y + 200, 420, 100), charDescription[i], textStyle);
             }
             _temp.x += 1280f;
         }
