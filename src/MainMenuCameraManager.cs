@@ -4,7 +4,7 @@ public class MainMenuCameraManager : MonoBehaviour
 {
     Animation _cameraAnimation;
     bool IsCamTrig = false;
-    float camOffset = 2f;
+    float camMoveTimeLeft = 2f;
     void Start()
     {
         _cameraAnimation = GetComponent<Animation>();
@@ -20,9 +20,9 @@ public class MainMenuCameraManager : MonoBehaviour
             // seconds.
             if (!_cameraAnimation.isPlaying)
             {
-                if (camOffset > 0)
+                if (camMoveTimeLeft > 0)
                 {
-                    camOffset -= 1f * Time.deltaTime;
+                    camMoveTimeLeft -= 1f * Time.deltaTime;
                     Vector3 pos = Camera.mainCamera.transform.position;
                     // Lerp by 0.5 times deltaTime moves a small part of the way each frame, not a
                     // fixed distance.
@@ -30,7 +30,7 @@ public class MainMenuCameraManager : MonoBehaviour
                     Camera.mainCamera.transform.position = newCamPos;
                 }
             }
-            if (camOffset < 0 && IsCamTrig == true)
+            if (camMoveTimeLeft < 0 && IsCamTrig == true)
             {
                 IsCamTrig = false;
             }

@@ -47,7 +47,7 @@ public class MainmenuManager : MonoBehaviour
 	bool IsMoreBtnReverseAnimDone;
 	
 	Animation _cameraAnimation;
-	float camOffset = 2.0f;
+	float camMoveTimeLeft = 2.0f;
 	
 	GameObject _gameQuitScreenObj;
 	bool IsGameQuitScreenActive;
@@ -184,12 +184,12 @@ public class MainmenuManager : MonoBehaviour
 		}
 		
 		// On screens wider than 1000 pixels the camera slowly moves down and back once the intro
-		// ends, until camOffset has counted down from 2, which takes about 2 seconds.
+		// ends, until camMoveTimeLeft has counted down from 2, which takes about 2 seconds.
 		if(Screen.width > 1000)
 		{
-			if(!GlobalVariables._instance.IsStoreActive && !_cameraAnimation.isPlaying && camOffset > 0)
+			if(!GlobalVariables._instance.IsStoreActive && !_cameraAnimation.isPlaying && camMoveTimeLeft > 0)
 			{
-				camOffset-= 1f * Time.deltaTime;
+				camMoveTimeLeft-= 1f * Time.deltaTime;
 				
 				Vector3 camPos = Camera.mainCamera.transform.position;
 				Vector3 camDest = new Vector3(camPos.x, Mathf.Lerp(camPos.y, camPos.y - 0.8f, 0.5f*Time.deltaTime), Mathf.Lerp(camPos.z, camPos.z - 2.0f, 0.5f*Time.deltaTime));
