@@ -167,30 +167,26 @@ public class GameInfo : ScriptableObject {
 	/// </summary>
 	public Rect Coverter(Rect drawRect)
 	{
-		Rect res = new Rect(drawRect.x/GetInstance().MAX_WIDTH*GetInstance().TARGET_WIDTH,
+		return new Rect(drawRect.x/GetInstance().MAX_WIDTH*GetInstance().TARGET_WIDTH,
 		drawRect.y/GetInstance().MAX_HEIGHT*GetInstance().TARGET_HEIGHT,
 		drawRect.width/GetInstance().MAX_WIDTH*GetInstance().TARGET_WIDTH,
 		drawRect.height/GetInstance().MAX_HEIGHT*GetInstance().TARGET_HEIGHT);
-		return res;
 	}
 	
-	public float ConverterWidth(float drawRect)
+	public float ConverterWidth(float width)
 	{
-		float _width = (drawRect/GetInstance().MAX_WIDTH)*GetInstance().TARGET_WIDTH;
-		return _width;
+		return (width/GetInstance().MAX_WIDTH)*GetInstance().TARGET_WIDTH;
 	}
 	
-	public float ConverterHeight(float drawRect)
+	public float ConverterHeight(float height)
 	{
-		float _height = (drawRect/GetInstance().MAX_HEIGHT)*GetInstance().TARGET_HEIGHT;
-		return _height;
+		return (height/GetInstance().MAX_HEIGHT)*GetInstance().TARGET_HEIGHT;
 	}
 	
 	public int CoverterInt(int point)
 	{
 		// The point is scaled by height only, and the cast truncates the result toward zero.
-		int widthInt = (int)((point/MAX_HEIGHT)
+		return (int)((point/MAX_HEIGHT)
                              *GameInfo.GetInstance().TARGET_HEIGHT);
-		return widthInt;
 	}
 }
