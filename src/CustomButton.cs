@@ -188,8 +188,7 @@ public class CustomButton : ScriptableObject {
 	/// A <see cref="Vector2"/>
 	/// </returns>
 	public Vector2 getposition() {
-		Vector2 pos =new Vector2(_buttonRect.x,_buttonRect.y);
-		return pos;	
+		return new Vector2(_buttonRect.x,_buttonRect.y);
 	}
 	
 	/// <summary>
