@@ -482,18 +482,18 @@ public class PlayScreen : MonoBehaviour {
     }
 
     void PlaceCharacters() {
-        Rect _temp = charPos;
+        Rect charRect = charPos;
         for (int i = 0; i < characters.Length; i++) {
             // Only the current character and its two neighbours are drawn; a neighbour is still
             // visible mid-slide.
             if (i == bgNo || i == bgNo + 1 || i == bgNo - 1) {
-                GUIExt.DrawTextureNB(new Rect(_temp.x, _temp.y + 410, 250, 80), shadow);
-                GUIExt.DrawTextureNB(_temp, characters[i]);
-                GUIExt.DrawTextureNB(new Rect(_temp.x + 280, _temp.y + 80, 500, 308), textBG);
-                GUIExt.LabelSH(new Rect(_temp.x + 300, _temp.y + 95, 460, 50), charName[i], headingStyle);
-                GUIExt.LabelSH(new Rect(_temp.x + 320, _temp.y + 200, 420, 100), charDescription[i], textStyle);
+                GUIExt.DrawTextureNB(new Rect(charRect.x, charRect.y + 410, 250, 80), shadow);
+                GUIExt.DrawTextureNB(charRect, characters[i]);
+                GUIExt.DrawTextureNB(new Rect(charRect.x + 280, charRect.y + 80, 500, 308), textBG);
+                GUIExt.LabelSH(new Rect(charRect.x + 300, charRect.y + 95, 460, 50), charName[i], headingStyle);
+                GUIExt.LabelSH(new Rect(charRect.x + 320, charRect.y + 200, 420, 100), charDescription[i], textStyle);
             }
-            _temp.x += 1280f;
+            charRect.x += 1280f;
         }
     }
 
