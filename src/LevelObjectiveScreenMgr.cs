@@ -15,23 +15,23 @@ public class LevelObjectiveScreenMgr : MonoBehaviour {
 		GameObject bgObj=gameObject.transform.FindChild("Bg").gameObject;
 		_levelObjtext=bgObj.transform.FindChild("LevelObjDispt_Text").gameObject;
 		// For any other objective the text keeps the content authored in the scene.
-		StatsManager.E_GAME_LEVEL_OBJECTIVE index=StatsManager._instance.GetLevelObjectiveAtLevel();
+		StatsManager.E_GAME_LEVEL_OBJECTIVE objective=StatsManager._instance.GetLevelObjectiveAtLevel();
         //PopULateObjective
-        if (index == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_JARS)
+        if (objective == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_JARS)
         {
             string tempString = "Find and break ";
             tempString += StatsManager._instance.GetLevelObjectiveJarsAtLevel().ToString();
             tempString += " Soul Jars";
             _levelObjtext.transform.GetComponent<TextMesh>().text = tempString;
         }
-        else if (index == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_SOULS)
+        else if (objective == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_COLLECT_SOULS)
         {
             string tempString = "Gather ";
             tempString += StatsManager._instance.GetLevelObjectiveSoulsAtLevel().ToString();
             tempString += " Souls";
             _levelObjtext.transform.GetComponent<TextMesh>().text = tempString;
         }
-        else if (index == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_KILL_ENEMIES)
+        else if (objective == StatsManager.E_GAME_LEVEL_OBJECTIVE.e_KILL_ENEMIES)
         {
             string tempString = "Kill ";
             tempString += StatsManager._instance.GetLevelObjectiveEnemiesAtLevel().ToString();
