@@ -287,9 +287,9 @@ public class GUIExt :ScriptableObject {
 	/// <summary>
 	/// Horizontal scale only: on a 1920-wide screen, 100 becomes 150.
 	/// </summary>
-	public static float convertWidth(float num)
+	public static float convertWidth(float width)
 	{
-		return (num / MAX_WIDTH) * TARGET_WIDTH;
+		return (width / MAX_WIDTH) * TARGET_WIDTH;
 	}
 	
 	

@@ -17,12 +17,12 @@ public class GameOverScreenManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject obj = transform.FindChild("GameOver").gameObject;
+		GameObject gameOverObj = transform.FindChild("GameOver").gameObject;
 		
-		_highScoreObj = obj.transform.FindChild("HighestLevel_Text").gameObject;
-		_currentLevelObj = obj.transform.FindChild("CurrentLevel_Text").gameObject;
-		_scoreCountObj = obj.transform.FindChild("Souls_Text").gameObject;
-		_gcPtnsCountObj = obj.transform.FindChild("GCPoints_Text").gameObject;
+		_highScoreObj = gameOverObj.transform.FindChild("HighestLevel_Text").gameObject;
+		_currentLevelObj = gameOverObj.transform.FindChild("CurrentLevel_Text").gameObject;
+		_scoreCountObj = gameOverObj.transform.FindChild("Souls_Text").gameObject;
+		_gcPtnsCountObj = gameOverObj.transform.FindChild("GCPoints_Text").gameObject;
 		
 		string highScore = "    High  Score   ";
 		highScore += StatsManager._instance.GetSavedGameHighScore();

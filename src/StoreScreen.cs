@@ -504,9 +504,9 @@ public class StoreScreen : MonoBehaviour
                 StatsManager._instance.SaveData();
             }
         }
-        string val = string.Empty;
-        val += StatsManager._instance._soulsCollectedTotal;
-        if (GUIExt.ButtonS(new Rect(862, 186, 204, 64), val, soulPts))
+        string soulsText = string.Empty;
+        soulsText += StatsManager._instance._soulsCollectedTotal;
+        if (GUIExt.ButtonS(new Rect(862, 186, 204, 64), soulsText, soulPts))
         {
             if (!_popUP)
             {
