@@ -10,7 +10,7 @@ public class PlayGame : MonoBehaviour {
     public GameObject playButton;
     private GameObject _temp;
     private string buttonName;
-    private bool moveCam;
+    private bool isSliding;
     private float slideEndTime, slideTimeLeft, frameDistance,
     forward, reverse, limit;
     private int bgNo;
@@ -94,16 +94,16 @@ public class PlayGame : MonoBehaviour {
 
         else if (Input.GetMouseButtonUp(0)) {
             float movePos = mouseDownVector.x - Input.mousePosition.x;
-            // moveCam blocks a new move until the current slide ends, and the bgNo bounds keep the
-            // index within 0..4.
-            if (movePos > 10f && !moveCam && bgNo < 4) {
-                moveCam = true;
+            // isSliding blocks a new move until the current slide ends, and the bgNo bounds keep
+            // the index within 0..4.
+            if (movePos > 10f && !isSliding && bgNo < 4) {
+                isSliding = true;
                 slideEndTime = Time.time + 2.0f;
                 distance = -0.72f;
                 bgNo++;
             }
-            else if (movePos < -10f && !moveCam && bgNo > 0) {
-                moveCam = true;
+            else if (movePos < -10f && !isSliding && bgNo > 0) {
+                isSliding = true;
                 slideEndTime = Time.time + 2.0f;
                 distance = 0.72f;
                 bgNo--;
@@ -132,7 +132,7 @@ public class PlayGame : MonoBehaviour {
 
     private void ChangeCharacter() {
 
-        if (moveCam) {
+        if (isSliding) {
             // Each slide moves all backgrounds at 0.72 units per second; it stops once less than
             // one second of the two-second window is left, so it runs about one second, about 0.72
             // units.
@@ -142,7 +142,7 @@ public class PlayGame : MonoBehaviour {
             }
             slideTimeLeft = slideEndTime - Time.time;
             if (slideTimeLeft < 1.0f) {
-                moveCam = false;
+                isSliding = false;
                 slideTimeLeft = 0.0f;
                 // The play button is hidden after each slide, so the new character must be
                 // selected again.
@@ -150,8 +150,8 @@ public class PlayGame : MonoBehaviour {
             }
         }
 
-        if (buttonName == "Left" && !moveCam && bgNo > 0) {
-            moveCam = true;
+        if (buttonName == "Left" && !isSliding && bgNo > 0) {
+            isSliding = true;
             slideEndTime = Time.time + 2.0f;
             distance = 0.72f;
             // The name is cleared so one arrow tap starts one slide only.
@@ -159,8 +159,8 @@ public class PlayGame : MonoBehaviour {
             bgNo--;
         }
 
-        if (buttonName == "Right" && !moveCam && bgNo < 4) {
-            moveCam = true;
+        if (buttonName == "Right" && !isSliding && bgNo < 4) {
+            isSliding = true;
             slideEndTime = Time.time + 2.0f;
             distance = -0.72f;
             buttonName = string.Empty;

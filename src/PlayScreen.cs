@@ -28,7 +28,7 @@ public class PlayScreen : MonoBehaviour {
 	public string[] charName, charDescription;
 	 public int[] charCost;
     public Rect placementRect, prevCharPos;
-    private bool moveCam, play, showPopUp, showStore;
+    private bool isSliding, play, showPopUp, showStore;
 	/// <summary>
 	/// Index i matches bgNo and charCost[i]; true means locked. Start replaces these defaults with
 	/// the saved states.
@@ -213,7 +213,7 @@ public class PlayScreen : MonoBehaviour {
 	                movePos = 0;
 	            }
 	            // Queued moves run one at a time, only once the current slide has ended.
-	            if (moveList.Count > 0 && !moveCam) {
+	            if (moveList.Count > 0 && !isSliding) {
 	                slideEndTime = Time.time + 1.2f;
 	                distance = moveList[0];
 	                targetX = charPos.x + distance;
@@ -221,7 +221,7 @@ public class PlayScreen : MonoBehaviour {
 	                // targets are 164, -1116, -2396, -3676 and -4956, so a move past either end
 	                // empties both queues.
 	                if (targetX < 200f && targetX > -5000f) {
-	                    moveCam = true;
+	                    isSliding = true;
 	                    // bgNo changes when a move starts, not when it ends, so the name, lock and
 	                    // cost shown follow the target character at once.
 	                    if (distance > 0 && bgNo > 0) {
@@ -498,7 +498,7 @@ public class PlayScreen : MonoBehaviour {
     }
 
     void ChangeCharacter() {
-        if (moveCam) {
+        if (isSliding) {
             check++;
             frameDistance = distance * Time.deltaTime;
             // Each frame charPos.x moves half the remaining distance to targetX, so the slide is
@@ -507,7 +507,7 @@ public class PlayScreen : MonoBehaviour {
             charPos.x = Mathf.Lerp(charPos.x, targetX, 0.5f);
             slideTimeLeft = slideEndTime - Time.time;
             if (charPos.x == targetX) {
-                moveCam = false;
+                isSliding = false;
                 slideTimeLeft = 0.0f;
                 if (moveList.Count > 0) {
                     moveList.RemoveAt(0);

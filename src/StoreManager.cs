@@ -15,7 +15,7 @@ public class StoreManager : MonoBehaviour {
 	public GameObject InappScroll;//the scroll bar gameObject
 	GameObject _parentObject;//Parentobject get whic is the main parent object in which the child is attached
 	GameObject _currentObject;//Currentobject get if it is the current gameobject where in mouse Raycast
-	bool moveCam;//movecam bool value
+	bool isSliding;//isSliding bool value
 	public GameObject[] arrows;//The Array arrows arroe the left right arows gameobject
 	/// <summary>
 	/// Start and Update index four entries, so fewer than four backgrounds throw.
@@ -83,7 +83,7 @@ public class StoreManager : MonoBehaviour {
 			scrollPosition.y = 1480;
 		}
 		InappScroll.transform.position = InappScrollPosition;
-		if (moveCam) {
+		if (isSliding) {
 			Vector3 bgPos = Bgs[bgNo].transform.position;
 			// While sliding, all four backgrounds move together at 5 units per second, left or
 			// right by sign.
@@ -96,16 +96,16 @@ public class StoreManager : MonoBehaviour {
 			slideTimeLeft =  slideEndTime - Time.time;
 			if(slideTimeLeft <= 1)
 			{
-				moveCam = false;
+				isSliding = false;
 				slideTimeLeft = 0;
 				Bgs[bgNo].transform.position = new Vector3(_BgX[0],bgPos.y,bgPos.z);
 			}
 		}
 		// Arrow presses are ignored while a slide is in progress; the button name stays set and
 		// runs once the slide ends.
-		if (buttonName == "ArrowLeft" && !moveCam) 
+		if (buttonName == "ArrowLeft" && !isSliding) 
 		{
-			moveCam = true;
+			isSliding = true;
 			slideEndTime = Time.time + 2;
 			distance = 5;
 			buttonName = string.Empty;
@@ -126,9 +126,9 @@ public class StoreManager : MonoBehaviour {
 			StatsManager._instance.OnLoad();
 			
 		}
-		if (buttonName == "ArrowRight" && !moveCam) 
+		if (buttonName == "ArrowRight" && !isSliding) 
 		{
-			moveCam = true;
+			isSliding = true;
 			slideEndTime = Time.time + 2;
 			distance = -5;
 			buttonName = string.Empty;
