@@ -188,8 +188,7 @@ public class CustomButton : ScriptableObject {
 	/// A <see cref="Vector2"/>
 	/// </returns>
 	public Vector2 getposition() {
-		Vector2 pos =new Vector2(_buttonRect.x,_buttonRect.y);
-		return pos;	
+		return new Vector2(_buttonRect.x,_buttonRect.y);
 	}
 	
 	/// <summary>
@@ -337,15 +336,15 @@ public class CustomButton : ScriptableObject {
 		float hMuiltiplier = 1.0f;
 	  if (_aspectRatio > _widthToheightRatio) 
 	    {	
-		  hMuiltiplier = (float)_screenHeight/(float)ORIGINAL_HEIGHT;
+		  hMuiltiplier = (float)_screenHeight/ORIGINAL_HEIGHT;
 		  return hMuiltiplier;
 	    } 
 		else if (_aspectRatio < _widthToheightRatio) 
 		{	
-		   hMuiltiplier = (float)_screenWidth/(float)ORIGINAL_WIDTH;
+		   hMuiltiplier = (float)_screenWidth/ORIGINAL_WIDTH;
 		   return hMuiltiplier;
 		} else {
-		   hMuiltiplier = (float)_screenWidth/(float)ORIGINAL_WIDTH;
+		   hMuiltiplier = (float)_screenWidth/ORIGINAL_WIDTH;
 		   return hMuiltiplier;
 		}
 	}

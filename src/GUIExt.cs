@@ -281,17 +281,15 @@ public class GUIExt :ScriptableObject {
     /// </summary>
     public static Rect Coverter(Rect drawRect)
 	{
-		Rect newRect=new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, (drawRect.y / MAX_HEIGHT) * TARGET_HEIGHT, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height / MAX_HEIGHT) * TARGET_HEIGHT);				
-		
-		return newRect;
+		return new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, (drawRect.y / MAX_HEIGHT) * TARGET_HEIGHT, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height / MAX_HEIGHT) * TARGET_HEIGHT);
 	}
 	
 	/// <summary>
 	/// Horizontal scale only: on a 1920-wide screen, 100 becomes 150.
 	/// </summary>
-	public static float convertWidth(float num)
+	public static float convertWidth(float width)
 	{
-		return (num / MAX_WIDTH) * TARGET_WIDTH;
+		return (width / MAX_WIDTH) * TARGET_WIDTH;
 	}
 	
 	

@@ -47,7 +47,7 @@ public class MainmenuManager : MonoBehaviour
 	bool IsMoreBtnReverseAnimDone;
 	
 	Animation _cameraAnimation;
-	float camOffset = 2.0f;
+	float camMoveTimeLeft = 2.0f;
 	
 	GameObject _gameQuitScreenObj;
 	bool IsGameQuitScreenActive;
@@ -91,11 +91,11 @@ public class MainmenuManager : MonoBehaviour
 		
 		optionsObj = transform.Find("Options").gameObject;
 		
-		GameObject joint1 = optionsObj.transform.FindChild("joint1").transform.FindChild("joint2").gameObject;
-		GameObject joint2 = joint1.transform.FindChild("joint3").gameObject;
-		_menuHelpObj = joint2.transform.FindChild("MenuHelp").gameObject;
+		GameObject joint2Obj = optionsObj.transform.FindChild("joint1").transform.FindChild("joint2").gameObject;
+		GameObject joint3Obj = joint2Obj.transform.FindChild("joint3").gameObject;
+		_menuHelpObj = joint3Obj.transform.FindChild("MenuHelp").gameObject;
 		_menuSFXObj = optionsObj.transform.FindChild("joint1").transform.FindChild("MenuSFX").gameObject;
-		_menuMusicObj = joint1.transform.FindChild("MenuMusic").gameObject;			
+		_menuMusicObj = joint2Obj.transform.FindChild("MenuMusic").gameObject;			
 		moreBtnObj = transform.FindChild("MoreBtn").gameObject;
 		
 		GameObject cameraAnimObj = transform.FindChild("CameraMgr").gameObject;
@@ -184,12 +184,12 @@ public class MainmenuManager : MonoBehaviour
 		}
 		
 		// On screens wider than 1000 pixels the camera slowly moves down and back once the intro
-		// ends, until camOffset has counted down from 2, which takes about 2 seconds.
+		// ends, until camMoveTimeLeft has counted down from 2, which takes about 2 seconds.
 		if(Screen.width > 1000)
 		{
-			if(!GlobalVariables._instance.IsStoreActive && !_cameraAnimation.isPlaying && camOffset > 0)
+			if(!GlobalVariables._instance.IsStoreActive && !_cameraAnimation.isPlaying && camMoveTimeLeft > 0)
 			{
-				camOffset-= 1f * Time.deltaTime;
+				camMoveTimeLeft-= 1f * Time.deltaTime;
 				
 				Vector3 camPos = Camera.mainCamera.transform.position;
 				Vector3 camDest = new Vector3(camPos.x, Mathf.Lerp(camPos.y, camPos.y - 0.8f, 0.5f*Time.deltaTime), Mathf.Lerp(camPos.z, camPos.z - 2.0f, 0.5f*Time.deltaTime));

@@ -28,14 +28,14 @@ public class PlayScreen : MonoBehaviour {
 	public string[] charName, charDescription;
 	 public int[] charCost;
     public Rect placementRect, prevCharPos;
-    private bool moveCam, play, showPopUp, showStore;
+    private bool isSliding, play, showPopUp, showStore;
 	/// <summary>
 	/// Index i matches bgNo and charCost[i]; true means locked. Start replaces these defaults with
 	/// the saved states.
 	/// </summary>
 	private bool[] charLockState = new bool[] {false,true,true,true,true};
     public Rect	charPos = new Rect(250, 180, 257, 446);
-    private float currenTime, deltaTime, distPerSec,forward, reverse, limit, temp;
+    private float slideEndTime, slideTimeLeft, frameDistance,forward, reverse, limit, targetX;
     private int bgNo, check;
 	#region NoPopup    
     private bool _popUP;
@@ -213,15 +213,15 @@ public class PlayScreen : MonoBehaviour {
 	                movePos = 0;
 	            }
 	            // Queued moves run one at a time, only once the current slide has ended.
-	            if (moveList.Count > 0 && !moveCam) {
-	                currenTime = Time.time + 1.2f;
+	            if (moveList.Count > 0 && !isSliding) {
+	                slideEndTime = Time.time + 1.2f;
 	                distance = moveList[0];
-	                temp = charPos.x + distance;
+	                targetX = charPos.x + distance;
 	                // The target is accepted only between -5000 and 200. With charPos.x at 164 the
 	                // targets are 164, -1116, -2396, -3676 and -4956, so a move past either end
 	                // empties both queues.
-	                if (temp < 200f && temp > -5000f) {
-	                    moveCam = true;
+	                if (targetX < 200f && targetX > -5000f) {
+	                    isSliding = true;
 	                    // bgNo changes when a move starts, not when it ends, so the name, lock and
 	                    // cost shown follow the target character at once.
 	                    if (distance > 0 && bgNo > 0) {
@@ -482,38 +482,38 @@ public class PlayScreen : MonoBehaviour {
     }
 
     void PlaceCharacters() {
-        Rect _temp = charPos;
+        Rect charRect = charPos;
         for (int i = 0; i < characters.Length; i++) {
             // Only the current character and its two neighbours are drawn; a neighbour is still
             // visible mid-slide.
             if (i == bgNo || i == bgNo + 1 || i == bgNo - 1) {
-                GUIExt.DrawTextureNB(new Rect(_temp.x, _temp.y + 410, 250, 80), shadow);
-                GUIExt.DrawTextureNB(_temp, characters[i]);
-                GUIExt.DrawTextureNB(new Rect(_temp.x + 280, _temp.y + 80, 500, 308), textBG);
-                GUIExt.LabelSH(new Rect(_temp.x + 300, _temp.y + 95, 460, 50), charName[i].ToString(), headingStyle);
-                GUIExt.LabelSH(new Rect(_temp.x + 320, _temp.y + 200, 420, 100), charDescription[i].ToString(), textStyle);
+                GUIExt.DrawTextureNB(new Rect(charRect.x, charRect.y + 410, 250, 80), shadow);
+                GUIExt.DrawTextureNB(charRect, characters[i]);
+                GUIExt.DrawTextureNB(new Rect(charRect.x + 280, charRect.y + 80, 500, 308), textBG);
+                GUIExt.LabelSH(new Rect(charRect.x + 300, charRect.y + 95, 460, 50), charName[i], headingStyle);
+                GUIExt.LabelSH(new Rect(charRect.x + 320, charRect.y + 200, 420, 100), charDescription[i], textStyle);
             }
-            _temp.x += 1280f;
+            charRect.x += 1280f;
         }
     }
 
     void ChangeCharacter() {
-        if (moveCam) {
+        if (isSliding) {
             check++;
-            distPerSec = distance * Time.deltaTime;
-            // Each frame charPos.x moves half the remaining distance to temp, so the slide is
-            // fastest at the start; it ends only when the float reaches temp exactly, and then the
-            // finished move leaves the queue.
-            charPos.x = Mathf.Lerp(charPos.x, temp, 0.5f);
-            deltaTime = currenTime - Time.time;
-            if (charPos.x == temp) {
-                moveCam = false;
-                deltaTime = 0.0f;
+            frameDistance = distance * Time.deltaTime;
+            // Each frame charPos.x moves half the remaining distance to targetX, so the slide is
+            // fastest at the start; it ends only when the float reaches targetX exactly, and then
+            // the finished move leaves the queue.
+            charPos.x = Mathf.Lerp(charPos.x, targetX, 0.5f);
+            slideTimeLeft = slideEndTime - Time.time;
+            if (charPos.x == targetX) {
+                isSliding = false;
+                slideTimeLeft = 0.0f;
                 if (moveList.Count > 0) {
                     moveList.RemoveAt(0);
                 }
             }
-			Debug.Log(temp);
+			Debug.Log(targetX);
         }
         else {
             check = 0;

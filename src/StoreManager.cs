@@ -15,16 +15,16 @@ public class StoreManager : MonoBehaviour {
 	public GameObject InappScroll;//the scroll bar gameObject
 	GameObject _parentObject;//Parentobject get whic is the main parent object in which the child is attached
 	GameObject _currentObject;//Currentobject get if it is the current gameobject where in mouse Raycast
-	bool moveCam;//movecam bool value
+	bool isSliding;//isSliding bool value
 	public GameObject[] arrows;//The Array arrows arroe the left right arows gameobject
 	/// <summary>
 	/// Start and Update index four entries, so fewer than four backgrounds throw.
 	/// </summary>
 	public GameObject[] Bgs;//the Gameobject Bgs the length is 4
 	float[] _BgX;//The Background gameobject X axis position
-	float currenTime;
-	float deltaTime;
-	float distPerSec;
+	float slideEndTime;
+	float slideTimeLeft;
+	float frameDistance;
 	float forward;
 	float reverse;
 	float limit;//scrolling limit for the scroll bar changes for different store menu items.
@@ -83,30 +83,30 @@ public class StoreManager : MonoBehaviour {
 			scrollPosition.y = 1480;
 		}
 		InappScroll.transform.position = InappScrollPosition;
-		if (moveCam) {
-			Vector3 tempArrow = Bgs[bgNo].transform.position;
+		if (isSliding) {
+			Vector3 bgPos = Bgs[bgNo].transform.position;
 			// While sliding, all four backgrounds move together at 5 units per second, left or
 			// right by sign.
-			distPerSec = distance * Time.deltaTime;
+			frameDistance = distance * Time.deltaTime;
 			for (int i =0; i < 4; i++) {
-				Bgs[i].transform.Translate (distPerSec, 0, 0);
+				Bgs[i].transform.Translate (frameDistance, 0, 0);
 			}
-			// currenTime is two seconds ahead at the start and deltaTime counts down, so the slide
-			// runs about one second (about 5 units) before snapping into place.
-			deltaTime =  currenTime - Time.time;
-			if(deltaTime <= 1)
+			// slideEndTime is two seconds ahead at the start and slideTimeLeft counts down, so the
+			// slide runs about one second (about 5 units) before snapping into place.
+			slideTimeLeft =  slideEndTime - Time.time;
+			if(slideTimeLeft <= 1)
 			{
-				moveCam = false;
-				deltaTime = 0;
-				Bgs[bgNo].transform.position = new Vector3(_BgX[0],tempArrow.y,tempArrow.z);
+				isSliding = false;
+				slideTimeLeft = 0;
+				Bgs[bgNo].transform.position = new Vector3(_BgX[0],bgPos.y,bgPos.z);
 			}
 		}
 		// Arrow presses are ignored while a slide is in progress; the button name stays set and
 		// runs once the slide ends.
-		if (buttonName == "ArrowLeft" && !moveCam) 
+		if (buttonName == "ArrowLeft" && !isSliding) 
 		{
-			moveCam = true;
-			currenTime = Time.time + 2;
+			isSliding = true;
+			slideEndTime = Time.time + 2;
 			distance = 5;
 			buttonName = string.Empty;
 			bgNo--;
@@ -126,10 +126,10 @@ public class StoreManager : MonoBehaviour {
 			StatsManager._instance.OnLoad();
 			
 		}
-		if (buttonName == "ArrowRight" && !moveCam) 
+		if (buttonName == "ArrowRight" && !isSliding) 
 		{
-			moveCam = true;
-			currenTime = Time.time + 2;
+			isSliding = true;
+			slideEndTime = Time.time + 2;
 			distance = -5;
 			buttonName = string.Empty;
 			bgNo++;
