@@ -1865,7 +1865,7 @@ public class PlayerManager : MonoBehaviour
     }
 
 	
-	public void GetPrevState(E_PLAYERSTATE state)
+	public void SetPrevState(E_PLAYERSTATE state)
 	{
 		prevState = state;
 	}

@@ -182,7 +182,7 @@ public class PlayerSystem : MonoBehaviour
 		}
 	}
 	
-	public void GetPrevState(E_PLAYERSTATE state)
+	public void SetPrevState(E_PLAYERSTATE state)
 	{
 		prevState = state;
 	}
