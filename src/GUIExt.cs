@@ -97,12 +97,11 @@ public class GUIExt :ScriptableObject {
         style.font = GetFont();
         Rect newRect = new Rect((drawRect.x / GameInfo.GetInstance().MAX_WIDTH) * GameInfo.GetInstance().TARGET_WIDTH, (drawRect.y / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT, (drawRect.width / GameInfo.GetInstance().MAX_WIDTH) * GameInfo.GetInstance().TARGET_WIDTH, (drawRect.height / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT);
         Rect clippingArea = new Rect(0, (-50 / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT, Screen.width, Screen.height + (50 / GameInfo.GetInstance().MAX_HEIGHT) * GameInfo.GetInstance().TARGET_HEIGHT);
-        string data = name;
         if (clippingArea.Contains(newRect.center))
         {
             return GUI.PasswordField(newRect, name, '*', style);
         }
-        return data;
+        return name;
     }
 
     /// <summary>
@@ -197,12 +196,11 @@ public class GUIExt :ScriptableObject {
         style.font = GetFont();
         Rect newRect = new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, drawRect.y, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, drawRect.height);
         Rect clippingArea = new Rect(0, (-50 / MAX_HEIGHT) * TARGET_HEIGHT, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
-        string data=name;
         if (clippingArea.Contains(newRect.center))
         {
             return GUI.TextArea(newRect, name, style);
         }
-        return data;
+        return name;
     }
 
     /// <summary>
@@ -237,12 +235,11 @@ public class GUIExt :ScriptableObject {
         style.font = GetFont();
         Rect newRect = new Rect((drawRect.x / MAX_WIDTH) * TARGET_WIDTH, (drawRect.y / MAX_HEIGHT) * TARGET_HEIGHT, (drawRect.width / MAX_WIDTH) * TARGET_WIDTH, (drawRect.height / MAX_HEIGHT) * TARGET_HEIGHT);
         Rect clippingArea = new Rect(0, (-50 / MAX_HEIGHT) * TARGET_HEIGHT, Screen.width, Screen.height + (50 / MAX_HEIGHT) * TARGET_HEIGHT);
-        string data=name;
         if (clippingArea.Contains(newRect.center))
         {
             return GUI.TextArea(newRect, name, style);
         }
-        return data;
+        return name;
     }
 
 
